@@ -65,7 +65,7 @@ namespace DORVEZO.Server
             paths.Add(new Path(PERSONNEL.sicPersonnelLpus, PERSONNEL_LPU.sipPostType, Step.All));
             paths.Add(new Path(PERSONNEL.sicPersonnelLpus, PERSONNEL_LPU.silEstimatePersonneLpu, Step.All));
             paths.Add(new Path(PERSONNEL.sicPersonnelLpus, PERSONNEL_LPU.sipPostType, POST_TYPE.sipSpecialityGroup, SPECIALITY_GROUP.siaName));
-            paths.Add(new Path(PERSONNEL.sicPersonnelLpus, PERSONNEL_LPU.sipPostType, POST_TYPE.sipPostTypeGroup, RaldaVia.Entities.ENUMS.siaCode));
+            paths.Add(new Path(PERSONNEL.sicPersonnelLpus, PERSONNEL_LPU.sipPostType, POST_TYPE.sipPostTypeGroup, VCLib.Entities.ENUMS.siaCode));
             paths.Add(new Path(PERSONNEL.sicPersonContacts, CONTACTS.siaContactsID));
             paths.Add(new Path(PERSONNEL.sicPersonContacts, CONTACTS.siaContactValue));
             paths.Add(new Path(PERSONNEL.sicPersonContacts, CONTACTS.siaDescr));

@@ -58,7 +58,7 @@ namespace DORVEZO.Common
 			logWriter = collector.LogWriter;
 			// An ambient transaction's save control is reused when present, so saves join that
 			// transaction instead of committing on their own.
-			saveControl = TransactionSaveControl.Current ?? new SaveControl();
+			saveControl = (BaseSaveControl)TransactionSaveControl.Current ?? new SaveControl();
 		}
 
 		protected abstract void Import();

@@ -17,7 +17,7 @@ namespace DORVEZO.Common
 		/// <summary>
 		/// Resolved per closed generic type from TEntity's name.
 		/// </summary>
-		private static PriteTra.Description.IObjectDescription objDesc = BaseObject.GetObjectDescription( typeof( TEntity ).Name );
+		private static GEst.Description.IObjectDescription objDesc = BaseObject.GetObjectDescription( typeof( TEntity ).Name );
 		private Apartment apartment;
 		private Step keyAttribute;
 
@@ -175,7 +175,7 @@ namespace DORVEZO.Common
 	/// </summary>
 	public class TreeBaseObjectStorage<TKey, TEntity> : SortedList<int, BaseObjectStorage<TKey,TEntity>> where TEntity : BaseObject
 	{
-		private static PriteTra.Description.IObjectDescription objDesc = BaseObject.GetObjectDescription(typeof(TEntity).Name);
+		private static GEst.Description.IObjectDescription objDesc = BaseObject.GetObjectDescription(typeof(TEntity).Name);
 		private Apartment apartment;
 		private Step keyAttribute;
 

@@ -118,8 +118,8 @@ namespace DORVEZO.Common
 		/// </summary>
 		public static DataTable GetTable(string dbfFile)
 		{
-			string dataSource = Path.GetDirectoryName(dbfFile);
-			string commandText = Path.GetFileNameWithoutExtension(dbfFile);
+			string dataSource = System.IO.Path.GetDirectoryName(dbfFile);
+			string commandText = System.IO.Path.GetFileNameWithoutExtension(dbfFile);
 
 			return GetTable(dataSource, commandText);
 		}

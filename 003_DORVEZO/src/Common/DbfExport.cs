@@ -17,8 +17,8 @@ namespace DORVEZO.Common
 
         public DbfExport(string target)
         {
-            name = Path.GetFileNameWithoutExtension(target);
-            source = Path.GetDirectoryName(target);
+            name = System.IO.Path.GetFileNameWithoutExtension(target);
+            source = System.IO.Path.GetDirectoryName(target);
         }
 
         /// <summary>

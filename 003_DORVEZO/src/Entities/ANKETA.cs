@@ -312,7 +312,7 @@ namespace DORVEZO.Entities
 			bool result = true;
 			// This sorts the live collection in place, so validation reorders AnketaQuestions by
 			// Number as a side effect.
-			AnketaQuestions.Sort(new PathsList(new Path(ANKETA_QUESTION.siaNumber)));
+			AnketaQuestions.Sort(new PathsList(new GEst.Expression.Path(ANKETA_QUESTION.siaNumber)));
 			int num = 1;
 			foreach (ANKETA_QUESTION q in AnketaQuestions)
 			{

@@ -209,7 +209,7 @@ namespace DORVEZO.Entities
     /// <summary>
     /// Supplies the value of LocalCreationDT; any other attribute goes to the base calculation.
     /// </summary>
-    protected override void CalculateAttribute( IObjectField of, PriteTra.Expression.StepString step )
+    protected override void CalculateAttribute( IObjectField of, GEst.Expression.StepString step )
     {
       // The name is matched on the attribute description, so it must equal the aLocalCreationDT
       // constant exactly.

@@ -162,7 +162,7 @@ namespace DORVEZO.Entities
 		{
 			// The counter key "order_num_law_content" is separate from the one LAW_GROUP uses, so
 			// documents and groups are numbered independently.
-			OrderNum.Value = RaldaVia.Entities.COMMON_GEN_NUMBERS.GenerateNumber(_Entity, "order_num_law_content");
+			OrderNum.Value = VCLib.Entities.COMMON_GEN_NUMBERS.GenerateNumber(_Entity, "order_num_law_content");
 			// Stores the UTC calendar date with the time dropped; near midnight it can differ from
 			// the local date.
 			CreationDate.Value = DateTime.UtcNow.Date;

@@ -121,7 +121,7 @@ namespace DORVEZO.Entities
 		protected override void Initialize()
 		{
 			// This is assigned on every Initialize, so any OrderNum set before then is replaced.
-			OrderNum.Value = RaldaVia.Entities.COMMON_GEN_NUMBERS.GenerateNumber(_Entity, "order_num_law_group");
+			OrderNum.Value = VCLib.Entities.COMMON_GEN_NUMBERS.GenerateNumber(_Entity, "order_num_law_group");
 			base.Initialize();
 		}
 	}

@@ -211,7 +211,7 @@ namespace DORVEZO.Entities
         /// </summary>
         public CARD_FILE CardFile { get => (CARD_FILE)(Fields[pCardFile].Value) ; set => Fields[pCardFile].Value = value; }
 
-        public RaldaVia.Entities.ENUMS Sex { get => (RaldaVia.Entities.ENUMS)(Fields[pSex].Value) ; set => Fields[pSex].Value = value; }
+        public VCLib.Entities.ENUMS Sex { get => (VCLib.Entities.ENUMS)(Fields[pSex].Value) ; set => Fields[pSex].Value = value; }
 
         public LOGIN_INFO LoginInfo { get => (LOGIN_INFO)(Fields[pLoginInfo].Value) ; set => Fields[pLoginInfo].Value = value; }
 

@@ -1,0 +1,226 @@
+// Stand-in for the framework's entity descriptions (GEst.Description): built from the entity classes
+// themselves (their a*/ch*/p*/l*/c* constants and typed properties) and from the schema file shipped with 003
+// for what a class does not tell (the entity of a child list).
+using System.Reflection;
+using GEst.Common;
+using GEst.Common.Fields;
+using GEst.Common.Collections;
+
+namespace GEst.Description
+{
+	public interface IAttribute
+	{
+		string Name { get; }
+	}
+
+	public interface IAttributeDescription : IAttribute
+	{
+		bool IsChild { get; }
+		bool IsCalculating { get; }
+		bool IsLink { get; }
+		bool IsRequired { get; }
+		bool IsPrimaryKey { get; }
+		bool IsMappedToDB { get; }
+		bool IsChoice { get; }
+		bool IsParent { get; }
+		MappingInfo MappingInfo { get; }
+		VCLib.SDProcessing.DataType Type { get; }
+	}
+
+	public interface IReferenceAttributeDescription : IAttributeDescription
+	{
+		IObjectDescription RelatedObjectDescription { get; }
+	}
+
+	public class MappingInfo
+	{
+		public bool IsStored { get; internal set; } = true;
+		public string TableName { get; internal set; }
+	}
+
+	public interface IObjectDescription
+	{
+		int Index { get; }
+		string Name { get; }
+		string Description { get; }
+		AttributeDescriptions Attributes { get; }
+		IAttributeDescription PrimaryKey { get; }
+		MappingInfo MappingInfo { get; }
+		bool IsHierarchical { get; }
+		IObjectDescription BaseDescription { get; }
+	}
+
+	public class AttributeDescriptions : Dictionary<string, IAttributeDescription>
+	{
+		public new IAttributeDescription this[string name]
+		{
+			get { TryGetValue(name, out var a); return a; }
+		}
+	}
+
+	public class AttributeDescription : IReferenceAttributeDescription
+	{
+		public string Name { get; internal set; }
+		public Type FieldType { get; internal set; }
+		/// <summary>Entity name of a reference, or of the children of a child list.</summary>
+		public string Related { get; internal set; }
+		/// <summary>For a child list: the child's attribute that refers to the parent.</summary>
+		public string ParentAttribute { get; internal set; }
+		public bool IsChild { get { return FieldType == typeof(ChildList); } }
+		public bool IsLink { get { return FieldType == typeof(ReferenceField); } }
+		public bool IsCalculating { get; internal set; }
+		public bool IsRequired { get; internal set; }
+		public bool IsPrimaryKey { get; internal set; }
+		public bool IsMappedToDB { get { return !IsCalculating; } }
+		public bool IsChoice { get { return FieldType == typeof(ChoiceField); } }
+		public bool IsParent { get; internal set; }
+		public MappingInfo MappingInfo { get; } = new MappingInfo();
+		public VCLib.SDProcessing.DataType Type
+		{
+			get
+			{
+				if (IsLink) return VCLib.SDProcessing.DataType.Reference;
+				if (IsChild) return VCLib.SDProcessing.DataType.Child;
+				if (IsPrimaryKey) return VCLib.SDProcessing.DataType.Key;
+				var t = FieldType.BaseType.IsGenericType ? FieldType.BaseType.GetGenericArguments()[0] : typeof(string);
+				if (IsChoice) return VCLib.SDProcessing.DataType.Choice;
+				return Enum.TryParse<VCLib.SDProcessing.DataType>(t == typeof(byte[]) ? "Binary" : t == typeof(int) ? "Int" : t == typeof(bool) ? "Bool" : t.Name, out var d) ? d : VCLib.SDProcessing.DataType.String;
+			}
+		}
+		public IObjectDescription RelatedObjectDescription { get { return Related == null ? null : ObjectDescription.Get(Related); } }
+		public override string ToString() { return Name; }
+	}
+
+	public class ObjectDescription : IObjectDescription
+	{
+		static readonly Dictionary<string, ObjectDescription> byName = new Dictionary<string, ObjectDescription>();
+		static readonly List<ObjectDescription> byIndex = new List<ObjectDescription>();
+		static Dictionary<string, string[]> children;
+
+		public int Index { get; private set; }
+		public string Name { get; private set; }
+		public string Description { get; private set; }
+		public Type Type { get; private set; }
+		public AttributeDescriptions Attributes { get; } = new AttributeDescriptions();
+		public IAttributeDescription PrimaryKey { get; private set; }
+		public MappingInfo MappingInfo { get; } = new MappingInfo();
+		public bool IsHierarchical { get { return false; } }
+		public IObjectDescription BaseDescription { get { return null; } }
+
+		internal static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
+
+		public static IEnumerable<ObjectDescription> All
+		{
+			get { lock (byName) { foreach (var n in Types.Keys.ToList()) Get(n); return byIndex.ToList(); } }
+		}
+
+		public static ObjectDescription Get(int index)
+		{
+			lock (byName) return index >= 0 && index < byIndex.Count ? byIndex[index] : null;
+		}
+
+		public static ObjectDescription Get(string name, Type type = null)
+		{
+			if (name == null) return null;
+			lock (byName)
+			{
+				if (byName.TryGetValue(name, out var d)) return d;
+				if (!Types.TryGetValue(name, out var t)) t = type;
+				if (t == null) return null;
+				d = new ObjectDescription { Name = name, Type = t, Index = byIndex.Count };
+				byName[name] = d;
+				byIndex.Add(d);
+				d.Build();
+				return d;
+			}
+		}
+
+		static string[] ChildOf(string entity, string attribute)
+		{
+			if (children == null)
+			{
+				children = new Dictionary<string, string[]>();
+				var file = System.IO.Path.Combine(AppContext.BaseDirectory, "schema.txt");
+				if (System.IO.File.Exists(file))
+					foreach (var line in System.IO.File.ReadAllLines(file))
+					{
+						var p = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+						if (p.Length == 3 && !line.StartsWith("#")) children[p[0]] = new[] { p[1], p[2] };
+					}
+			}
+			children.TryGetValue(entity + "." + attribute, out var r);
+			return r;
+		}
+
+		void Build()
+		{
+			var consts = Type.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
+				.Where(f => f.IsLiteral && f.FieldType == typeof(string))
+				.OrderBy(f => Depth(f.DeclaringType)).ToList();
+			var od = consts.FirstOrDefault(f => f.Name == "ObjectDescription");
+			Description = od == null ? Name : (string)od.GetRawConstantValue();
+			foreach (var f in consts)
+			{
+				string prefix = new string(f.Name.TakeWhile(char.IsLower).ToArray());
+				if (prefix.Length == f.Name.Length || !(prefix == "a" || prefix == "ch" || prefix == "p" || prefix == "l" || prefix == "c")) continue;
+				string name = (string)f.GetRawConstantValue();
+				if (string.IsNullOrEmpty(name) || Attributes.ContainsKey(name)) continue;
+				var a = prefix == "ch" ? new Realization.ChoiceAttributeDescription() : new AttributeDescription();
+				a.Name = name;
+				var prop = Type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+				var pt = prop?.PropertyType;
+				if (pt != null && typeof(BaseObject).IsAssignableFrom(pt))
+				{
+					a.FieldType = typeof(ReferenceField);
+					a.Related = Types.FirstOrDefault(kv => kv.Value == pt).Key ?? EntityName(pt);
+				}
+				else if (pt == typeof(ChildList) || (pt == null && prefix == "c"))
+				{
+					a.FieldType = typeof(ChildList);
+					var c = ChildOf(Name, name);
+					if (c != null) { a.Related = c[0]; a.ParentAttribute = c[1]; }
+				}
+				else if (pt != null && typeof(ObjectField).IsAssignableFrom(pt)) a.FieldType = pt;
+				else if (prefix == "p" || prefix == "l") a.FieldType = typeof(ReferenceField);
+				else a.FieldType = prefix == "ch" ? typeof(ChoiceField) : typeof(StringField);
+				Attributes.Add(name, a);
+				if (PrimaryKey == null && a.FieldType == typeof(GuidField) && prefix == "a")
+				{
+					a.IsPrimaryKey = true;
+					PrimaryKey = a;
+				}
+			}
+			// An attribute whose name ends in ID and names the entity is its key, where there is one.
+			string shortName = Name.Substring(Name.LastIndexOf('.') + 1).Replace("_", "");
+			var named = Attributes.Values.OfType<AttributeDescription>()
+				.FirstOrDefault(a => a.FieldType == typeof(GuidField) && string.Equals(a.Name, shortName + "ID", StringComparison.OrdinalIgnoreCase));
+			if (named != null && named != PrimaryKey && PrimaryKey is AttributeDescription old && old.Name != "FileID")
+			{
+				old.IsPrimaryKey = false;
+				named.IsPrimaryKey = true;
+				PrimaryKey = named;
+			}
+		}
+
+		static int Depth(Type t)
+		{
+			int d = 0;
+			for (; t != null; t = t.BaseType) d++;
+			return d;
+		}
+
+		internal static string EntityName(Type t)
+		{
+			var f = t.GetField("_Entity", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+			return f == null ? t.FullName : (string)f.GetValue(null);
+		}
+
+		public override string ToString() { return Name; }
+	}
+}
+
+namespace GEst.Description.Realization
+{
+	public class ChoiceAttributeDescription : AttributeDescription { }
+	public class ValueAttributeDescription : AttributeDescription { }
+}

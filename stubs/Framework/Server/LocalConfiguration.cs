@@ -1,0 +1,35 @@
+// Stand-in for the framework's settings of the running server (GEst.Common.LocalConfiguration): read from the
+// appSettings of the host's plain settings file; the server's local time and the current user.
+using System.Configuration;
+using VCLib.Entities;
+
+namespace GEst.Common
+{
+	public static class LocalConfiguration
+	{
+		[ThreadStatic] static BASE_USERS currentUser;
+
+		/// <summary>The user on whose behalf this thread works (the schema's users entity); none on the server's own threads.</summary>
+		public static dynamic CurrentUser { get { return currentUser; } }
+
+		/// <summary>The user the portal's own messages are sent as (setting StpUserID).</summary>
+		public static BASE_USERS StpUser
+		{
+			get
+			{
+				var id = ConfigurationManager.AppSettings["StpUserID"];
+				return string.IsNullOrEmpty(id) ? null : (BASE_USERS)BaseObject.GetInstance("DORVEZO.USERS", Guid.Parse(id));
+			}
+		}
+
+		public static string SmsGateUrl { get { return ConfigurationManager.AppSettings["SmsGateUrl"]; } }
+		public static string SmsClientID { get { return ConfigurationManager.AppSettings["SmsClientID"]; } }
+		public static string SmsSenderTitle { get { return ConfigurationManager.AppSettings["SmsSenderTitle"]; } }
+		public static bool SendSMSOnRecord { get { return ConfigurationManager.AppSettings["SendSMSOnRecord"] == "true"; } }
+
+		public static DateTime GetDateTime(DateTimeKind kind)
+		{
+			return kind == DateTimeKind.Utc ? DateTime.UtcNow : DateTime.Now;
+		}
+	}
+}
