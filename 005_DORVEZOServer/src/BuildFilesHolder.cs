@@ -71,8 +71,8 @@ namespace DORVEZO.Server
         buildFile.FetchAttributes.Add(BUILD_FILE.siaRequiredVersion);
         buildFile.FetchAttributes.Add(BUILD_FILE.siaUpdaterVersion);
         buildFile.FetchAttributes.Add(BUILD_FILE.siaBuildDescription);
-        buildFile.FetchAttributes.Add(new Path(BUILD_FILE.sicIssueFixes, ISSUE_FIX.siaFixNumber));
-        buildFile.FetchAttributes.Add(new Path(BUILD_FILE.sicIssueFixes, FILE.siaFileDescription));
+        buildFile.FetchAttributes.Add(new GEst.Expression.Path(BUILD_FILE.sicIssueFixes, ISSUE_FIX.siaFixNumber));
+        buildFile.FetchAttributes.Add(new GEst.Expression.Path(BUILD_FILE.sicIssueFixes, FILE.siaFileDescription));
         buildFile.Fetch(false);
         string tempFile = System.IO.Path.GetTempFileName();
         try

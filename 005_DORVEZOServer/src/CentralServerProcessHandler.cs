@@ -450,9 +450,9 @@ namespace DORVEZO.Server
         {
             // Only the pelvetec and updater apps get build data. Any other value gets AbsentUpdate.
             DORVEZO.Processes.CollectCSUpdatesProcess.App app = (DORVEZO.Processes.CollectCSUpdatesProcess.App)processObject.GetInt("app");
-            if(app == DORVEZO.Processes.CollectCSUpdatesProcess.App.pelvetec)
+            if(app == DORVEZO.Processes.CollectCSUpdatesProcess.App.Build)
                 return GetNextBuild(processObject);
-            if(app == DORVEZO.Processes.CollectCSUpdatesProcess.App.updater)
+            if(app == DORVEZO.Processes.CollectCSUpdatesProcess.App.Updater)
                 return GetUpdater(processObject);
             DataObject nextVersion = DataObject.GetNewInstance("next_version");
             nextVersion.SetInt("action", (int)UpdateFileData.UpdateAction.AbsentUpdate);
@@ -472,7 +472,7 @@ namespace DORVEZO.Server
             // The version is compared as the stored text value, so the comparison depends on how
             // the database orders these strings.
             criteria.Add(new Criterion(DORVEZO.Entities.BUILD_FILE.siaBuildVersion, new ConstOperand(requestBuildVersion.ToString()), CriterionOperator.MoreThan));
-            criteria.Add(new Criterion(BUILD_FILE.sichBuildType, new ConstOperand((int)BUILD_FILE.BuildType.PELVETEC)));
+            criteria.Add(new Criterion(BUILD_FILE.sichBuildType, new ConstOperand((int)BUILD_FILE._BuildType._0)));
             criteria.Add(new Criterion(new Path(BUILD_FILE.sipCyrizoProduct, DORVEZO.Entities.CYRIZO_PRODUCT.siaCode), new ConstOperand("pelvetec")));
             Query query = new Query("DORVEZO.BUILD_FILE", criteria);
             query.ReturnAttributes = new PathsCollection(BUILD_FILE.siaBuildVersion);

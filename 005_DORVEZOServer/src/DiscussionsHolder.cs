@@ -50,8 +50,8 @@ namespace DORVEZO.Server
                 Value = new Count(),
                 EntityName = "DORVEZO.DISCUSSION_MESSAGE",
                 Condition = new Criterion(
-                    new Path(DORVEZO.Entities.DISCUSSION_MESSAGE.sipDiscussion),
-                    new Path(DORVEZO.Entities.DISCUSSION.siaDiscussionID) { OwnerQueryLevel = 1 }
+                    new GEst.Expression.Path(DORVEZO.Entities.DISCUSSION_MESSAGE.sipDiscussion),
+                    new GEst.Expression.Path(DORVEZO.Entities.DISCUSSION.siaDiscussionID) { OwnerQueryLevel = 1 }
                     )
             };
 
@@ -60,8 +60,8 @@ namespace DORVEZO.Server
                 Value = new Count(),
                 EntityName = "DORVEZO.DISCUSSION_MEMBER_LINK",
                 Condition = new Criterion(
-                    new Path(DORVEZO.Entities.DISCUSSION_MEMBER_LINK.sipDiscussion),
-                    new Path(DORVEZO.Entities.DISCUSSION.siaDiscussionID) { OwnerQueryLevel = 1 }
+                    new GEst.Expression.Path(DORVEZO.Entities.DISCUSSION_MEMBER_LINK.sipDiscussion),
+                    new GEst.Expression.Path(DORVEZO.Entities.DISCUSSION.siaDiscussionID) { OwnerQueryLevel = 1 }
                     )
             };
 
@@ -74,7 +74,7 @@ namespace DORVEZO.Server
                     DORVEZO.Entities.DISCUSSION.siaDiscussionID,
                     DORVEZO.Entities.DISCUSSION.siaTheme,
                     DORVEZO.Entities.DISCUSSION.siaDescr,
-                    new Path( // Id области.
+                    new GEst.Expression.Path( // Id области.
                         DORVEZO.Entities.DISCUSSION.sipSiteRegion,
                         DORVEZO.Entities.SITE_REGION.siaSiteRegionID),
                     DORVEZO.Entities.DISCUSSION.siaOrderNum,

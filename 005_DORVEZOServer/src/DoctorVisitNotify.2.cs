@@ -22,6 +22,15 @@ namespace DORVEZO.Server
     private REMOTE_SERVERS RemoteServers { get; set; }
     private HashSet<Guid> NotifyDone { get; set; }
 
+    /// <summary>
+    /// One thread per remote server; the set of handled visit ids starts empty.
+    /// </summary>
+    public DoctorVisitNotify(REMOTE_SERVERS site) : base("DoctorVisitNotifyHolder:" + site.RemoteServersID.Value.ToString())
+    {
+      this.RemoteServers = site;
+      this.NotifyDone = new HashSet<Guid>();
+    }
+
     protected override bool Loop(out TimeSpan timeout)
     {
       SecurityManager.BypassSecurity = true;

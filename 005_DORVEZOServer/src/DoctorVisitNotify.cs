@@ -19,6 +19,16 @@ namespace DORVEZO.Server
     {
         private HashSet<Guid> NotifyDone { get; set; }
         private REMOTE_SERVERS RemoteServers { get; set; }
+
+        /// <summary>
+        /// One thread per remote server; the set of handled visit ids starts empty.
+        /// </summary>
+        public DoctorVisitNotify2(REMOTE_SERVERS site) : base("DoctorVisitNotify2Holder:" + site.RemoteServersID.Value.ToString())
+        {
+            this.RemoteServers = site;
+            this.NotifyDone = new HashSet<Guid>();
+        }
+
         protected override bool Loop(out TimeSpan timeout)
         {
             // Security checks are bypassed for the whole pass, and the finally block always turns

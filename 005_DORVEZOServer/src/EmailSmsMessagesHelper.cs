@@ -82,7 +82,7 @@ namespace DORVEZO.Server
             try
             {
                 SmtpClient sc = new SmtpClient();
-                Configuration cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                System.Configuration.Configuration cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 SmtpSection smtpSection = NetSectionGroup.GetSectionGroup(cfg)?.MailSettings?.Smtp;
                 // When the configuration has no mailSettings/smtp network section, the SmtpClient
                 // keeps the settings it was created with.

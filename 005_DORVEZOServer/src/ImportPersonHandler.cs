@@ -178,12 +178,12 @@ namespace DORVEZO.Server
                             // created in that same apartment, so all schools of one file share it.
                             if (apartment == null)
                             {
-                                school = (SCHOOL)BaseObject.GetInstance(SCHOOL.ClassName, true);
+                                school = (SCHOOL)BaseObject.GetInstance(SCHOOL._Entity, true);
                                 apartment = school.Apartment;
                             }
                             else
                             {
-                                school = (SCHOOL)apartment.GetInstance(SCHOOL.ClassName, true);
+                                school = (SCHOOL)apartment.GetInstance(SCHOOL._Entity, true);
                             }
                             school.FullName.Value = full_name;
                             school.UID.Value = UID;
@@ -427,7 +427,7 @@ namespace DORVEZO.Server
                                 var classNumberStr = reader.GetString(8) ?? string.Empty;
                                 var classLetter = reader.GetString(9) ?? string.Empty;
 
-                                PERSON person = (PERSON)appartment.GetInstance(PERSON.ClassName, true);
+                                PERSON person = (PERSON)appartment.GetInstance(PERSON._Entity, true);
 
                                 person.LastName.Value = SaveNotifyHandler.ImproveName(lastName);
                                 person.FirstName.Value = SaveNotifyHandler.ImproveName(firstName);
@@ -465,7 +465,7 @@ namespace DORVEZO.Server
                                     }
                                 }
 
-                                PERSON_SCHOOL link = (PERSON_SCHOOL)person.Apartment.GetInstance(PERSON_SCHOOL.ClassName, true);
+                                PERSON_SCHOOL link = (PERSON_SCHOOL)person.Apartment.GetInstance(PERSON_SCHOOL._Entity, true);
                                 // The pupil–school link starts on the current local date.
                                 link.BeginDate.Value = LocalConfiguration.GetDateTime(DateTimeKind.Local).Date;
                                 link.School = school;
@@ -646,7 +646,7 @@ namespace DORVEZO.Server
             }
 
             // The log is written into the checked folder and overwrites any earlier check.log.
-            using (StreamWriter checklog = File.CreateText(Path.Combine(filePath, "check.log")))
+            using (StreamWriter checklog = File.CreateText(System.IO.Path.Combine(filePath, "check.log")))
             {
                 checklog.WriteLine($"Начало проверки. {DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss")}");
                 foreach (var file in fileset)

@@ -44,10 +44,10 @@ namespace DORVEZO.Server
             // Only clinics that already have a head doctor are selected, together with that
             // doctor's last, first and father name.
             criteria.Add(new Criterion(REMOTE_LPU.sipHeadDoctor, new ConstOperand((ConstOperand)null), true));
-            var query = new GEst.Expression.Query(REMOTE_LPU.ClassName, criteria);
-            query.ReturnAttributes.Add(new Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaLastName));
-            query.ReturnAttributes.Add(new Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaFirstName));
-            query.ReturnAttributes.Add(new Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaFatherName));
+            var query = new GEst.Expression.Query(REMOTE_LPU._Entity, criteria);
+            query.ReturnAttributes.Add(new GEst.Expression.Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaLastName));
+            query.ReturnAttributes.Add(new GEst.Expression.Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaFirstName));
+            query.ReturnAttributes.Add(new GEst.Expression.Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaFatherName));
             var findHeadDotors = query.Run();
             string url = @"https://zdrav.tatar.ru/select/7066:443";
 

@@ -133,7 +133,7 @@ namespace DORVEZO.Server
                           {
                             DateTime today = DateTime.Today;
 
-                            Query qRemoteServer = new Query(REMOTE_SERVERS.REMOTE_SERVERSClassName);
+                            Query qRemoteServer = new Query(REMOTE_SERVERS._Entity);
                             qRemoteServer.ReturnAttributes.Add(REMOTE_SERVERS.sipSiteArea + SITE_AREA.sipSiteRegion +
                                                               SITE_REGION.sichAccessSiteRegion);
                             qRemoteServer.ReturnAttributes.Add(REMOTE_SERVERS.sipSiteArea + SITE_AREA.sipSiteRegion +
@@ -152,7 +152,7 @@ namespace DORVEZO.Server
                             // today: the start is on or before today, and the end is either open
                             // or after today.
                             CriterionExists dictExists = new CriterionExists();
-                            dictExists.EntityName = SITE_REGION_DICT.SITE_REGION_DICTClassName;
+                            dictExists.EntityName = SITE_REGION_DICT._Entity;
                             Criteria dict = new Criteria();
                             dict.Add(new Criterion(SITE_REGION_DICT.siaRecordingStartTime, today, CriterionOperator.LE));
                             Criteria recordingEnd = new Criteria(ConditionType.Or);
@@ -209,7 +209,7 @@ namespace DORVEZO.Server
                                   mainCriteria.Add(new Criterion(CARD_FILE_REMOTE_SERVER.sipCardFile + CARD_FILE.sipLoginInfo + LOGIN_INFO.sichStatus, 1));
                                   mainCriteria.Add(lpn);
 
-                                  qCardFileRemoteServer = new Query(CARD_FILE_REMOTE_SERVER.CARD_FILE_REMOTE_SERVERClassName);
+                                  qCardFileRemoteServer = new Query(CARD_FILE_REMOTE_SERVER._Entity);
                                   qCardFileRemoteServer.ReturnAttributes.Add(CARD_FILE_REMOTE_SERVER.sipCardFile + CARD_FILE.sipLoginInfo + LOGIN_INFO.siaCreationDT);
                                   qCardFileRemoteServer.ReturnAttributes.Add(CARD_FILE_REMOTE_SERVER.sipCardFile + CARD_FILE.sipLoginInfo + LOGIN_INFO.siaTelNumber);
                                   qCardFileRemoteServer.ReturnAttributes.Add(CARD_FILE_REMOTE_SERVER.sipCardFile + CARD_FILE.sipLoginInfo + LOGIN_INFO.siaEmail);
@@ -444,7 +444,7 @@ namespace DORVEZO.Server
     {
       sendingThread = new SendingThread();
       refreshMode = RefreshModeEnum.RestartOnException;
-      storedEntity = INFORMING_CITIZENS_SETTINGS.INFORMING_CITIZENS_SETTINGSClassName;
+      storedEntity = INFORMING_CITIZENS_SETTINGS._Entity;
       sortList = new SortedList<TimeSpan, Dictionary<Guid, List<INFORMING_CITIZENS_ARCHIVE>>>();
       ics = new HashSet<Guid>();
       CurrentHolder = this;
@@ -499,7 +499,7 @@ namespace DORVEZO.Server
     {
       base.OnStart(data);
       nextDay = DateTime.Today.AddDays(1);
-      Query q = new Query(INFORMING_CITIZENS_ARCHIVE.INFORMING_CITIZENS_ARCHIVEClassName);
+      Query q = new Query(INFORMING_CITIZENS_ARCHIVE._Entity);
       q.ReturnAttributes.Add(INFORMING_CITIZENS_ARCHIVE.siaCreateDate);
       q.ReturnAttributes.Add(INFORMING_CITIZENS_ARCHIVE.sichStatus);
       q.ReturnAttributes.Add(INFORMING_CITIZENS_ARCHIVE.sipInformingCitizensSettings);
@@ -574,7 +574,7 @@ namespace DORVEZO.Server
           {
             if (!sortList.TryGetValue(ics.TimeRequestToServer.Value.TimeOfDay, out dict))
             {
-              INFORMING_CITIZENS_ARCHIVE currentInformingCitizensArchive = (INFORMING_CITIZENS_ARCHIVE)INFORMING_CITIZENS_ARCHIVE.GetInstance(INFORMING_CITIZENS_ARCHIVE.INFORMING_CITIZENS_ARCHIVEClassName, true);
+              INFORMING_CITIZENS_ARCHIVE currentInformingCitizensArchive = (INFORMING_CITIZENS_ARCHIVE)INFORMING_CITIZENS_ARCHIVE.GetInstance(INFORMING_CITIZENS_ARCHIVE._Entity, true);
               currentInformingCitizensArchive.CreateDate.Value = DateTime.Today;
               currentInformingCitizensArchive.Status.Value = 0; //Ожидание
               currentInformingCitizensArchive.InformingCitizensSettings = ics;
@@ -592,7 +592,7 @@ namespace DORVEZO.Server
             {
               if (!dict.TryGetValue(remLpu.RemoteServers.RemoteServersID.Value, out lst))
               {
-                INFORMING_CITIZENS_ARCHIVE currentInformingCitizensArchive = (INFORMING_CITIZENS_ARCHIVE)INFORMING_CITIZENS_ARCHIVE.GetInstance(INFORMING_CITIZENS_ARCHIVE.INFORMING_CITIZENS_ARCHIVEClassName, true);
+                INFORMING_CITIZENS_ARCHIVE currentInformingCitizensArchive = (INFORMING_CITIZENS_ARCHIVE)INFORMING_CITIZENS_ARCHIVE.GetInstance(INFORMING_CITIZENS_ARCHIVE._Entity, true);
                 currentInformingCitizensArchive.CreateDate.Value = DateTime.Today;
                 currentInformingCitizensArchive.Status.Value = 0; //Ожидание
                 currentInformingCitizensArchive.InformingCitizensSettings = ics;
@@ -603,7 +603,7 @@ namespace DORVEZO.Server
               }
               else
               {
-                INFORMING_CITIZENS_ARCHIVE currentInformingCitizensArchive = (INFORMING_CITIZENS_ARCHIVE)INFORMING_CITIZENS_ARCHIVE.GetInstance(INFORMING_CITIZENS_ARCHIVE.INFORMING_CITIZENS_ARCHIVEClassName, true);
+                INFORMING_CITIZENS_ARCHIVE currentInformingCitizensArchive = (INFORMING_CITIZENS_ARCHIVE)INFORMING_CITIZENS_ARCHIVE.GetInstance(INFORMING_CITIZENS_ARCHIVE._Entity, true);
                 currentInformingCitizensArchive.CreateDate.Value = DateTime.Today;
                 currentInformingCitizensArchive.Status.Value = 0; //Ожидание
                 currentInformingCitizensArchive.InformingCitizensSettings = ics;

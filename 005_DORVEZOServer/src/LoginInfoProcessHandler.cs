@@ -23,7 +23,7 @@ namespace DORVEZO.Server
         public override List<ProcessKey> GetProcessKeys()
         {
             List<ProcessKey> schema = base.GetProcessKeys();
-            schema.Add(new ProcessKey("KickLoginInfoProcess", LOGIN_INFO.ClassName));
+            schema.Add(new ProcessKey("KickLoginInfoProcess", LOGIN_INFO._Entity));
             return schema;
         }
 

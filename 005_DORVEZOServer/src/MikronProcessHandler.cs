@@ -904,7 +904,7 @@ class MikronProcessHandler : GEst.Common.BaseHandler
 
         try
         {
-            logininfo.Status.Value = (int)LOGIN_INFO.LoginState.Active;
+            logininfo.Status.Value = (int)LOGIN_INFO._Status._1;
 
             ACCOUNT account = (ACCOUNT)logininfo.Apartment.
                 GetInstance("DORVEZO.ACCOUNT", true);

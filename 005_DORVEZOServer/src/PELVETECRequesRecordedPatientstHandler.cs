@@ -50,7 +50,7 @@ namespace DORVEZO.Server
             , new ChoiceOperand(1, "DORVEZO.LOGIN_INFO", "Status")));
           criterions.Add(new Criterion(new Path((Step)CARD_FILE_REMOTE_SERVER.siaPatientId),
             new ConstOperand(patients.ToList()), CriterionOperator.Belongs));
-          Query query = new Query(CARD_FILE_REMOTE_SERVER.ClassName, criterions);
+          Query query = new Query(CARD_FILE_REMOTE_SERVER._Entity, criterions);
           query.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.siaEmail));
           query.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.siaIsEmailActivated));
           query.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.siaCardFileID));
@@ -117,7 +117,7 @@ namespace DORVEZO.Server
 
         // process.Object must be a KeyValuePair of a remote server id and that server's archive
         // rows. The key picks both the target server and the remote_servers field.
-        REMOTE_SERVERS remoteServer = (REMOTE_SERVERS)BaseObject.GetInstance(REMOTE_SERVERS.ClassName, ((KeyValuePair<Guid, List<INFORMING_CITIZENS_ARCHIVE>>)process.Object).Key);        
+        REMOTE_SERVERS remoteServer = (REMOTE_SERVERS)BaseObject.GetInstance(REMOTE_SERVERS._Entity, ((KeyValuePair<Guid, List<INFORMING_CITIZENS_ARCHIVE>>)process.Object).Key);        
         // When the server is offline, nothing is sent and no output is set for this process.
         if (RemoteServerStateHolder.CurrentHolder.IsOnline(remoteServer))
         {  
@@ -280,7 +280,7 @@ namespace DORVEZO.Server
               
               foreach (DataObject dataObject in registrationList)
               {
-                REGISTRATION_APPLICATION registration = BaseObject.GetInstance(REGISTRATION_APPLICATION.ClassName,
+                REGISTRATION_APPLICATION registration = BaseObject.GetInstance(REGISTRATION_APPLICATION._Entity,
                   dataObject.GetGuid("registrationid")) as REGISTRATION_APPLICATION;
                 // Every application that was sent is marked status 1 once the server accepts the
                 // request.
@@ -294,7 +294,7 @@ namespace DORVEZO.Server
             {
               foreach (DataObject dataObject in registrationList)
               {
-                REGISTRATION_APPLICATION registration = BaseObject.GetInstance(REGISTRATION_APPLICATION.ClassName,
+                REGISTRATION_APPLICATION registration = BaseObject.GetInstance(REGISTRATION_APPLICATION._Entity,
                   dataObject.GetGuid("registrationid")) as REGISTRATION_APPLICATION;
                 if (dataObject.Contains("comments_lpu"))
                 {

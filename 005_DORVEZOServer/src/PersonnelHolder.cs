@@ -13,7 +13,7 @@ namespace DORVEZO.Server
     /// </summary>
     public class PersonnelHolder : BaseObjectHolder<Guid, PERSONNEL>
     {
-        public static readonly RaldaVia.Common.ComponentKey Key = new RaldaVia.Common.ComponentKey("DORVEZO", "PersonnelHolder");
+        public static readonly VCLib.Common.ComponentKey Key = new VCLib.Common.ComponentKey("DORVEZO", "PersonnelHolder");
         public static PersonnelHolder CurrentHolder;
 
         /// <summary>
@@ -46,8 +46,8 @@ namespace DORVEZO.Server
 
             paths.Add(new Path(Step.All));
             paths.Add(new Path(PERSONNEL.sicPersonnelLpuHolidays, Step.All));
-            paths.Add(new Path(PERSONNEL.silPersonnelPreviewPicture, RaldaVia.Entities.FILE.siaName));
-            paths.Add(new Path(PERSONNEL.silPersonPicture, RaldaVia.Entities.FILE.siaName));
+            paths.Add(new Path(PERSONNEL.silPersonnelPreviewPicture, VCLib.Entities.FILE.siaName));
+            paths.Add(new Path(PERSONNEL.silPersonPicture, VCLib.Entities.FILE.siaName));
             paths.Add(new Path(PERSONNEL.silPersonPicture, PERSON_PICTURE.siaStartX));
             paths.Add(new Path(PERSONNEL.silPersonPicture, PERSON_PICTURE.siaStartY));
             paths.Add(new Path(PERSONNEL.silPersonPicture, PERSON_PICTURE.siaPreviewSize));

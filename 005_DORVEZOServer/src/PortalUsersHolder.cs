@@ -18,7 +18,7 @@ namespace DORVEZO.Server
 	/// </summary>
 	public class PortalUsersHolder : CachedDataHolder<Guid, PortalUsersHolder.RemoteSession>
 	{
-		public static readonly RaldaVia.Common.ComponentKey Key = new RaldaVia.Common.ComponentKey("DORVEZO", "PortalUsersHolder");
+		public static readonly VCLib.Common.ComponentKey Key = new VCLib.Common.ComponentKey("DORVEZO", "PortalUsersHolder");
 		public static PortalUsersHolder CurrentHolder;
 		private const string cacheFile = "pu_sessions.cache";
 
@@ -51,8 +51,8 @@ namespace DORVEZO.Server
 
 			try
 			{
-				string fileName = Path.Combine(
-					Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), cacheFile
+				string fileName = System.IO.Path.Combine(
+					System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), cacheFile
 					);
 
 				if (File.Exists(fileName))
@@ -84,7 +84,7 @@ namespace DORVEZO.Server
 			try
 			{
 				using (FileStream stream = new FileStream(
-						Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), cacheFile),
+						System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), cacheFile),
 						FileMode.Create,
 						FileAccess.Write
 				))

@@ -13,14 +13,14 @@ namespace DORVEZO.Server
     /// </summary>
     public class PostTypeHolder : BaseObjectHolder<string, POST_TYPE>
     {
-        public static readonly RaldaVia.Common.ComponentKey Key = new RaldaVia.Common.ComponentKey("DORVEZO", "PostTypeHolder");
+        public static readonly VCLib.Common.ComponentKey Key = new VCLib.Common.ComponentKey("DORVEZO", "PostTypeHolder");
         public static PostTypeHolder CurrentHolder;
         
         public PostTypeHolder()
             : base()
         {
             this.refreshMode = RefreshMode.OnDemand;
-            this.storedEntity = POST_TYPE.__entity;
+            this.storedEntity = POST_TYPE._Entity;
 
             CurrentHolder = this;
 

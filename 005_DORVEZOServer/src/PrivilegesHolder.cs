@@ -10,7 +10,7 @@ namespace DORVEZO.Server
 {
     public class PrivilegesHolder : BaseObjectHolder<Guid, ACL>
     {
-        public static readonly RaldaVia.Common.ComponentKey Key = new RaldaVia.Common.ComponentKey("DORVEZO", "PrivilegesHolder");
+        public static readonly VCLib.Common.ComponentKey Key = new VCLib.Common.ComponentKey("DORVEZO", "PrivilegesHolder");
         public static PrivilegesHolder CurrentHolder;
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace DORVEZO.Server
             : base()
         {
             this.refreshMode = RefreshMode.OnDemand;
-            this.storedEntity = ACL.__entity;
+            this.storedEntity = ACL._Entity;
             CurrentHolder = this;
         }
         protected override Criteria GetCriteria()

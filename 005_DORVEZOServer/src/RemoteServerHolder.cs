@@ -251,7 +251,7 @@ namespace DORVEZO.Server
 
             foreach (var remoteServer in remoteServers)
             {
-                RemoteServerAllDictionariesProcess p = RemoteServerAllDictionariesProcess.Create(remoteServer);
+                Process p = RemoteServerAllDictionariesProcess.Create(remoteServer);
                 p.Run();
             }
         }

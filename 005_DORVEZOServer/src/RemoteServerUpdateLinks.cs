@@ -78,7 +78,7 @@ namespace DORVEZO.Server
                 criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaNeedUpdate), new ConstOperand(true)));
                 criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipRemoteServers), new ConstOperand(RemoteServersID)));
 
-                var query = new Query(CARD_FILE_REMOTE_SERVER.cgClassName, criteria);
+                var query = new Query(CARD_FILE_REMOTE_SERVER._Entity, criteria);
 
                 query.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_SERVER.sipRemoteServers));
                 query.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_SERVER.siaPatientId));
@@ -436,7 +436,7 @@ namespace DORVEZO.Server
                         // Получаем карты на текущем сервере, по которым найден patient_id
                         foreach (var patient_card in patients_cards)
                         {
-                            var cqrlpu = new Query(CARD_FILE_REMOTE_LPU.cgClassName, new Criterion(CARD_FILE_REMOTE_LPU.sipCardFile, new BaseObjectOperand(patient_card.Value)));
+                            var cqrlpu = new Query(CARD_FILE_REMOTE_LPU._Entity, new Criterion(CARD_FILE_REMOTE_LPU.sipCardFile, new BaseObjectOperand(patient_card.Value)));
                             cqrlpu.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_LPU.sicCardFileRemoteBranches, CARD_FILE_REMOTE_BRANCH.sicCardFileStates, CARD_FILE_STATE.siaStateNumber));
                             cqrlpu.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_LPU.sipRemoteLpu, REMOTE_LPU.siaLpuCode));
                             cqrlpu.ReturnAttributes.Add(new Path(CARD_FILE_REMOTE_LPU.sipRemoteLpu, REMOTE_LPU.sipRemoteServers));
@@ -533,7 +533,7 @@ namespace DORVEZO.Server
                                             }
                                             else
                                             {
-                                                crlpu = (CARD_FILE_REMOTE_LPU)BaseObject.GetInstance(CARD_FILE_REMOTE_LPU.cgClassName, true);
+                                                crlpu = (CARD_FILE_REMOTE_LPU)BaseObject.GetInstance(CARD_FILE_REMOTE_LPU._Entity, true);
                                                 crlpu.CardFile = patient_card.Value.GetTheSame<CARD_FILE>();
                                                 crlpu.RemoteLpu = rlpu.GetTheSame<REMOTE_LPU>();
                                             }

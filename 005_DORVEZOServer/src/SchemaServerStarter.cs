@@ -64,7 +64,7 @@ namespace DORVEZO.Server
             starter.AddComponent(SaveNotifyHandler.Key, typeof(SaveNotifyHandler));
             starter.AddComponent(DeleteNotifyHandler.Key, typeof(DeleteNotifyHandler));
             starter.AddComponent(ServicesProcessHandler.Key, typeof(ServicesProcessHandler));
-            starter.AddComponent(DORVEZO.Server.Handlers.GeoCodingProcessHandler.Key, typeof(DORVEZO.Server.Handlers.GeoCodingProcessHandler));
+            starter.AddComponent(DORVEZO.Server.GeoCodingProcessHandler.Key, typeof(DORVEZO.Server.GeoCodingProcessHandler));
             starter.AddComponent(ImportPersonHandler.Key, typeof(ImportPersonHandler));
             starter.AddComponent(CentralServerProcessHandler.Key, typeof(CentralServerProcessHandler));
             starter.AddComponent(StatisticProcessHandler.Key, typeof(StatisticProcessHandler));
@@ -80,32 +80,32 @@ namespace DORVEZO.Server
             starter.AddComponent(LoginInfoProcessHandler.Key, typeof(LoginInfoProcessHandler));
             starter.AddComponent(UpdateAttachmentsProcessHandler.Key, typeof(UpdateAttachmentsProcessHandler));
             starter.AddComponent(EMDRIntegrationProcessHandler.Key, typeof(EMDRIntegrationProcessHandler));
-            starter.AddComponent(DORVEZO.Server.Cache.SchoolHolder.Key, typeof(DORVEZO.Server.Cache.SchoolHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.RemoteLpuHolder.Key, typeof(DORVEZO.Server.Cache.RemoteLpuHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SiteHolder.Key, typeof(DORVEZO.Server.Cache.SiteHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SiteRegionHolder.Key, typeof(DORVEZO.Server.Cache.SiteRegionHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.PortalUsersHolder.Key, typeof(DORVEZO.Server.Cache.PortalUsersHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.PersonnelHolder.Key, typeof(DORVEZO.Server.Cache.PersonnelHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.InformingCitizensHolder.Key, typeof(DORVEZO.Server.Cache.InformingCitizensHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.MedicalExaminationServicesHolder.Key, typeof(DORVEZO.Server.Cache.MedicalExaminationServicesHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.RegistrationApplicationHolder.Key, typeof(DORVEZO.Server.Cache.RegistrationApplicationHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.PrivilegesHolder.Key, typeof(DORVEZO.Server.Cache.PrivilegesHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SpecialityHolder.Key, typeof(DORVEZO.Server.Cache.SpecialityHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SpecialityGroupHolder.Key, typeof(DORVEZO.Server.Cache.SpecialityGroupHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.PostTypeHolder.Key, typeof(DORVEZO.Server.Cache.PostTypeHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SiteAreaHolder.Key, typeof(DORVEZO.Server.Cache.SiteAreaHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SiteContentFileHolder.Key, typeof(DORVEZO.Server.Cache.SiteContentFileHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.DictionariesHolder.Key, typeof(DORVEZO.Server.Cache.DictionariesHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.RemoteServerHolder.Key, typeof(DORVEZO.Server.Cache.RemoteServerHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.RemoteBranchStateHolder.Key, typeof(DORVEZO.Server.Cache.RemoteBranchStateHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.RemoteServerStateHolder.Key, typeof(DORVEZO.Server.Cache.RemoteServerStateHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.UpdateCardFileRemoteServerLinksHolder.Key, typeof(DORVEZO.Server.Cache.UpdateCardFileRemoteServerLinksHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.KeyValueHolder.Key, typeof(DORVEZO.Server.Cache.KeyValueHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.DiscussionsHolder.Key, typeof(DORVEZO.Server.Cache.DiscussionsHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.DoctorVisitNotifyHolder.Key, typeof(DORVEZO.Server.Cache.DoctorVisitNotifyHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.SendingSmsHolder.Key, typeof(DORVEZO.Server.Cache.SendingSmsHolder));
-            starter.AddComponent(DORVEZO.Server.Cache.RabbitMQHolder.Key, typeof(DORVEZO.Server.Cache.RabbitMQHolder));
-            starter.AddComponent(DORVEZO.Server.FilesSaving.BuildFilesHolder.Key, typeof(DORVEZO.Server.FilesSaving.BuildFilesHolder));
+            starter.AddComponent(DORVEZO.Server.SchoolHolder.Key, typeof(DORVEZO.Server.SchoolHolder));
+            starter.AddComponent(DORVEZO.Server.RemoteLpuHolder.Key, typeof(DORVEZO.Server.RemoteLpuHolder));
+            starter.AddComponent(DORVEZO.Server.SiteHolder.Key, typeof(DORVEZO.Server.SiteHolder));
+            starter.AddComponent(DORVEZO.Server.SiteRegionHolder.Key, typeof(DORVEZO.Server.SiteRegionHolder));
+            starter.AddComponent(DORVEZO.Server.PortalUsersHolder.Key, typeof(DORVEZO.Server.PortalUsersHolder));
+            starter.AddComponent(DORVEZO.Server.PersonnelHolder.Key, typeof(DORVEZO.Server.PersonnelHolder));
+            starter.AddComponent(DORVEZO.Server.InformingCitizensHolder.Key, typeof(DORVEZO.Server.InformingCitizensHolder));
+            starter.AddComponent(DORVEZO.Server.MedicalExaminationServicesHolder.Key, typeof(DORVEZO.Server.MedicalExaminationServicesHolder));
+            starter.AddComponent(DORVEZO.Server.RegistrationApplicationHolder.Key, typeof(DORVEZO.Server.RegistrationApplicationHolder));
+            starter.AddComponent(DORVEZO.Server.PrivilegesHolder.Key, typeof(DORVEZO.Server.PrivilegesHolder));
+            starter.AddComponent(DORVEZO.Server.SpecialityHolder.Key, typeof(DORVEZO.Server.SpecialityHolder));
+            starter.AddComponent(DORVEZO.Server.SpecialityGroupHolder.Key, typeof(DORVEZO.Server.SpecialityGroupHolder));
+            starter.AddComponent(DORVEZO.Server.PostTypeHolder.Key, typeof(DORVEZO.Server.PostTypeHolder));
+            starter.AddComponent(DORVEZO.Server.SiteAreaHolder.Key, typeof(DORVEZO.Server.SiteAreaHolder));
+            starter.AddComponent(DORVEZO.Server.SiteContentFileHolder.Key, typeof(DORVEZO.Server.SiteContentFileHolder));
+            starter.AddComponent(DORVEZO.Server.DictionariesHolder.Key, typeof(DORVEZO.Server.DictionariesHolder));
+            starter.AddComponent(DORVEZO.Server.RemoteServerHolder.Key, typeof(DORVEZO.Server.RemoteServerHolder));
+            starter.AddComponent(DORVEZO.Server.RemoteBranchStateHolder.Key, typeof(DORVEZO.Server.RemoteBranchStateHolder));
+            starter.AddComponent(DORVEZO.Server.RemoteServerStateHolder.Key, typeof(DORVEZO.Server.RemoteServerStateHolder));
+            starter.AddComponent(DORVEZO.Server.UpdateCardFileRemoteServerLinksHolder.Key, typeof(DORVEZO.Server.UpdateCardFileRemoteServerLinksHolder));
+            starter.AddComponent(DORVEZO.Server.KeyValueHolder.Key, typeof(DORVEZO.Server.KeyValueHolder));
+            starter.AddComponent(DORVEZO.Server.DiscussionsHolder.Key, typeof(DORVEZO.Server.DiscussionsHolder));
+            starter.AddComponent(DORVEZO.Server.DoctorVisitNotifyHolder.Key, typeof(DORVEZO.Server.DoctorVisitNotifyHolder));
+            starter.AddComponent(DORVEZO.Server.SendingSmsHolder.Key, typeof(DORVEZO.Server.SendingSmsHolder));
+            starter.AddComponent(DORVEZO.Server.RabbitMQHolder.Key, typeof(DORVEZO.Server.RabbitMQHolder));
+            starter.AddComponent(DORVEZO.Server.BuildFilesHolder.Key, typeof(DORVEZO.Server.BuildFilesHolder));
             
             // Регистрация веб-сервисов
             WebServiceHolder.CurrentHolder.AddService("DORVEZO.Server.Services.MikronService", "MikronService", typeof(MikronService));
@@ -132,7 +132,7 @@ namespace DORVEZO.Server
                 DataObject ev = DataObject.GetNewInstance("dorvezo_started");
                 ev.SetDateTime("time", DateTime.UtcNow);
                 ev.SetString("version", version);
-                DORVEZO.Server.Cache.DictionariesHolder.CurrentHolder.SendQueueMessage(ev);
+                DORVEZO.Server.DictionariesHolder.CurrentHolder.SendQueueMessage(ev);
             }
             catch (Exception ex)
             {

@@ -20,7 +20,7 @@ namespace DORVEZO.Server
         {
             refreshMode = MODE_INITIAL | MODE_INTERVAL;
 
-            storedEntity = SCHOOL.StorageName;
+            storedEntity = SCHOOL._Entity;
 
             CurrentHolder = this;
         }

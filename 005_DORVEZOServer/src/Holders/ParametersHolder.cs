@@ -1,7 +1,7 @@
 namespace DORVEZO.Server.Holders
 {
     /// <summary> Класс для хранения доп.параметров </summary>
-    public class ParametersHolder : GEst.Server.Holders.ParametersHolder
+    public class ParametersHolder : GEst.Common.Holders.ParametersHolder
     {
     }
 }

@@ -14,7 +14,7 @@ namespace DORVEZO.Server.Holders
     /// for the users entity and with the login, access-right and contact attributes that must be
     /// loaded.
     /// </summary>
-    public class UsersHolder : PriteTra.Server.Holders.UsersHolder
+    public class UsersHolder : GEst.Server.Holders.UsersHolder
     {
         public UsersHolder() : base()
         {
@@ -32,7 +32,7 @@ namespace DORVEZO.Server.Holders
         {
             List<ProcessKey> list = base.GetNotifyKeys();
 
-            var entities = new string[] { DORVEZO.Entities.USERS.EntityName };
+            var entities = new string[] { DORVEZO.Entities.USERS._Entity };
 
             foreach (string entity in entities)
             {

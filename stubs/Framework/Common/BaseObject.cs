@@ -120,7 +120,7 @@ namespace GEst.Common
 		{
 			this.od = (ObjectDescription)od;
 			this.apartment = apartment ?? new Apartment();
-			if (pkValue != null) Fields[od.PrimaryKey.Name].Value = pkValue;
+			if (pkValue != null) ((ObjectField)Field(od.PrimaryKey.Name)).Load(pkValue);
 		}
 
 		protected BaseObject(SerializationInfo info, StreamingContext context)
@@ -208,13 +208,15 @@ namespace GEst.Common
 
 		public static BaseObject GetInstance(string entity, bool create) { return new Apartment().GetInstance(entity, create); }
 		public static BaseObject GetInstance(string entity, object key) { return new Apartment().GetInstance(entity, key); }
+		public static BaseObject GetInstance(string entity) { return GetInstance(entity, true); }
+		public static BaseObject GetInstance(int index) { return new Apartment().GetInstance(index); }
 		public static BaseObject GetInstance(int index, bool create) { return new Apartment().GetInstance(index); }
 		public static IObjectDescription GetObjectDescription(string entity) { return ObjectDescription.Get(entity); }
 		public static IObjectDescription GetObjectDescription(int index) { return ObjectDescription.Get(index); }
 
 		/// <summary>Reads the stored values again; an object that is not stored keeps its values.</summary>
 		public void Fetch() { Fetch(true); }
-		public void Fetch(bool all)
+		public void Fetch(bool fetchIfNotFetched)
 		{
 			var row = Store.Row(DataName, PrimaryKey);
 			if (row == null) return;
@@ -255,7 +257,8 @@ namespace GEst.Common
 
 		public T GetTheSame<T>() where T : BaseObject { return GetTheSame<T>(null); }
 		public T GetTheSame<T>(Apartment apartment) where T : BaseObject { return (T)GetTheSameObject(apartment); }
-		public BaseObject GetTheSame() { return GetTheSameObject(null); }
+		/// <summary>The same object loaded anew (typed as the caller's entity).</summary>
+		public dynamic GetTheSame() { return GetTheSameObject(null); }
 		public BaseObject GetTheSameObject() { return GetTheSameObject(null); }
 		public BaseObject GetTheSameObject(Apartment apartment)
 		{

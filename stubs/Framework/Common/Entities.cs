@@ -48,11 +48,11 @@ namespace GEst.Common.Collections
 
 		internal void Store()
 		{
-			foreach (var r in removed) VCLib.Common.Processing.Remove(r);
+			foreach (var r in removed) VCLib.Common.ProcessEngine.Remove(r);
 			removed.Clear();
 			if (items != null)
 				foreach (var i in items.ToList())
-					if (i.IsModified()) VCLib.Common.Processing.Write(i);
+					if (i.IsModified()) VCLib.Common.ProcessEngine.Write(i);
 		}
 
 		public BaseObject AddNewChild()
@@ -78,17 +78,19 @@ namespace GEst.Common.Collections
 		public BaseObject this[int index] { get { return Items[index]; } }
 		public IEnumerable<T> OfType<T>() { return Items.OfType<T>(); }
 
-		public void Sort(IEnumerable<Path> paths)
+		public void Sort(IEnumerable<ILexem> order)
 		{
-			var order = paths.Select(p => ((ILexem)p, false)).ToList();
-			items = Query.Sort(Items, order).ToList();
+			items = Query.Sort(Items, order.Select(l => (l, false)).ToList()).ToList();
 		}
 
-		public object Value { get { return this; } set { } }
+		public ChildList Value { get { return this; } }
+		object IObjectField.Value { get { return this; } set { } }
 		public IAttributeDescription Description { get { return desc; } }
 		public bool WasEdited { get { return IsModified; } }
 		public bool IsNull { get { return false; } }
-		public IEnumerator GetEnumerator() { return Items.ToList().GetEnumerator(); }
+		public bool WasReaded { get { return items != null; } }
+		public IEnumerator<dynamic> GetEnumerator() { return Items.ToList().GetEnumerator(); }
+		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 	}
 }
 

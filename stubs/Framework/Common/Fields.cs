@@ -12,6 +12,7 @@ namespace GEst.Common.Fields
 		object Value { get; set; }
 		IAttributeDescription Description { get; }
 		bool WasEdited { get; }
+		bool WasReaded { get; }
 		bool IsNull { get; }
 	}
 

@@ -30,10 +30,11 @@ namespace GEst.Common
 		public override string ToString() { return Name + (Entity == null ? "" : "/" + Entity); }
 	}
 
+	/// <summary>The stages at which notify handlers are called, in the order a process passes them.</summary>
 	public enum NotifyStage
 	{
-		BeforeRun, BeforeProcess, Before, AfterSave, After, AfterProcess, AfterProcessExecution, CoreCompleted,
-		EndTransaction, AfterCommit, Assimilated, AfterRun
+		BeforeRun, BeforeProcess, Before, After, Assimilated, AfterSave, CoreCompleted, AfterProcess, AfterProcessExecution,
+		EndTransaction, AfterCommit, AfterRun
 	}
 
 	public abstract class BaseHandler : Component { }
@@ -61,8 +62,9 @@ namespace GEst.Common
 				c.Initialize(new ComponentInfo(kv.Key));
 				Component.Register(kv.Key, c);
 			}
-			foreach (var c in Component.All) c.Load(new Dictionary<string, object>());
-			foreach (var c in Component.All) c.Start(new Dictionary<string, object>());
+			var data = Component.All.ToDictionary(c => c, c => new Dictionary<string, object>());
+			foreach (var c in data.Keys) c.Load(data[c]);
+			foreach (var c in data.Keys) c.Start(data[c]);
 		}
 
 		public void StopComponents()
@@ -102,18 +104,29 @@ namespace VCLib.Common
 {
 	public class ComponentKey
 	{
-		public string Schema { get; }
-		public string Name { get; }
-		public ComponentKey(string schema, string name) { Schema = schema; Name = name; }
-		public override bool Equals(object obj) { return obj is ComponentKey k && k.Schema == Schema && k.Name == Name; }
-		public override int GetHashCode() { return (Schema + "." + Name).GetHashCode(); }
-		public override string ToString() { return Schema + "." + Name; }
+		readonly string schema;
+		public string ComponentName { get; }
+		public ComponentKey(string schema, string name) { this.schema = schema; ComponentName = name; }
+		public override bool Equals(object obj) { return obj is ComponentKey k && k.schema == schema && k.ComponentName == ComponentName; }
+		public override int GetHashCode() { return (schema + "." + ComponentName).GetHashCode(); }
+		public override string ToString() { return schema + "." + ComponentName; }
 	}
 
+	/// <summary>A registered component as the server sees it: its key, the component itself, its reload.</summary>
 	public class ComponentInfo
 	{
 		public ComponentKey Key { get; }
 		public ComponentInfo(ComponentKey key) { Key = key; }
+		public ComponentProvider Provider { get; } = new ComponentProvider();
+		public T Get<T>() where T : Component { return (T)Component.Find(Key); }
+
+		/// <summary>Loads the component's data again and puts it in place.</summary>
+		public void Refresh() { Component.Find(Key)?.Reload(); }
+	}
+
+	public class ComponentProvider
+	{
+		public ComponentInfo GetComponentInfo(ComponentKey key) { return new ComponentInfo(key); }
 	}
 
 	/// <summary>What every server component can be: a process handler, a notify handler, a holder with threads.</summary>
@@ -126,8 +139,9 @@ namespace VCLib.Common
 		public static List<Component> All { get { lock (all) return all.Select(kv => kv.Value).ToList(); } }
 		public static Component Find(ComponentKey key) { lock (all) return all.FirstOrDefault(kv => kv.Key.Equals(key)).Value; }
 
-		public ComponentInfo Info { get; private set; }
-		public virtual void Initialize(ComponentInfo info) { Info = info; }
+		public ComponentInfo CI { get; private set; }
+		public string Description { get; set; }
+		public virtual void Initialize(ComponentInfo info) { CI = info; }
 		public virtual List<ProcessKey> GetProcessKeys() { return new List<ProcessKey>(); }
 		public virtual List<ProcessKey> GetNotifyKeys() { return new List<ProcessKey>(); }
 		public virtual void Prepare(Process process, ProcessOutput processOutput) { }
@@ -140,6 +154,9 @@ namespace VCLib.Common
 		protected virtual void OnStop() { }
 
 		internal void Load(Dictionary<string, object> p) { OnLoad(p); }
+
+		/// <summary>A holder's reload: its data loaded anew and swapped in.</summary>
+		internal virtual void Reload() { }
 		internal void Start(Dictionary<string, object> p)
 		{
 			OnStart(p);
@@ -205,7 +222,7 @@ namespace VCLib.Common
 		public ProcessOutput Run()
 		{
 			var output = new ProcessOutput();
-			Processing.Execute(this, output);
+			ProcessEngine.Execute(this, output);
 			return output;
 		}
 
@@ -219,7 +236,7 @@ namespace VCLib.Common
 	}
 
 	/// <summary>The engine: one transaction per outermost process, with a journal for the rollback.</summary>
-	internal static class Processing
+	internal static class ProcessEngine
 	{
 		[ThreadStatic] static List<(string entity, object key, Dictionary<string, object> row)> journal;
 		[ThreadStatic] static List<(Process p, ProcessOutput o)> ran;
@@ -237,13 +254,14 @@ namespace VCLib.Common
 				var components = Component.All;
 				var notified = components.Where(c => c.GetNotifyKeys().Any(k => k.Matches(p))).ToList();
 				var handlers = components.Where(c => c.GetProcessKeys().Any(k => k.Matches(p))).ToList();
-				foreach (var s in new[] { NotifyStage.BeforeRun, NotifyStage.BeforeProcess, NotifyStage.Before })
+				// Before the kernel's work: the handlers may still change the object (After) or read it as stored (Assimilated).
+				foreach (var s in new[] { NotifyStage.BeforeRun, NotifyStage.BeforeProcess, NotifyStage.Before, NotifyStage.After, NotifyStage.Assimilated })
 					foreach (var c in notified) c.Notify(s, p, o);
 				Kernel(p);
 				foreach (var h in handlers) h.Prepare(p, o);
 				foreach (var child in p.Children.ToList()) Execute(child, o);
 				foreach (var h in handlers) h.PostExecute(p, o);
-				foreach (var s in new[] { NotifyStage.AfterSave, NotifyStage.After, NotifyStage.AfterProcess, NotifyStage.AfterProcessExecution, NotifyStage.CoreCompleted })
+				foreach (var s in new[] { NotifyStage.AfterSave, NotifyStage.CoreCompleted, NotifyStage.AfterProcess, NotifyStage.AfterProcessExecution })
 					foreach (var c in notified) c.Notify(s, p, o);
 				ran.Add((p, o));
 			}
@@ -260,7 +278,7 @@ namespace VCLib.Common
 			{
 				var done = ran;
 				ran = null;
-				foreach (var s in new[] { NotifyStage.EndTransaction, NotifyStage.AfterCommit, NotifyStage.Assimilated, NotifyStage.AfterRun })
+				foreach (var s in new[] { NotifyStage.EndTransaction, NotifyStage.AfterCommit, NotifyStage.AfterRun })
 					foreach (var (dp, dout) in done)
 						foreach (var c in Component.All.Where(c => c.GetNotifyKeys().Any(k => k.Matches(dp))))
 							c.Notify(s, dp, dout);
@@ -281,6 +299,8 @@ namespace VCLib.Common
 
 		static void Kernel(Process p)
 		{
+			if (p.Name == "ExecStoredProcedure")
+				ExecStoredProcedureProcess.Run((string)p.Object, (Hashtable)p.GetParameterValue("Parameters"));
 			if (!(p.Object is BaseObject bo)) return;
 			switch (p.Name)
 			{

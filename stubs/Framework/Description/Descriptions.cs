@@ -32,10 +32,18 @@ namespace GEst.Description
 		IObjectDescription RelatedObjectDescription { get; }
 	}
 
+	/// <summary>Where an entity or an attribute is kept in the server's SQL database.</summary>
 	public class MappingInfo
 	{
+		public class Table
+		{
+			public string Name { get; internal set; }
+		}
+
 		public bool IsStored { get; internal set; } = true;
-		public string TableName { get; internal set; }
+		public string WrappedName { get; internal set; }
+		public System.Data.DbType Type { get; internal set; }
+		public Table[] Tables { get; internal set; }
 	}
 
 	public interface IObjectDescription
@@ -56,6 +64,8 @@ namespace GEst.Description
 		{
 			get { TryGetValue(name, out var a); return a; }
 		}
+
+		public IAttributeDescription UncheckedGetValue(string name) { return this[name]; }
 	}
 
 	public class AttributeDescription : IReferenceAttributeDescription
@@ -74,7 +84,27 @@ namespace GEst.Description
 		public bool IsMappedToDB { get { return !IsCalculating; } }
 		public bool IsChoice { get { return FieldType == typeof(ChoiceField); } }
 		public bool IsParent { get; internal set; }
-		public MappingInfo MappingInfo { get; } = new MappingInfo();
+		public MappingInfo MappingInfo { get; private set; } = new MappingInfo();
+
+		/// <summary>The description of the kind its field says: a value, a choice (with its named codes), a reference.</summary>
+		internal static AttributeDescription Typed(AttributeDescription a, Type entity)
+		{
+			AttributeDescription t = a;
+			if (a.FieldType == typeof(ChoiceField))
+			{
+				var codes = entity.GetNestedType("_" + a.Name)?.GetFields().Where(f => f.IsLiteral && f.FieldType == typeof(int));
+				t = new Realization.ChoiceAttributeDescription(codes?.ToDictionary(f => (int)f.GetRawConstantValue(), f => f.Name) ?? new Dictionary<int, string>());
+			}
+			else if (typeof(ObjectField).IsAssignableFrom(a.FieldType) && a.FieldType != typeof(ReferenceField))
+				t = new Realization.ValueAttributeDescription();
+			t.Name = a.Name;
+			t.FieldType = a.FieldType;
+			t.Related = a.Related;
+			t.ParentAttribute = a.ParentAttribute;
+			t.MappingInfo = new MappingInfo { WrappedName = "[" + a.Name + "]", Type = a.FieldType == typeof(GuidField) ? System.Data.DbType.Guid : System.Data.DbType.Object };
+			return t;
+		}
+
 		public VCLib.SDProcessing.DataType Type
 		{
 			get
@@ -107,7 +137,8 @@ namespace GEst.Description
 		public bool IsHierarchical { get { return false; } }
 		public IObjectDescription BaseDescription { get { return null; } }
 
-		internal static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
+		/// <summary>The registered entity types, by entity name.</summary>
+		public static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
 
 		public static IEnumerable<ObjectDescription> All
 		{
@@ -165,8 +196,7 @@ namespace GEst.Description
 				if (prefix.Length == f.Name.Length || !(prefix == "a" || prefix == "ch" || prefix == "p" || prefix == "l" || prefix == "c")) continue;
 				string name = (string)f.GetRawConstantValue();
 				if (string.IsNullOrEmpty(name) || Attributes.ContainsKey(name)) continue;
-				var a = prefix == "ch" ? new Realization.ChoiceAttributeDescription() : new AttributeDescription();
-				a.Name = name;
+				var a = new AttributeDescription { Name = name };
 				var prop = Type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
 				var pt = prop?.PropertyType;
 				if (pt != null && typeof(BaseObject).IsAssignableFrom(pt))
@@ -183,12 +213,19 @@ namespace GEst.Description
 				else if (pt != null && typeof(ObjectField).IsAssignableFrom(pt)) a.FieldType = pt;
 				else if (prefix == "p" || prefix == "l") a.FieldType = typeof(ReferenceField);
 				else a.FieldType = prefix == "ch" ? typeof(ChoiceField) : typeof(StringField);
+				a = AttributeDescription.Typed(a, Type);
 				Attributes.Add(name, a);
 				if (PrimaryKey == null && a.FieldType == typeof(GuidField) && prefix == "a")
 				{
 					a.IsPrimaryKey = true;
 					PrimaryKey = a;
 				}
+			}
+			MappingInfo.Tables = new[] { new MappingInfo.Table { Name = Name.Substring(Name.LastIndexOf('.') + 1) } };
+			if (PrimaryKey == null && Attributes["ID"] is AttributeDescription id)
+			{
+				id.IsPrimaryKey = true;
+				PrimaryKey = id;
 			}
 			// An attribute whose name ends in ID and names the entity is its key, where there is one.
 			string shortName = Name.Substring(Name.LastIndexOf('.') + 1).Replace("_", "");
@@ -221,6 +258,17 @@ namespace GEst.Description
 
 namespace GEst.Description.Realization
 {
-	public class ChoiceAttributeDescription : AttributeDescription { }
-	public class ValueAttributeDescription : AttributeDescription { }
+	/// <summary>A choice attribute: its codes with their names (the entity's nested _Name constants).</summary>
+	public class ChoiceAttributeDescription : AttributeDescription
+	{
+		readonly Dictionary<int, string> pairs;
+		internal ChoiceAttributeDescription(Dictionary<int, string> pairs) { this.pairs = pairs; }
+		public IEnumerator<KeyValuePair<int, string>> Pairs { get { return pairs.GetEnumerator(); } }
+		public int Count { get { return pairs.Count; } }
+	}
+
+	public class ValueAttributeDescription : AttributeDescription
+	{
+		public bool IsString { get { return FieldType == typeof(StringField); } }
+	}
 }

@@ -24,11 +24,11 @@ namespace GEst.Entities
 			}
 		}
 
-		public ENUMS this[string enumName, int code, Apartment apartment]
+		public ENUMS this[string enumName, int code, Apartment apartment = null]
 		{
 			get
 			{
-				var value = this[enumName].TYPES_OF_ENUM.FirstOrDefault(e => e.Code.Value == code.ToString());
+				var value = this[enumName].TYPES_OF_ENUM.FirstOrDefault(e => e.Code.Value == code);
 				return value == null ? null : (ENUMS)(apartment ?? new Apartment()).GetInstance(ENUMS._Entity, value.PrimaryKey);
 			}
 		}
@@ -46,5 +46,13 @@ namespace GEst.Entities
 			public static ENUMS Unlinked { get { return Get("Unlinked"); } }
 			public static ENUMS TrackingStarted { get { return Get("TrackingStarted"); } }
 		}
+	}
+}
+
+namespace GEst.Common
+{
+	public static class EnumHolder
+	{
+		public static GEst.Entities.BaseEnumHolder CurrentHolder { get { return GEst.Entities.BaseEnumHolder.CurrentHolder; } }
 	}
 }

@@ -60,7 +60,7 @@ namespace VCLib.Entities
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new ENUMS(od, apartment, pkValue); }
 
 		public GuidField EnumID { get { return (GuidField)Fields[aEnumID]; } }
-		public StringField Code { get { return (StringField)Fields[aCode]; } }
+		public IntField Code { get { return (IntField)Fields[aCode]; } }
 		public StringField Name { get { return (StringField)Fields[aName]; } }
 		public StringField Alias { get { return (StringField)Fields[aAlias]; } }
 		/// <summary>The name of the enumeration the value belongs to.</summary>
@@ -121,5 +121,22 @@ namespace GEst.Entities
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new ObjectHistoryRecord(od, apartment, pkValue); }
 
 		public GuidField RecordID { get { return (GuidField)Fields[aRecordID]; } }
+	}
+}
+
+namespace LCNS.Entities
+{
+	/// <summary>Registers the framework's own entity types, which the schemas' entities refer to.</summary>
+	public static class SchemaEntities
+	{
+		public static void RegisterObjectTypes(Starter starter)
+		{
+			starter.RegisterObjectType(VCLib.Entities.FILE._Entity, typeof(VCLib.Entities.FILE));
+			starter.RegisterObjectType(VCLib.Entities.ENUMS._Entity, typeof(VCLib.Entities.ENUMS));
+			starter.RegisterObjectType(VCLib.Entities.ENTITIES._Entity, typeof(VCLib.Entities.ENTITIES));
+			starter.RegisterObjectType(VCLib.Entities.BASE_USERS._Entity, typeof(VCLib.Entities.BASE_USERS));
+			starter.RegisterObjectType(GEst.Entities.ObjectHistoryRecord._Entity, typeof(GEst.Entities.ObjectHistoryRecord));
+			starter.RegisterObjectType(VCLib.Entities.CHANGESET._Entity, typeof(VCLib.Entities.CHANGESET));
+		}
 	}
 }

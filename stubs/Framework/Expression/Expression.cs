@@ -38,6 +38,11 @@ namespace GEst.Expression
 			{
 				if (step.IsAll) continue;
 				var next = new List<object>();
+				if (step is StepAs)
+				{
+					current = current.Where(o => o is BaseObject b && b.DataName == step.Name).ToList();
+					continue;
+				}
 				foreach (var o in current)
 				{
 					if (!(o is BaseObject ob)) continue;
@@ -55,6 +60,7 @@ namespace GEst.Expression
 	public class Step : Lexem
 	{
 		public static readonly Step All = new StepAll();
+		public static Path operator +(Step a, Step b) { return new Path(a, b); }
 		public string Name { get; protected set; }
 		internal virtual bool IsAll { get { return false; } }
 		public override string ToString() { return Name; }
@@ -64,6 +70,12 @@ namespace GEst.Expression
 	{
 		public StepAll() { Name = "*"; }
 		internal override bool IsAll { get { return true; } }
+	}
+
+	/// <summary>A step that goes on only with the objects of the named entity.</summary>
+	public class StepAs : Step
+	{
+		public StepAs(string entity) { Name = entity; }
 	}
 
 	public class StepString : Step
@@ -87,6 +99,7 @@ namespace GEst.Expression
 		public Path(params StepString[] steps) : this(steps.Cast<ILexem>().ToArray()) { }
 
 		internal static Path Of(ILexem lexem) { return lexem as Path ?? new Path(lexem); }
+		public static Path operator +(Path a, Step b) { return new Path(a, b); }
 
 		public override string ToString() { return string.Join(".", Steps); }
 	}
@@ -199,13 +212,14 @@ namespace GEst.Expression
 		readonly ILexem right;
 		readonly CriterionOperator op;
 
-		public Criterion(ILexem left, ILexem right) : this(left, right, CriterionOperator.EQ) { }
-		public Criterion(ILexem left, ILexem right, bool not) : this(left, right, not ? CriterionOperator.NOTEQ : CriterionOperator.EQ) { }
-		public Criterion(ILexem left, ILexem right, string op) : this(left, right, op == COMPARE_OPERATOR_IN ? CriterionOperator.In : CriterionOperator.EQ) { }
-		public Criterion(ILexem left, ILexem right, CriterionOperator op)
+		public Criterion(ILexem left, object right) : this(left, right, CriterionOperator.EQ) { }
+		public Criterion(ILexem left, object right, bool not) : this(left, right, not ? CriterionOperator.NOTEQ : CriterionOperator.EQ) { }
+		public Criterion(ILexem left, object right, string op) : this(left, right, op == COMPARE_OPERATOR_IN ? CriterionOperator.In : CriterionOperator.EQ) { }
+		/// <summary>The left lexem compared with the right one, or with a plain value.</summary>
+		public Criterion(ILexem left, object right, CriterionOperator op)
 		{
 			this.left = left;
-			this.right = right;
+			this.right = right as ILexem ?? new ConstOperand(right);
 			this.op = op;
 		}
 
@@ -294,7 +308,16 @@ namespace GEst.Expression
 		}
 	}
 
-	public class QueryResult : List<BaseObject> { }
+	public class QueryResult : List<BaseObject>
+	{
+		/// <summary>Sorts the objects by the lexems, each ascending or, where its flag says, descending.</summary>
+		public void Sort(LexemList order, bool[] descending)
+		{
+			var sorted = Query.Sort(this, order.Select((l, i) => (l, descending != null && i < descending.Length && descending[i])).ToList()).ToList();
+			Clear();
+			AddRange(sorted);
+		}
+	}
 
 	public class Query : Lexem
 	{
@@ -417,6 +440,23 @@ namespace GEst.Common.Specifications
 				if (v != null && (max == null || Criterion.Compare(v, max) > 0)) max = v;
 			}
 			return max;
+		}
+	}
+}
+
+namespace VCLib.Extensions.BaseObject
+{
+	/// <summary>True where a child of the object (through Path) of the entity meets the condition.</summary>
+	public class CriterionChildExists : Condition
+	{
+		public ILexem Path { get; set; }
+		public string EntityName { get; set; }
+		public Condition Condition { get; set; }
+		internal override bool Matches(GEst.Common.BaseObject bo, Scope scope)
+		{
+			var inner = new Scope(bo, scope);
+			return Values(GEst.Expression.Path.Of(Path), bo, scope).OfType<GEst.Common.BaseObject>()
+				.Any(c => (EntityName == null || c.DataName == EntityName) && (Condition == null || Condition.Matches(c, inner)));
 		}
 	}
 }

@@ -15,11 +15,9 @@ namespace VCLib.SDProcessing
 		DataObject(string name) { Name = name; }
 
 		public static DataObject GetNewInstance(string name) { return new DataObject(name); }
-		public static DataObject GetNewInstance(Enum name) { return new DataObject(name.ToString()); }
 
 		public int Count { get { return values.Count; } }
 		public bool Contains(string name) { return values.ContainsKey(name); }
-		public bool Contains(Enum name) { return Contains(name.ToString()); }
 		public void Remove(string name) { values.Remove(name); }
 
 		object Get(string name, bool allowMissing)
@@ -30,39 +28,28 @@ namespace VCLib.SDProcessing
 		}
 
 		public void SetString(string name, object value) { values[name] = value?.ToString(); }
-		public void SetString(Enum name, object value) { SetString(name.ToString(), value); }
 		public string GetString(string name) { return GetString(name, false); }
 		public string GetString(string name, bool allowMissing) { return Get(name, allowMissing) as string; }
-		public string GetString(Enum name) { return GetString(name.ToString()); }
 
 		public void SetGuid(string name, Guid value) { values[name] = value.ToString(); }
-		public void SetGuid(Enum name, Guid value) { SetGuid(name.ToString(), value); }
 		public Guid GetGuid(string name)
 		{
 			var s = GetString(name);
 			return string.IsNullOrEmpty(s) ? Guid.Empty : Guid.Parse(s);
 		}
-		public Guid GetGuid(Enum name) { return GetGuid(name.ToString()); }
 
 		public void SetInt(string name, int value) { values[name] = value.ToString(CultureInfo.InvariantCulture); }
-		public void SetInt(Enum name, int value) { SetInt(name.ToString(), value); }
 		public int GetInt(string name) { return int.Parse(GetString(name), CultureInfo.InvariantCulture); }
-		public int GetInt(Enum name) { return GetInt(name.ToString()); }
 
 		public void SetBool(string name, bool value) { values[name] = value ? "1" : "0"; }
 		public bool GetBool(string name) { var s = GetString(name); return s == "1" || string.Equals(s, "true", StringComparison.OrdinalIgnoreCase); }
 
 		public void SetDateTime(string name, DateTime value) { values[name] = value.ToString("o", CultureInfo.InvariantCulture); }
-		public void SetDateTime(Enum name, DateTime value) { SetDateTime(name.ToString(), value); }
 		public DateTime GetDateTime(string name) { return DateTime.Parse(GetString(name), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind); }
-		public DateTime GetDateTime(Enum name) { return GetDateTime(name.ToString()); }
 
 		public DataObjectList SetList(string name) { var l = new DataObjectList(); values[name] = l; return l; }
-		public DataObjectList SetList(Enum name) { return SetList(name.ToString()); }
 		public DataObjectList GetList(string name) { return (DataObjectList)Get(name, false); }
-		public DataObjectList GetList(Enum name) { return GetList(name.ToString()); }
 		public bool TryGetList(string name, out DataObjectList list) { list = Get(name, true) as DataObjectList; return list != null; }
-		public bool TryGetList(Enum name, out DataObjectList list) { return TryGetList(name.ToString(), out list); }
 
 		public DataObject SetDataObject(string name) { var d = new DataObject(name); values[name] = d; return d; }
 		public DataObject GetDataObject(string name) { return (DataObject)Get(name, false); }
@@ -78,32 +65,32 @@ namespace VCLib.SDProcessing
 
 		internal XElement ToXml()
 		{
-			var e = new XElement("do", new XAttribute("n", Name));
+			var e = new XElement("data", new XAttribute("name", Name));
 			foreach (var kv in values)
 				switch (kv.Value)
 				{
-					case DataObjectList l: e.Add(new XElement("l", new XAttribute("n", kv.Key), l.Select(d => d.ToXml()))); break;
-					case DataObject d: e.Add(new XElement("o", new XAttribute("n", kv.Key), d.ToXml())); break;
-					case null: e.Add(new XElement("v", new XAttribute("n", kv.Key), new XAttribute("null", "1"))); break;
-					default: e.Add(new XElement("v", new XAttribute("n", kv.Key), kv.Value)); break;
+					case DataObjectList l: e.Add(new XElement("list", new XAttribute("name", kv.Key), l.Select(d => d.ToXml()))); break;
+					case DataObject d: e.Add(new XElement("object", new XAttribute("name", kv.Key), d.ToXml())); break;
+					case null: e.Add(new XElement("value", new XAttribute("name", kv.Key), new XAttribute("null", "1"))); break;
+					default: e.Add(new XElement("value", new XAttribute("name", kv.Key), kv.Value)); break;
 				}
 			return e;
 		}
 
 		internal static DataObject FromXml(XElement e)
 		{
-			var d = new DataObject((string)e.Attribute("n"));
+			var d = new DataObject((string)e.Attribute("name"));
 			foreach (var c in e.Elements())
 			{
-				string n = (string)c.Attribute("n");
+				string n = (string)c.Attribute("name");
 				switch (c.Name.LocalName)
 				{
-					case "l":
+					case "list":
 						var l = new DataObjectList();
 						l.AddRange(c.Elements().Select(FromXml));
 						d.values[n] = l;
 						break;
-					case "o": d.values[n] = FromXml(c.Elements().First()); break;
+					case "object": d.values[n] = FromXml(c.Elements().First()); break;
 					default: d.values[n] = c.Attribute("null") != null ? null : c.Value; break;
 				}
 			}
@@ -120,7 +107,6 @@ namespace VCLib.SDProcessing
 	public class DataObjectList : List<DataObject>
 	{
 		public DataObject Add(string name) { var d = DataObject.GetNewInstance(name); base.Add(d); return d; }
-		public DataObject Add(Enum name) { return Add(name.ToString()); }
 		public DataObject AddFromXml(string xml) { var d = DataObject.Deserialize(xml); base.Add(d); return d; }
 	}
 }

@@ -33,3 +33,12 @@ namespace GEst.Common
 		}
 	}
 }
+
+namespace GEst.Common
+{
+	/// <summary>The base settings of the server: where stored files are kept.</summary>
+	public static class BaseConfiguration
+	{
+		public static string FileStorageFolder { get { return ConfigurationManager.AppSettings["FileStorageFolder"]; } }
+	}
+}

@@ -16,7 +16,12 @@ namespace GEst.Threading
 		protected SafeLoopThread() : this(null) { }
 		protected SafeLoopThread(string name) { ThreadName = name ?? GetType().Name; }
 
-		protected abstract bool Loop(out TimeSpan sleep);
+		/// <summary>One pass of the loop: false ends the thread; sleep is the pause before the next pass.</summary>
+		protected virtual bool Loop(out TimeSpan sleep)
+		{
+			sleep = TimeSpan.Zero;
+			return false;
+		}
 
 		public void Start()
 		{

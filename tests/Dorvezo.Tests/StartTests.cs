@@ -1,0 +1,35 @@
+using VCLib.Common;
+using VCLib.Server.Holders;
+using DORVEZO.Server;
+
+namespace Dorvezo.Tests;
+
+public class StartTests
+{
+	[Fact]
+	public void TheHostStartsEveryRegisteredPartOfTheSchema()
+	{
+		var host = ServerStart.Host;
+
+		Assert.Equal("DORVEZO", host.Schema.Name);
+		Assert.Equal(typeof(DISCUSSION_MESSAGE), GEst.Description.ObjectDescription.Get("DORVEZO.DISCUSSION_MESSAGE").Type);
+		Assert.Equal(218, GEst.Description.ObjectDescription.Types.Keys.Count(k => k.StartsWith("DORVEZO.")));
+		Assert.Equal(50, host.Starter.ComponentTypes.Count);
+		Assert.All(host.Starter.ComponentTypes, kv => Assert.IsType(kv.Value, Component.Find(kv.Key)));
+		Assert.Equal(8, WebServiceHolder.CurrentHolder.Count);
+	}
+
+	[Fact]
+	public void KickLoginInfoProcessReachesItsHandlerAndEndsTheSessions()
+	{
+		ServerStart.Host.ToString();
+		var login = new LOGIN_INFO();
+		PortalUsersHolder.CurrentHolder.CreateSession(login);
+
+		var process = DORVEZO.Processes.KickLoginInfoProcess.Create(login);
+		var output = process.Run();
+
+		Assert.Equal(1, output["sessionsCount"]);
+		Assert.Null(PortalUsersHolder.CurrentHolder.GetSessionUser(Guid.Empty));
+	}
+}
