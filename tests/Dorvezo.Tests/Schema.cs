@@ -1,3 +1,6 @@
+// The tests share one started server and one in-memory store: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Dorvezo.Tests;
 
 /// <summary>The schema's entity types registered once, as the server's start does.</summary>

@@ -44,7 +44,14 @@ namespace GEst.Common
 	{
 		public static Starter Current { get; private set; }
 		readonly Dictionary<ComponentKey, Type> types = new Dictionary<ComponentKey, Type>();
-		public Starter() { Current = this; }
+		/// <summary>A starter with the application server's own components, which a schema may override.</summary>
+		public Starter()
+		{
+			Current = this;
+			AddComponent(GEst.Server.Holders.UsersHolder.Key, typeof(GEst.Server.Holders.UsersHolder));
+			AddComponent(GEst.Common.Holders.ParametersHolder.Key, typeof(GEst.Common.Holders.ParametersHolder));
+			AddComponent(GEst.Server.ObjectsHistoryManagerHolder.Key, typeof(GEst.Server.ObjectsHistoryManagerHolder));
+		}
 
 		public void RegisterObjectType(string name, Type type) { ObjectDescription.Types[name] = type; }
 		public void AddComponent(ComponentKey key, Type type) { types[key] = type; }
