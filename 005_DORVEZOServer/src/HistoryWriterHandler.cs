@@ -18,6 +18,7 @@ namespace DORVEZO.Server
     /// </summary>
     public class HistoryWriterHandler : BaseHandler
     {
+        public static readonly ComponentKey Key = new ComponentKey("DORVEZO", "HistoryWriterHandler");
         private const string dataChangesetId = "ChangesetId";
         private const string dataChangeType = "ExecuteCommand";
         private const string dataHistoryCommand = "PreExecuteCommand";
@@ -29,6 +30,15 @@ namespace DORVEZO.Server
         {
             base.Initialize(info);
             _objectsHistoryManager = info.Provider.GetComponentInfo(GEst.Server.ObjectsHistoryManagerHolder.Key);
+        }
+
+        public override List<ProcessKey> GetNotifyKeys()
+        {
+            List<ProcessKey> list = base.GetNotifyKeys();
+            list.Add(new ProcessKey("KERNEL_INSERT", null));
+            list.Add(new ProcessKey("KERNEL_UPDATE", null));
+            list.Add(new ProcessKey("KERNEL_DELETE", null));
+            return list;
         }
 
         /// <summary>

@@ -25,6 +25,12 @@ namespace DORVEZO.Server
     {
         public static readonly ComponentKey Key = new ComponentKey("DORVEZO", "ImportPersonHandler");
 
+        // ExcelDataReader reads the legacy code pages of .xls files, which .NET serves only through this provider.
+        static ImportPersonHandler()
+        {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        }
+
         /// <summary>
         /// Входы процессов
         /// </summary>
@@ -200,6 +206,7 @@ namespace DORVEZO.Server
                     }
                 }
             }
+            processOutput[process] = true;
         }
 
         private void ImportPersons(Process process, ProcessOutput processOutput)
@@ -626,6 +633,34 @@ namespace DORVEZO.Server
                     }
                 }
             }
+            if (checklog != null) return;
+
+            // Each clinic–school pair becomes an LPU_SCHOOL link of the school with that UID; the
+            // school takes the district of its code.
+            var apartment = new Apartment();
+            foreach (var lpuSchools in lpu_schools)
+            {
+                foreach (var schoolDistrict in lpuSchools.Value)
+                {
+                    var school = SchoolHolder.CurrentHolder.GetValue(schoolDistrict.Key.ToLower(), true);
+                    if (school == null)
+                    {
+                        process.Abort($"Школа с UID:{schoolDistrict.Key} отсутствует в справочнике школ. Файл: {filePath}");
+                    }
+                    school = school.GetTheSame<SCHOOL>(apartment);
+                    if (schoolDistrict.Value != null && districtsByCode.TryGetValue(schoolDistrict.Value, out var politicalDistrict))
+                    {
+                        school.PoliticalDistrict = politicalDistrict;
+                        process.Add(GEst.Processes.SaveProcess.Create(school));
+                    }
+                    var link = (LPU_SCHOOL)apartment.GetInstance(LPU_SCHOOL._Entity, true);
+                    link.BeginDate.Value = LocalConfiguration.GetDateTime(DateTimeKind.Local).Date;
+                    link.LpuCode.Value = lpuSchools.Key;
+                    link.School = school;
+                    process.Add(GEst.Processes.SaveProcess.Create(link));
+                }
+            }
+            processOutput[process] = true;
         }
 
         private void ImportPersonsCheck(Process process, ProcessOutput processOutput)

@@ -20,6 +20,19 @@ namespace DORVEZO.Server
     /// </summary>
     class ImportSiteDataFromWWWHandler : BaseHandler
     {
+        public static readonly ComponentKey Key = new ComponentKey("DORVEZO", "ImportSiteDataFromWWWHandler");
+
+        /// <summary>
+        /// Входы процессов
+        /// </summary>
+        public override List<ProcessKey> GetProcessKeys()
+        {
+            List<ProcessKey> schema = base.GetProcessKeys();
+            schema.Add(new ProcessKey("ImportSiteDataFromWWWProcess"));
+
+            return schema;
+        }
+
         /// <summary>
         /// Запустить процесс с именем key, добавить в указанный
         /// отложенный набор выполнения процессов и результатов их
@@ -49,7 +62,9 @@ namespace DORVEZO.Server
             query.ReturnAttributes.Add(new GEst.Expression.Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaFirstName));
             query.ReturnAttributes.Add(new GEst.Expression.Path(REMOTE_LPU.sipHeadDoctor, PERSONNEL.siaFatherName));
             var findHeadDotors = query.Run();
-            string url = @"https://zdrav.tatar.ru/select/7066:443";
+            // The site's address (https://zdrav.tatar.ru) comes from the SiteDataUrl setting.
+            string site = System.Configuration.ConfigurationManager.AppSettings["SiteDataUrl"].TrimEnd('/');
+            string url = site + @"/select/7066:443";
 
             // TLS 1.2 is forced for the whole process, because ServicePointManager settings are
             // global, not per request.
@@ -105,7 +120,7 @@ namespace DORVEZO.Server
                 rows1 = "";
                 // The first-level requests have no try block, so one failing section stops the
                 // whole import.
-                request1 = System.Net.WebRequest.Create(@"https://zdrav.tatar.ru" + sub + @":443");
+                request1 = System.Net.WebRequest.Create(site + sub + @":443");
                 request1.Proxy = null;
                 request1.Credentials = System.Net.CredentialCache.DefaultCredentials;
                 response1 = (System.Net.HttpWebResponse)request1.GetResponse();
@@ -143,7 +158,7 @@ namespace DORVEZO.Server
                 rows1 = "";
                 // Each clinic's staff page is its path plus "/doctor"; a clinic whose page fails
                 // is skipped.
-                string tmpUrl = @"https://zdrav.tatar.ru" + linkStr + @"/doctor";
+                string tmpUrl = site + linkStr + @"/doctor";
                 request1 = System.Net.WebRequest.Create(tmpUrl);
                 request1.Proxy = null;
                 request1.Credentials = System.Net.CredentialCache.DefaultCredentials;
@@ -191,6 +206,7 @@ namespace DORVEZO.Server
             }
 
             var tml = process.GetParameterValue(@"TempFilePath");
+            processOutput[process] = true;
         }
     }
 }

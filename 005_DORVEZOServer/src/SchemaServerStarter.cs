@@ -63,9 +63,11 @@ namespace DORVEZO.Server
             starter.AddComponent(CheckFileExistProcessHandler.Key, typeof(CheckFileExistProcessHandler));
             starter.AddComponent(SaveNotifyHandler.Key, typeof(SaveNotifyHandler));
             starter.AddComponent(DeleteNotifyHandler.Key, typeof(DeleteNotifyHandler));
+            starter.AddComponent(HistoryWriterHandler.Key, typeof(HistoryWriterHandler));
             starter.AddComponent(ServicesProcessHandler.Key, typeof(ServicesProcessHandler));
             starter.AddComponent(DORVEZO.Server.GeoCodingProcessHandler.Key, typeof(DORVEZO.Server.GeoCodingProcessHandler));
             starter.AddComponent(ImportPersonHandler.Key, typeof(ImportPersonHandler));
+            starter.AddComponent(ImportSiteDataFromWWWHandler.Key, typeof(ImportSiteDataFromWWWHandler));
             starter.AddComponent(CentralServerProcessHandler.Key, typeof(CentralServerProcessHandler));
             starter.AddComponent(StatisticProcessHandler.Key, typeof(StatisticProcessHandler));
             starter.AddComponent(DeleteOldRegistrationsProcessHandler.Key, typeof(DeleteOldRegistrationsProcessHandler));

@@ -123,9 +123,9 @@ namespace DORVEZO.Server
             // must exist for this row to count.
             criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaPatientId), new Path(CARD_FILE_REMOTE_SERVER.siaPatientId) { OwnerQueryLevel = 1 }));
             criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaPatientId), new ConstOperand(null), true));
-            // Despite the trailing remark, this is EQ, so the subquery also matches the outer row
-            // itself; the NOTEQ variant is used for the second count.
-            criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaCardFileRemoteServerID), new Path(CARD_FILE_REMOTE_SERVER.siaCardFileRemoteServerID) { OwnerQueryLevel = 1 }, CriterionOperator.EQ)); // не та же связь
+            // NOTEQ excludes the outer row itself, so EXISTS keeps links whose patient has another
+            // link.
+            criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaCardFileRemoteServerID), new Path(CARD_FILE_REMOTE_SERVER.siaCardFileRemoteServerID) { OwnerQueryLevel = 1 }, CriterionOperator.NOTEQ)); // не та же связь
 
             crExists.Condition = criteria;
 

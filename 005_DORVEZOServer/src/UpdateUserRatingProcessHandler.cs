@@ -406,7 +406,7 @@ namespace DORVEZO.Server
                     }
 
                     decimal estimatesCount = 0;
-                    for (int i = 1; i < estimateFields.Length; i++)
+                    for (int i = 1; i < estimateFieldsPersonnelLpu.Length; i++)
                     {
                         estimatesCount += ratingsCount[i];
                     }
@@ -528,7 +528,7 @@ namespace DORVEZO.Server
                     #region EstimateItem
 
                     decimal estimatesCount = 0;
-                    for (int i = 1; i < estimateFields.Length; i++)
+                    for (int i = 1; i < estimateFieldsPersonnelLpu.Length; i++)
                     {
                         estimatesCount += ratingsCount[i];
                     }

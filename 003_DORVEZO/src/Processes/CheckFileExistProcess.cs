@@ -6,12 +6,12 @@ namespace DORVEZO.Processes
 	public static class CheckFileExistProcess
 	{
 		public const string Name = "CheckFileExistProcess";
-		public static byte[] Run( BaseObject bo )
+		public static bool Run( BaseObject bo )
 		{
-			// The reply is read from the output keyed by this process and cast straight to a byte
-			// array.
+			// The reply, keyed by this process, tells whether the file's content is in the storage
+			// folder.
 			Process process = new Process( Name, bo );
-			return (byte[])process.Run()[process];
+			return (bool)process.Run()[process];
 		}
 	}
 }

@@ -127,15 +127,19 @@ namespace GEst.Common
 		{
 			od = ObjectDescription.Get(info.GetString("DataName"));
 			apartment = new Apartment();
-			var row = (Dictionary<string, object>)info.GetValue("Row", typeof(Dictionary<string, object>));
-			LoadRow(row);
+			// The values go as two arrays: a serialized Dictionary is filled only after the whole graph is read.
+			var names = (string[])info.GetValue("Names", typeof(string[]));
+			var values = (object[])info.GetValue("Values", typeof(object[]));
+			LoadRow(names.Zip(values).ToDictionary(p => p.First, p => p.Second));
 			isNew = info.GetBoolean("IsNew");
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			var row = Row();
 			info.AddValue("DataName", DataName);
-			info.AddValue("Row", Row(), typeof(Dictionary<string, object>));
+			info.AddValue("Names", row.Keys.ToArray());
+			info.AddValue("Values", row.Values.ToArray());
 			info.AddValue("IsNew", isNew);
 		}
 
@@ -214,12 +218,13 @@ namespace GEst.Common
 		public static IObjectDescription GetObjectDescription(string entity) { return ObjectDescription.Get(entity); }
 		public static IObjectDescription GetObjectDescription(int index) { return ObjectDescription.Get(index); }
 
-		/// <summary>Reads the stored values again; an object that is not stored keeps its values.</summary>
+		/// <summary>Reads the stored values again, keeping the values edited since; an object that is not stored keeps its values.</summary>
 		public void Fetch() { Fetch(true); }
 		public void Fetch(bool fetchIfNotFetched)
 		{
 			var row = Store.Row(DataName, PrimaryKey);
 			if (row == null) return;
+			lock (fields) foreach (var kv in fields) if (kv.Value is ObjectField f && f.WasEdited) row.Remove(kv.Key);
 			lock (fields) foreach (var c in fields.Values.OfType<ChildList>()) c.Reset();
 			LoadRow(row);
 		}

@@ -119,6 +119,7 @@ namespace GEst.Common.Fields
 		internal override object Read()
 		{
 			var v = Raw;
+			if (v == null && !isSet && desc.ParentAttribute != null && !owner.IsNew) v = LinkedKey();
 			if (v == null || v is BaseObject) return v;
 			var obj = owner.Apartment.GetInstance(desc.Related, v);
 			value = obj;
@@ -128,6 +129,13 @@ namespace GEst.Common.Fields
 		internal object Key
 		{
 			get { var v = Raw; return v is BaseObject bo ? bo.PrimaryKey : v; }
+		}
+
+		/// <summary>For a link: the key of the stored object whose parent attribute refers to the owner.</summary>
+		object LinkedKey()
+		{
+			return Store.Keys(desc.Related).FirstOrDefault(k =>
+				Store.Row(desc.Related, k) is Dictionary<string, object> row && row.TryGetValue(desc.ParentAttribute, out var p) && Equals(p, owner.PrimaryKey));
 		}
 	}
 }

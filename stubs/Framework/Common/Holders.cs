@@ -24,7 +24,7 @@ namespace VCLib.Common
 			var data = new Dictionary<string, object>();
 			OnLoad(data);
 			AcquireWriterLock();
-			try { Apply(data); }
+			try { OnStart(data); }
 			finally { ReleaseWriterLock(); }
 		}
 
@@ -71,7 +71,7 @@ namespace GEst.Common.Holders
 		public const int Interval = 2;
 		/// <summary>A saved or deleted object of the entity is put in or taken out at once.</summary>
 		public const int Changes = 4;
-		/// <summary>An object missing from the holder is loaded when asked for.</summary>
+		/// <summary>Everything is loaded again only when asked for (CI.Refresh).</summary>
 		public const int OnDemand = 8;
 		public const int RestartOnException = 16;
 		public const int All = Initial | Changes;
@@ -117,7 +117,7 @@ namespace GEst.Common.Holders
 
 		protected override void OnLoad(Dictionary<string, object> data)
 		{
-			if ((refreshMode & HolderRefreshMode.OnDemand) == 0) SetInnerHashtable(data, Load());
+			SetInnerHashtable(data, Load());
 		}
 
 		protected Dictionary<TKey, TEntity> GetInnerHashtable(Dictionary<string, object> data)
@@ -128,7 +128,7 @@ namespace GEst.Common.Holders
 		protected override void OnStart(Dictionary<string, object> data)
 		{
 			base.OnStart(data);
-			if ((refreshMode & HolderRefreshMode.Interval) != 0)
+			if ((refreshMode & HolderRefreshMode.Interval) != 0 && timer == null)
 				timer = new Timer(_ => Reload(), null, RefreshInterval, RefreshInterval);
 		}
 

@@ -102,10 +102,12 @@ namespace GEst
 	public class LogFile
 	{
 		public static readonly LogFile SqlLogFile = new LogFile();
-		public readonly List<string> Commands = new List<string>();
+		/// <summary>Each command's text with its parameter values as they were when it ran.</summary>
+		public readonly List<(string Text, Dictionary<string, object> Parameters)> Commands = new List<(string, Dictionary<string, object>)>();
 		public void ExecuteAndLog(System.Data.IDbCommand command, GEst.Common.SqlCommandType type, CancellationToken token)
 		{
-			lock (Commands) Commands.Add(command.CommandText);
+			var parameters = command.Parameters.Cast<System.Data.IDataParameter>().ToDictionary(p => p.ParameterName, p => p.Value);
+			lock (Commands) Commands.Add((command.CommandText, parameters));
 		}
 	}
 }

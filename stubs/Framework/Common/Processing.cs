@@ -33,8 +33,8 @@ namespace GEst.Common
 	/// <summary>The stages at which notify handlers are called, in the order a process passes them.</summary>
 	public enum NotifyStage
 	{
-		BeforeRun, BeforeProcess, Before, After, Assimilated, AfterSave, CoreCompleted, AfterProcess, AfterProcessExecution,
-		EndTransaction, AfterCommit, AfterRun
+		BeforeRun, BeforeProcess, Before, After, Assimilated, AfterRun, AfterSave, CoreCompleted, AfterProcess, AfterProcessExecution,
+		EndTransaction, AfterCommit
 	}
 
 	public abstract class BaseHandler : Component { }
@@ -261,8 +261,9 @@ namespace VCLib.Common
 				var components = Component.All;
 				var notified = components.Where(c => c.GetNotifyKeys().Any(k => k.Matches(p))).ToList();
 				var handlers = components.Where(c => c.GetProcessKeys().Any(k => k.Matches(p))).ToList();
-				// Before the kernel's work: the handlers may still change the object (After) or read it as stored (Assimilated).
-				foreach (var s in new[] { NotifyStage.BeforeRun, NotifyStage.BeforeProcess, NotifyStage.Before, NotifyStage.After, NotifyStage.Assimilated })
+				// Before the kernel's work: the handlers may still change the object (After) or read it as stored (Assimilated,
+				// AfterRun: the object history copies the row as it is before an update or a delete).
+				foreach (var s in new[] { NotifyStage.BeforeRun, NotifyStage.BeforeProcess, NotifyStage.Before, NotifyStage.After, NotifyStage.Assimilated, NotifyStage.AfterRun })
 					foreach (var c in notified) c.Notify(s, p, o);
 				Kernel(p);
 				foreach (var h in handlers) h.Prepare(p, o);
@@ -285,7 +286,7 @@ namespace VCLib.Common
 			{
 				var done = ran;
 				ran = null;
-				foreach (var s in new[] { NotifyStage.EndTransaction, NotifyStage.AfterCommit, NotifyStage.AfterRun })
+				foreach (var s in new[] { NotifyStage.EndTransaction, NotifyStage.AfterCommit })
 					foreach (var (dp, dout) in done)
 						foreach (var c in Component.All.Where(c => c.GetNotifyKeys().Any(k => k.Matches(dp))))
 							c.Notify(s, dp, dout);
@@ -335,6 +336,9 @@ namespace VCLib.Common
 
 		internal static void Write(BaseObject bo)
 		{
+			// A number key is an identity column: the database numbers the row when it is inserted.
+			if (bo.PrimaryKey == null && bo.Description.PrimaryKey != null && bo.Fields[bo.Description.PrimaryKey.Name] is IntField identity)
+				identity.Value = Convert.ToInt32(GEst.Common.IdentifierManager.GetId(bo.DataName, bo.Description.PrimaryKey.Name));
 			if (bo.PrimaryKey == null) throw new InvalidOperationException("Нет первичного ключа у " + bo.DataName);
 			lock (Store.Tables)
 			{
@@ -349,10 +353,11 @@ namespace VCLib.Common
 				if (f.Loaded) f.Store();
 		}
 
+		/// <summary>Deletes the object, and the children removed from its lists (the kernel deletes no other child).</summary>
 		internal static void Remove(BaseObject bo)
 		{
 			foreach (var f in bo.Fields.OfType<ChildList>().ToList())
-				foreach (BaseObject child in f.Cast<BaseObject>().ToList()) Remove(child);
+				if (f.Loaded) f.Store();
 			lock (Store.Tables)
 			{
 				Journal(bo.DataName, bo.PrimaryKey);

@@ -124,8 +124,10 @@ namespace GEst.Description
 	public class ObjectDescription : IObjectDescription
 	{
 		static readonly Dictionary<string, ObjectDescription> byName = new Dictionary<string, ObjectDescription>();
-		static readonly List<ObjectDescription> byIndex = new List<ObjectDescription>();
+		static readonly Dictionary<int, ObjectDescription> byIndex = new Dictionary<int, ObjectDescription>();
 		static Dictionary<string, string[]> children;
+		/// <summary>The indexes that the schema file fixes (index entity number); the other entities get the free numbers.</summary>
+		static Dictionary<string, int> indexes;
 
 		public int Index { get; private set; }
 		public string Name { get; private set; }
@@ -142,12 +144,18 @@ namespace GEst.Description
 
 		public static IEnumerable<ObjectDescription> All
 		{
-			get { lock (byName) { foreach (var n in Types.Keys.ToList()) Get(n); return byIndex.ToList(); } }
+			get { lock (byName) { foreach (var n in Types.Keys.ToList()) Get(n); return byIndex.Values.OrderBy(d => d.Index).ToList(); } }
 		}
 
 		public static ObjectDescription Get(int index)
 		{
-			lock (byName) return index >= 0 && index < byIndex.Count ? byIndex[index] : null;
+			lock (byName)
+			{
+				if (byIndex.TryGetValue(index, out var d)) return d;
+				ReadSchema();
+				var name = indexes.FirstOrDefault(kv => kv.Value == index).Key;
+				return name == null ? null : Get(name);
+			}
 		}
 
 		public static ObjectDescription Get(string name, Type type = null)
@@ -158,27 +166,43 @@ namespace GEst.Description
 				if (byName.TryGetValue(name, out var d)) return d;
 				if (!Types.TryGetValue(name, out var t)) t = type;
 				if (t == null) return null;
-				d = new ObjectDescription { Name = name, Type = t, Index = byIndex.Count };
+				d = new ObjectDescription { Name = name, Type = t, Index = NextIndex(name) };
 				byName[name] = d;
-				byIndex.Add(d);
+				byIndex[d.Index] = d;
 				d.Build();
 				return d;
 			}
 		}
 
+		static int NextIndex(string name)
+		{
+			ReadSchema();
+			if (indexes.TryGetValue(name, out var fixedIndex)) return fixedIndex;
+			int i = 0;
+			while (byIndex.ContainsKey(i) || indexes.ContainsValue(i)) i++;
+			return i;
+		}
+
+		static void ReadSchema()
+		{
+			if (children != null) return;
+			indexes = new Dictionary<string, int>();
+			var read = new Dictionary<string, string[]>();
+			var file = System.IO.Path.Combine(AppContext.BaseDirectory, "schema.txt");
+			if (System.IO.File.Exists(file))
+				foreach (var line in System.IO.File.ReadAllLines(file))
+				{
+					var p = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+					if (p.Length != 3 || line.StartsWith("#")) continue;
+					if (p[0] == "index") indexes[p[1]] = int.Parse(p[2]);
+					else read[p[0]] = new[] { p[1], p[2] };
+				}
+			children = read;
+		}
+
 		static string[] ChildOf(string entity, string attribute)
 		{
-			if (children == null)
-			{
-				children = new Dictionary<string, string[]>();
-				var file = System.IO.Path.Combine(AppContext.BaseDirectory, "schema.txt");
-				if (System.IO.File.Exists(file))
-					foreach (var line in System.IO.File.ReadAllLines(file))
-					{
-						var p = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-						if (p.Length == 3 && !line.StartsWith("#")) children[p[0]] = new[] { p[1], p[2] };
-					}
-			}
+			ReadSchema();
 			children.TryGetValue(entity + "." + attribute, out var r);
 			return r;
 		}
@@ -203,6 +227,9 @@ namespace GEst.Description
 				{
 					a.FieldType = typeof(ReferenceField);
 					a.Related = Types.FirstOrDefault(kv => kv.Value == pt).Key ?? EntityName(pt);
+					// A link that the schema file names is the one object of its entity that refers to this one.
+					var l = prefix == "l" ? ChildOf(Name, name) : null;
+					if (l != null) { a.Related = l[0]; a.ParentAttribute = l[1]; }
 				}
 				else if (pt == typeof(ChildList) || (pt == null && prefix == "c"))
 				{
@@ -227,13 +254,14 @@ namespace GEst.Description
 				id.IsPrimaryKey = true;
 				PrimaryKey = id;
 			}
-			// An attribute whose name ends in ID and names the entity is its key, where there is one.
+			// An attribute whose name ends in ID and names the entity is its key, where there is one; with no Guid
+			// key, it is the key whatever its type (KEY_VALUE.KeyValueID is a string).
 			string shortName = Name.Substring(Name.LastIndexOf('.') + 1).Replace("_", "");
 			var named = Attributes.Values.OfType<AttributeDescription>()
-				.FirstOrDefault(a => a.FieldType == typeof(GuidField) && string.Equals(a.Name, shortName + "ID", StringComparison.OrdinalIgnoreCase));
-			if (named != null && named != PrimaryKey && PrimaryKey is AttributeDescription old && old.Name != "FileID")
+				.FirstOrDefault(a => (a.FieldType == typeof(GuidField) || PrimaryKey == null) && string.Equals(a.Name, shortName + "ID", StringComparison.OrdinalIgnoreCase));
+			if (named != null && named != PrimaryKey && (PrimaryKey as AttributeDescription)?.Name != "FileID")
 			{
-				old.IsPrimaryKey = false;
+				if (PrimaryKey is AttributeDescription old) old.IsPrimaryKey = false;
 				named.IsPrimaryKey = true;
 				PrimaryKey = named;
 			}

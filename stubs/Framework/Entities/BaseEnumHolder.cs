@@ -33,12 +33,24 @@ namespace GEst.Entities
 			}
 		}
 
-		/// <summary>The kinds of change of the object history, by alias.</summary>
+		/// <summary>The kinds of change of the object history, by alias: the framework's own values, stored when first asked for.</summary>
 		public static class ChangeType
 		{
+			static readonly string[] aliases = { "Inserted", "Updated", "Deleted", "Unlinked", "TrackingStarted" };
+
 			static ENUMS Get(string alias)
 			{
-				return CurrentHolder["ChangeType"].TYPES_OF_ENUM.FirstOrDefault(e => e.Alias.Value == alias);
+				lock (aliases)
+				{
+					var value = CurrentHolder["ChangeType"].TYPES_OF_ENUM.FirstOrDefault(e => e.Alias.Value == alias);
+					if (value != null) return value;
+					value = new ENUMS();
+					value.EnumType.Value = "ChangeType";
+					value.Code.Value = Array.IndexOf(aliases, alias) + 1;
+					value.Name.Value = value.Alias.Value = alias;
+					VCLib.Common.ProcessEngine.Write(value);
+					return value;
+				}
 			}
 			public static ENUMS Inserted { get { return Get("Inserted"); } }
 			public static ENUMS Updated { get { return Get("Updated"); } }

@@ -112,6 +112,12 @@ namespace GEst.Entities
 	{
 		public const string _Entity = "GEst.OBJECT_HISTORY_RECORD";
 		public const string aRecordID = "RecordID";
+		/// <summary>The set of changes and the kind of change (ENUMS ChangeType) the record belongs to.</summary>
+		public const string pChangeset = "Changeset";
+		public const string pChangeType = "ChangeType";
+		/// <summary>The tracked attributes: those of a stored file (VCLib.FILE), where the setting HistoryEntities points at this record.</summary>
+		public const string aFileID = "FileID";
+		public const string aName = "Name";
 
 		public ObjectHistoryRecord() : base(_Entity) { }
 		protected ObjectHistoryRecord(string DataName) : base(DataName) { }

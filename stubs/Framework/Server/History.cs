@@ -14,7 +14,7 @@ namespace GEst.Common
 	{
 		public class Dialect
 		{
-			public IDbCommand GetCommand() { return new SqlCommand(); }
+			public IDbCommand GetCommand() { return new Command(); }
 			public string GetParameterPrefix() { return "@"; }
 			public IDbDataParameter CreateParameter(string name, object value)
 			{
@@ -25,6 +25,26 @@ namespace GEst.Common
 		public static Dialect Current { get; } = new Dialect();
 
 		public static void TraceCommand(IDbCommand command) { TraceWrapper.WriteLine(command.CommandText, "SQL"); }
+
+		/// <summary>A command of the dialect on the server's transaction: built and recorded (LogFile.SqlLogFile), never run here.</summary>
+		class Command : IDbCommand
+		{
+			public string CommandText { get; set; }
+			public int CommandTimeout { get; set; }
+			public CommandType CommandType { get; set; }
+			public IDbConnection Connection { get; set; }
+			public IDataParameterCollection Parameters { get; } = new SqlCommand().Parameters;
+			public IDbTransaction Transaction { get; set; }
+			public UpdateRowSource UpdatedRowSource { get; set; }
+			public IDbDataParameter CreateParameter() { return new SqlParameter(); }
+			public void Prepare() { }
+			public void Cancel() { }
+			public void Dispose() { }
+			public int ExecuteNonQuery() { throw new NotSupportedException("There is no SQL database here."); }
+			public object ExecuteScalar() { throw new NotSupportedException("There is no SQL database here."); }
+			public IDataReader ExecuteReader() { throw new NotSupportedException("There is no SQL database here."); }
+			public IDataReader ExecuteReader(CommandBehavior behavior) { throw new NotSupportedException("There is no SQL database here."); }
+		}
 	}
 }
 

@@ -12,13 +12,13 @@ namespace GEst.Common
 		/// <summary>The user on whose behalf this thread works (the schema's users entity); none on the server's own threads.</summary>
 		public static dynamic CurrentUser { get { return currentUser; } }
 
-		/// <summary>The user the portal's own messages are sent as (setting StpUserID).</summary>
-		public static BASE_USERS StpUser
+		/// <summary>The portal's support login (setting StpUserID), to which the support dialogs are addressed.</summary>
+		public static BaseObject StpUser
 		{
 			get
 			{
 				var id = ConfigurationManager.AppSettings["StpUserID"];
-				return string.IsNullOrEmpty(id) ? null : (BASE_USERS)BaseObject.GetInstance("DORVEZO.USERS", Guid.Parse(id));
+				return string.IsNullOrEmpty(id) ? null : BaseObject.GetInstance("DORVEZO.LOGIN_INFO", Guid.Parse(id));
 			}
 		}
 

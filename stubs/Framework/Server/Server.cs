@@ -31,7 +31,7 @@ namespace GEst.Server
 		public static bool TraceSqlCommands { get { return ConfigurationManager.AppSettings["TraceSqlCommands"] == "true"; } }
 	}
 
-	/// <summary>The database transaction of the running process: none, the stand-in has no SQL database.</summary>
+	/// <summary>The database transaction of the running process: the stand-in's own, with no SQL connection (there is no SQL database).</summary>
 	public static class Processing
 	{
 		public static class ServerProcessor
@@ -39,7 +39,17 @@ namespace GEst.Server
 			public static IDbTransaction GetTransaction(out CancellationToken token)
 			{
 				token = CancellationToken.None;
-				return null;
+				return new Transaction();
+			}
+
+			/// <summary>The process engine commits or rolls back the in-memory store itself; the commands on this transaction are recorded, not run.</summary>
+			class Transaction : IDbTransaction
+			{
+				public IDbConnection Connection { get { return null; } }
+				public IsolationLevel IsolationLevel { get { return IsolationLevel.ReadCommitted; } }
+				public void Commit() { }
+				public void Rollback() { }
+				public void Dispose() { }
 			}
 		}
 	}
