@@ -121,13 +121,15 @@ public class ProcessJobsTests
 	}
 
 	[Fact]
-	public void UpdateLpuHolderPutsALpuSavedWithItsServerIntoTheHolder()
+	public void UpdateLpuHolderLoadsTheStoredLpusIntoTheHolderAgain()
 	{
 		var server = new REMOTE_SERVERS();
 		server.IP.Value = "net.tcp://127.0.0.1:8713/MsgService";
 		var lpu = (REMOTE_LPU)server.RemoteLpus.AddNewChild();
 		lpu.LpuCode.Value = Guid.NewGuid().ToString("N");
 		server.Save();
+		// The holder has lost the clinic (as when the data changed under the server): the process reloads it.
+		RemoteLpuHolder.CurrentHolder.innerHashtable.Remove(lpu.RemoteLpuID.Value);
 		Assert.Null(RemoteLpuHolder.CurrentHolder.GetRemoteLPUByLpuCode(lpu.LpuCode.Value));
 
 		new Process("UpdateLpuHolder").Run();

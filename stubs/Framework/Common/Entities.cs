@@ -48,11 +48,12 @@ namespace GEst.Common.Collections
 
 		internal void Store()
 		{
-			foreach (var r in removed) VCLib.Common.ProcessEngine.Remove(r);
+			var output = new VCLib.Common.ProcessOutput();
+			foreach (var r in removed) VCLib.Common.ProcessEngine.Execute(GEst.Processes.LowLevel.KernelDeleteProcess.Create(r), output);
 			removed.Clear();
 			if (items != null)
 				foreach (var i in items.ToList())
-					if (i.IsModified()) VCLib.Common.ProcessEngine.Write(i);
+					if (i.IsModified()) VCLib.Common.ProcessEngine.StoreByKernel(i, null, output);
 		}
 
 		public BaseObject AddNewChild()

@@ -198,6 +198,8 @@ namespace VCLib.Common
 		public Process(string name, object obj) { Name = name; Object = obj; }
 		public Process(string name, object obj, bool indication) : this(name, obj) { IsProcessIndication = indication; }
 
+		internal void SetParent(Process p) { parent = p; }
+
 		public void Add(Process child)
 		{
 			child.parent = this;
@@ -265,7 +267,7 @@ namespace VCLib.Common
 				// AfterRun: the object history copies the row as it is before an update or a delete).
 				foreach (var s in new[] { NotifyStage.BeforeRun, NotifyStage.BeforeProcess, NotifyStage.Before, NotifyStage.After, NotifyStage.Assimilated, NotifyStage.AfterRun })
 					foreach (var c in notified) c.Notify(s, p, o);
-				Kernel(p);
+				Kernel(p, o);
 				foreach (var h in handlers) h.Prepare(p, o);
 				foreach (var child in p.Children.ToList()) Execute(child, o);
 				foreach (var h in handlers) h.PostExecute(p, o);
@@ -305,7 +307,8 @@ namespace VCLib.Common
 			ran = null;
 		}
 
-		static void Kernel(Process p)
+		/// <summary>The kernel's work: a Save or Delete runs the kernel process that stores the object, within it.</summary>
+		static void Kernel(Process p, ProcessOutput o)
 		{
 			if (p.Name == "ExecStoredProcedure")
 				ExecStoredProcedureProcess.Run((string)p.Object, (Hashtable)p.GetParameterValue("Parameters"));
@@ -315,17 +318,29 @@ namespace VCLib.Common
 				case GEst.Processes.SaveProcess.Name:
 					var errors = bo.Validate(new ValidationContext());
 					if (errors != null && errors.Count > 0) throw new ValidationException(errors);
-					Write(bo);
+					StoreByKernel(bo, p, o);
 					break;
 				case GEst.Processes.LowLevel.KernelInsertProcess.Name:
 				case GEst.Processes.LowLevel.KernelUpdateProcess.Name:
 					Write(bo);
 					break;
 				case GEst.Processes.DeleteProcess.Name:
+					var delete = GEst.Processes.LowLevel.KernelDeleteProcess.Create(bo);
+					delete.SetParent(p);
+					Execute(delete, o);
+					break;
 				case GEst.Processes.LowLevel.KernelDeleteProcess.Name:
 					Remove(bo);
 					break;
 			}
+		}
+
+		/// <summary>Runs the kernel insert (a new object) or update that writes the object.</summary>
+		internal static void StoreByKernel(BaseObject bo, Process parent, ProcessOutput o)
+		{
+			var kernel = bo.IsNew ? GEst.Processes.LowLevel.KernelInsertProcess.Create(bo) : GEst.Processes.LowLevel.KernelUpdateProcess.Create(bo);
+			kernel.SetParent(parent);
+			Execute(kernel, o);
 		}
 
 		static void Journal(string entity, object key)

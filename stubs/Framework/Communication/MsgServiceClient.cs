@@ -25,9 +25,18 @@ namespace VCLib.Communication
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Uri address;
 
-		/// <summary>The clinic server at ip (the port of the MsgServicePort setting where ip names none).</summary>
+		/// <summary>
+		/// The clinic server at ip: a service address (net.tcp://host:port/MsgService, reached here over HTTP at the
+		/// same host, port and path), or a host (the port of the MsgServicePort setting, the endpoint's name as path).
+		/// </summary>
 		public MsgServiceClient(string endpointName, string ip)
 		{
+			if (ip != null && ip.Contains("://"))
+			{
+				var u = new Uri(ip);
+				address = new UriBuilder("http", u.Host, u.Port, u.AbsolutePath).Uri;
+				return;
+			}
 			string host = ip != null && ip.Contains(':') ? ip : ip + ":" + (ConfigurationManager.AppSettings["MsgServicePort"] ?? "8733");
 			address = new Uri("http://" + host + "/" + (endpointName ?? "MsgService"));
 		}
