@@ -17,6 +17,14 @@ public class StartTests
 		Assert.Equal(53, host.Starter.ComponentTypes.Count);
 		Assert.All(host.Starter.ComponentTypes, kv => Assert.IsType(kv.Value, Component.Find(kv.Key)));
 		Assert.Equal(8, WebServiceHolder.CurrentHolder.Count);
+
+		// AfterStart announced the start on the portal's queue.
+		var queue = new MSMQ.Messaging.MessageQueue(@".\private$\doktor16portal") { Formatter = new MSMQ.Messaging.XmlMessageFormatter(new[] { typeof(string) }) };
+		var since = System.Diagnostics.Process.GetCurrentProcess().StartTime.ToUniversalTime();
+		var announced = new List<VCLib.SDProcessing.DataObject>();
+		try { while (true) announced.Add(VCLib.SDProcessing.DataObject.Deserialize((string)queue.Receive(TimeSpan.Zero).Body)); }
+		catch (TimeoutException) { }
+		Assert.Contains(announced, m => m.Name == "dorvezo_started" && m.GetDateTime("time") >= since);
 	}
 
 	[Fact]

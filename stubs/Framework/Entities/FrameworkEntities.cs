@@ -47,7 +47,6 @@ namespace VCLib.Entities
 		public const string aAlias = "Alias";
 		public const string aEnumType = "EnumType";
 		public static readonly StepString siaEnumType = new StepString(aEnumType);
-		public static readonly StepString siaEnumID = new StepString(aEnumID);
 		public static readonly StepString siaCode = new StepString(aCode);
 		public static readonly StepString siaName = new StepString(aName);
 		public static readonly StepString siaAlias = new StepString(aAlias);
@@ -91,7 +90,6 @@ namespace VCLib.Entities
 		public const string _Entity = "VCLib.USERS";
 		public const string ObjectDescription = "Пользователи";
 		public const string aUserID = "UserID";
-		public static readonly StepString siaUserID = new StepString(aUserID);
 
 		public BASE_USERS() : base(_Entity) { }
 		protected BASE_USERS(string DataName) : base(DataName) { }

@@ -41,8 +41,6 @@ namespace VCLib.SDProcessing
 		public void SetInt(string name, int value) { values[name] = value.ToString(CultureInfo.InvariantCulture); }
 		public int GetInt(string name) { return int.Parse(GetString(name), CultureInfo.InvariantCulture); }
 
-		public void SetBool(string name, bool value) { values[name] = value ? "1" : "0"; }
-		public bool GetBool(string name) { var s = GetString(name); return s == "1" || string.Equals(s, "true", StringComparison.OrdinalIgnoreCase); }
 
 		public void SetDateTime(string name, DateTime value) { values[name] = value.ToString("o", CultureInfo.InvariantCulture); }
 		public DateTime GetDateTime(string name) { return DateTime.Parse(GetString(name), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind); }
