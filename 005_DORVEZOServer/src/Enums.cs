@@ -59,8 +59,14 @@ namespace DORVEZO.Server
     /// </summary>
     public enum SendingStatus
     {
-        /// <summary>A message just queued: the first choice, no code gives another.</summary>
-        NewSms = 0
+        /// <summary>A message just queued: the first choice.</summary>
+        NewSms = 0,
+        /// <summary>The gateway took it (SendingSmsHolder's loops; no code gives 1 to 3, they follow the message's life).</summary>
+        Sent = 1,
+        /// <summary>The gateway reports it delivered.</summary>
+        Delivered = 2,
+        /// <summary>The gateway refused it, or reports it not delivered.</summary>
+        NotDelivered = 3
     }
 
     /// <summary>

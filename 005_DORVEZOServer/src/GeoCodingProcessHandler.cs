@@ -130,7 +130,8 @@ namespace DORVEZO.Server
 					sb.AppendFormat("{1} {0}", sa.CityKLADR.Name.Value, sa.CityKLADR.CityType.Value);
 				}
 
-				string requestString = String.Format("http://geocode-maps.yandex.ru/1.x/?geocode={0}",
+				// The geocoder's address (http://geocode-maps.yandex.ru/1.x/) comes from the GeocoderUrl setting.
+				string requestString = String.Format("{0}?geocode={1}", System.Configuration.ConfigurationManager.AppSettings["GeocoderUrl"],
 					HttpUtility.UrlEncode(sb.ToString().Trim()));
 
 				try
@@ -276,7 +277,7 @@ namespace DORVEZO.Server
 
 				// results=1 asks for a single match, so each element list below is normally read
 				// from one result.
-				string requestString = String.Format("http://geocode-maps.yandex.ru/1.x/?results=1&geocode={0}",
+				string requestString = String.Format("{0}?results=1&geocode={1}", System.Configuration.ConfigurationManager.AppSettings["GeocoderUrl"],
 					HttpUtility.UrlEncode(addressString));
 
 				try

@@ -83,7 +83,7 @@ namespace DORVEZO.Server
 
             public bool ErrorsNotExist()
             {
-                return this.Errors.Count == 0;
+                return this.ErrorsList.Count == 0;
             }
         }
         

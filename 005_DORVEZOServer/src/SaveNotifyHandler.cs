@@ -363,7 +363,7 @@ namespace DORVEZO.Server
       {
         if (!string.IsNullOrEmpty(email) & isEmailActivated)
         {
-          mes.MailSent.Value = EmailSmsMessagesHelper.SendMessageDeliveryMail(siteUri, email, md5Hash, recipientName, senderName, mes.Scheme);
+          mes.MailSent.Value = EmailSmsMessagesHelper.SendMessageDeliveryMail(siteUri, email, md5Hash, senderName, recipientName, mes.Scheme);
           return;
         }
         EmailSmsMessagesHelper.CreateMessageDeliveryUserNotification(siteUri, senderName, mes.UserDialog.ToLogin);

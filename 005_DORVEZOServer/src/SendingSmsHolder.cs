@@ -197,6 +197,58 @@ namespace DORVEZO.Server
             {
             }
 
+            /// <summary>
+            /// Sends the holder's new messages whose NextDeliveryDT has come, one log entry per
+            /// send. A sent message stays in the holder for the delivery check; a refused one is
+            /// done with and leaves it.
+            /// </summary>
+            protected override bool Loop(out TimeSpan sleep)
+            {
+                sleep = TimeSpan.FromSeconds(10);
+
+                if (!SMSSendingSwitch.Enabled)
+                    return true;
+
+                var holder = SendingSmsHolder.CurrentHolder;
+
+                List<SENDING_SMS_INFO> smsList;
+
+                holder.AcquireReaderLock();
+
+                try
+                {
+                    var now = LocalConfiguration.GetDateTime(DateTimeKind.Local);
+
+                    smsList = holder.innerHashtable.Values.Where(s => s.SendingStatus.Value == (int)SendingStatus.NewSms && s.NextDeliveryDT.Value <= now).ToList();
+                }
+                finally
+                {
+                    holder.ReleaseReaderLock();
+                }
+
+                foreach (var smsInfo in smsList)
+                {
+                    bool sent = SendSms(smsInfo);
+
+                    var log = (SMS_MESSAGES_LOG)smsInfo.SmsMessagesLogs.AddNewChild();
+                    log.ResultType.Value = sent ? SMS_MESSAGES_LOG._ResultType._0 : SMS_MESSAGES_LOG._ResultType._1;
+
+                    smsInfo.SendingStatus.Value = (int)(sent ? SendingStatus.Sent : SendingStatus.NotDelivered);
+                    if (sent)
+                        smsInfo.SendingToServerDateTime.Value = LocalConfiguration.GetDateTime(DateTimeKind.Local);
+
+                    smsInfo.Save();
+
+                    if (SMSSendingLogSwitch.Enabled)
+                        TraceWrapper.WriteLine(string.Format("СМС-сообщение {0} {1}", smsInfo.SendingSmsInfoID.Value, sent ? "отправлено" : "не отправлено"));
+
+                    if (!sent)
+                        holder.RemoveSms(smsInfo);
+                }
+
+                return true;
+            }
+
             private bool SendSms(SENDING_SMS_INFO smsInfo)
             {
                 try
@@ -291,6 +343,52 @@ namespace DORVEZO.Server
             public SmsDeliveryCheckingThread()
                 : base("SmsDeliveryCheckingThread")
             {
+            }
+
+            /// <summary>
+            /// Asks the gateway for the state of the holder's sent messages. A message still
+            /// submitted waits for the next pass (so does one the gateway gave no answer for); a
+            /// delivered or undelivered one gets its status and the gateway's submit and done times
+            /// and leaves the holder.
+            /// </summary>
+            protected override bool Loop(out TimeSpan sleep)
+            {
+                sleep = TimeSpan.FromMinutes(1);
+
+                var holder = SendingSmsHolder.CurrentHolder;
+
+                List<SENDING_SMS_INFO> smsList;
+
+                holder.AcquireReaderLock();
+
+                try
+                {
+                    smsList = holder.innerHashtable.Values.Where(s => s.SendingStatus.Value == (int)SendingStatus.Sent).ToList();
+                }
+                finally
+                {
+                    holder.ReleaseReaderLock();
+                }
+
+                foreach (var smsInfo in smsList)
+                {
+                    DeliveryResult deliveryResult;
+
+                    if (!CheckSmsDeliveryState(smsInfo, out deliveryResult) || deliveryResult.Status == DeliveryStatus.Submitted)
+                        continue;
+
+                    smsInfo.SendingStatus.Value = (int)(deliveryResult.Status == DeliveryStatus.Delivered ? SendingStatus.Delivered : SendingStatus.NotDelivered);
+                    if (deliveryResult.SubmitDateTime.HasValue)
+                        smsInfo.DeliveryStartDateTime.Value = deliveryResult.SubmitDateTime.Value;
+                    if (deliveryResult.DoneDateTime.HasValue)
+                        smsInfo.DeliveryEndDateTime.Value = deliveryResult.DoneDateTime.Value;
+
+                    smsInfo.Save();
+
+                    holder.RemoveSms(smsInfo);
+                }
+
+                return true;
             }
 
             private bool CheckSmsDeliveryState(SENDING_SMS_INFO smsInfo, out DeliveryResult deliveryResult)

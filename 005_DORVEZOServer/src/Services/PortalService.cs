@@ -40,7 +40,10 @@ namespace DORVEZO.Server.Services
             switch (error)
             {
                 case Errors.PELVETEC_SERVER_NO_SERVICE:
-                    return MsgService.GetErrorDataObject("Сервер ЛПУ недоступен.");
+                    // The code that the ping (RemoteServerData.CheckState) reads as offline.
+                    DataObject noService = MsgService.GetErrorDataObject("Сервер ЛПУ недоступен.");
+                    noService.SetInt("Code", (int)ResultType.invalid_dorvezo_identifer_in_soap);
+                    return noService;
                 default:
                     return MsgService.GetErrorDataObject(error.ToString());
             }

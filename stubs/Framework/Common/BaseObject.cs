@@ -218,14 +218,14 @@ namespace GEst.Common
 		public static IObjectDescription GetObjectDescription(string entity) { return ObjectDescription.Get(entity); }
 		public static IObjectDescription GetObjectDescription(int index) { return ObjectDescription.Get(index); }
 
-		/// <summary>Reads the stored values again, keeping the values edited since; an object that is not stored keeps its values.</summary>
+		/// <summary>Reads the stored values again, keeping the values and child lists edited since; an object that is not stored keeps its values.</summary>
 		public void Fetch() { Fetch(true); }
 		public void Fetch(bool fetchIfNotFetched)
 		{
 			var row = Store.Row(DataName, PrimaryKey);
 			if (row == null) return;
 			lock (fields) foreach (var kv in fields) if (kv.Value is ObjectField f && f.WasEdited) row.Remove(kv.Key);
-			lock (fields) foreach (var c in fields.Values.OfType<ChildList>()) c.Reset();
+			lock (fields) foreach (var c in fields.Values.OfType<ChildList>()) if (!c.IsModified) c.Reset();
 			LoadRow(row);
 		}
 
@@ -247,11 +247,13 @@ namespace GEst.Common
 					if (f is ObjectField of) of.WasEdited = false;
 		}
 
+		/// <summary>A copy of the object with its values: a stored object's copy is the same stored object (its key, not new) with the values edited since.</summary>
 		public BaseObject Clone()
 		{
-			var copy = Apartment.GetInstance(DataName, true);
+			var stored = isNew ? null : new Apartment().GetInstance(DataName, PrimaryKey);
+			var copy = stored ?? Apartment.GetInstance(DataName, true);
 			foreach (var kv in Row())
-				if (kv.Key != od.PrimaryKey?.Name) copy.Fields[kv.Key].Value = kv.Value;
+				if (kv.Key != od.PrimaryKey?.Name && (stored == null || Field(kv.Key).WasEdited)) copy.Fields[kv.Key].Value = kv.Value;
 			return copy;
 		}
 

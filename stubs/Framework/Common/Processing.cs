@@ -366,6 +366,9 @@ namespace VCLib.Common
 			bo.Apartment.Add<BaseObject>(bo);
 			foreach (var f in bo.Fields.OfType<ChildList>().ToList())
 				if (f.Loaded) f.Store();
+			// The objects of its apartment it refers to that are new or changed (an LPU's addresses) are stored with it.
+			foreach (var r in bo.Fields.OfType<ReferenceField>().Select(f => f.value).OfType<BaseObject>().Where(r => r.Apartment == bo.Apartment && r.IsModified()).ToList())
+				StoreByKernel(r, null, new ProcessOutput());
 		}
 
 		/// <summary>Deletes the object, and the children removed from its lists (the kernel deletes no other child).</summary>
