@@ -21,6 +21,14 @@ using VCLib.Common.Logging;
 
 class MikronProcessHandler : GEst.Common.BaseHandler
 {
+    public static readonly ComponentKey Key = new ComponentKey("DORVEZO", "MikronProcessHandler");
+
+    public override List<ProcessKey> GetProcessKeys()
+    {
+        var list = base.GetProcessKeys();
+        list.Add(new ProcessKey("MikronProcess"));
+        return list;
+    }
 
     #region BLOCK 1
 

@@ -542,10 +542,11 @@ namespace DORVEZO.Server
                 }
 
                 // Collected errors are handed to the output only when at least one was recorded; a
-                // clean run leaves processOutput untouched.
+                // clean run leaves processOutput untouched. They are keyed by the id of the process
+                // object, as GetRemoteServerDictionariesLog reads them.
                 if (!rsp.ErrorsNotExist())
                 {
-                    processOutput[process] = rsp.Errors.Xml;
+                    processOutput[bo.PrimaryKey] = rsp.Errors.Xml;
                 }
 
                 if (this.NeedUpdateDoctorTable)
@@ -815,7 +816,7 @@ namespace DORVEZO.Server
                                 if(!isKladrGet)
                                 {
                                     BaseObject bo = null;
-                                    if (GetKLADRRecord(kladr_code, rs, bo))
+                                    if (GetKLADRRecord(kladr_code, rs, ref bo))
                                     {
                                         if (bo is STREET)
                                         {
@@ -2651,7 +2652,7 @@ namespace DORVEZO.Server
         /// <param name="bo">Сущность объекта КЛАДР.</param>
         /// <param name="type">Тип объекта.</param>
         /// <returns>Была ли запись загружена.</returns>
-        private bool GetKLADRRecord(string kladr_code, REMOTE_SERVERS rs, BaseObject bo, string type = null)
+        private bool GetKLADRRecord(string kladr_code, REMOTE_SERVERS rs, ref BaseObject bo, string type = null)
         {
             // A code that is not a valid long is rejected before any remote request, so
             // non-numeric codes never reach the server.
@@ -2879,10 +2880,10 @@ namespace DORVEZO.Server
                 return (DISTRICT)qr[0];
             }
 
-            DISTRICT entity = null;
-            if (GetKLADRRecord(kladr_code, rs, entity, "DISTRICT"))
+            BaseObject entity = null;
+            if (GetKLADRRecord(kladr_code, rs, ref entity, "DISTRICT"))
             {
-                return entity;
+                return (DISTRICT)entity;
             }
             return null;
         }
@@ -2898,10 +2899,10 @@ namespace DORVEZO.Server
                 return (CITY)qr[0];
             }
 
-            CITY entity = null;
-            if (GetKLADRRecord(kladr_code, rs, entity, "CITY"))
+            BaseObject entity = null;
+            if (GetKLADRRecord(kladr_code, rs, ref entity, "CITY"))
             {
-                return entity;
+                return (CITY)entity;
             }
             return null;
         }
@@ -2917,10 +2918,10 @@ namespace DORVEZO.Server
                 return (RAJON)qr[0];
             }
 
-            RAJON entity = null;
-            if (GetKLADRRecord(kladr_code, rs, entity, "RAJON"))
+            BaseObject entity = null;
+            if (GetKLADRRecord(kladr_code, rs, ref entity, "RAJON"))
             {
-                return entity;
+                return (RAJON)entity;
             }
             return null;
         }
@@ -2983,7 +2984,7 @@ namespace DORVEZO.Server
                 {
                     BaseObject bo = null;
 
-                    if (GetKLADRRecord(street_code, rs, bo) && bo is STREET)
+                    if (GetKLADRRecord(street_code, rs, ref bo) && bo is STREET)
                     {
                         street = (STREET)bo;
                     }
@@ -3009,7 +3010,7 @@ namespace DORVEZO.Server
                         {
                             BaseObject bo = null;
 
-                            if (GetKLADRRecord(district_code, rs, bo) && bo is DISTRICT)
+                            if (GetKLADRRecord(district_code, rs, ref bo) && bo is DISTRICT)
                             {
                                 district = (DISTRICT)bo;
                             }
@@ -3034,7 +3035,7 @@ namespace DORVEZO.Server
                         {
                             BaseObject bo = null;
 
-                            if (GetKLADRRecord(city_code, rs, bo) && bo is CITY)
+                            if (GetKLADRRecord(city_code, rs, ref bo) && bo is CITY)
                             {
                                 city = (CITY)bo;
                             }
@@ -3059,7 +3060,7 @@ namespace DORVEZO.Server
                         {
                             BaseObject bo = null;
 
-                            if (GetKLADRRecord(rajon_code, rs, bo) && bo is RAJON)
+                            if (GetKLADRRecord(rajon_code, rs, ref bo) && bo is RAJON)
                             {
                                 rajon = (RAJON)bo;
                             }

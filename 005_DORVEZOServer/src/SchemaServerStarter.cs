@@ -69,6 +69,7 @@ namespace DORVEZO.Server
             starter.AddComponent(ImportPersonHandler.Key, typeof(ImportPersonHandler));
             starter.AddComponent(ImportSiteDataFromWWWHandler.Key, typeof(ImportSiteDataFromWWWHandler));
             starter.AddComponent(CentralServerProcessHandler.Key, typeof(CentralServerProcessHandler));
+            starter.AddComponent(MikronProcessHandler.Key, typeof(MikronProcessHandler));
             starter.AddComponent(StatisticProcessHandler.Key, typeof(StatisticProcessHandler));
             starter.AddComponent(DeleteOldRegistrationsProcessHandler.Key, typeof(DeleteOldRegistrationsProcessHandler));
             starter.AddComponent(UpdateUserRatingProcessHandler.Key, typeof(UpdateUserRatingProcessHandler));

@@ -9,6 +9,8 @@
 //     list attachments {lpu_code, ac_id, list states {branch_code, state_number}, ...}, list entries {ac_id, ...}};
 //   list visits: visit {visit_id, patient_id, ...};  list records: recorded patient {lpu_code, date, ...};
 //   list persons, list registration_applications: what the server sent, kept by the clinic.
+//   list replies: the answers to the messages the server forwards from its callers as they came (VaccinationsFromAllLpu,
+//     GetLastDateFG, home visits...), each named after the message it answers.
 // A message the clinic does not know, or one naming an LPU, branch or patient it does not have, is answered with an
 // "error" object whose Description tells why.
 using System.Security.Cryptography;
@@ -55,9 +57,16 @@ namespace ClinicServer
 			lock (clinic)
 			{
 				if (!answers.TryGetValue(message.Name, out var answer))
-					return Error("Неизвестное сообщение " + message.Name);
+					return Reply(message.Name) ?? Error("Неизвестное сообщение " + message.Name);
 				return answer(message);
 			}
+		}
+
+		/// <summary>A copy of the clinic's reply named after a forwarded message, or null.</summary>
+		DataObject Reply(string name)
+		{
+			var reply = List("replies").FirstOrDefault(r => r.Name == name);
+			return reply == null ? null : Copy(reply);
 		}
 
 		static DataObject Error(string description)

@@ -31,7 +31,8 @@ namespace SmtpSink
 				try { client = listener.AcceptTcpClient(); }
 				catch (SocketException) { return; }
 				catch (ObjectDisposedException) { return; }
-				new Thread(() => Talk(client)) { IsBackground = true }.Start();
+				// A client that drops its connection (a reset) ends its talk, not the program.
+				new Thread(() => { try { Talk(client); } catch (IOException) { } }) { IsBackground = true }.Start();
 			}
 		}
 

@@ -75,7 +75,8 @@ namespace GEst.Common
 			var od = ObjectDescription.Get(entity);
 			if (od == null) throw new ArgumentException("Неизвестная сущность " + entity);
 			var row = Store.Row(entity, key);
-			if (row == null) return null;
+			// An object of a derived entity is stored under its own entity (a CLINICAL_EXAMINATION_BASE as a CLINICAL_EXAMINATION_SURVEYS_V2).
+			if (row == null) return ObjectDescription.WithDerived(entity).Where(e => e != entity && Store.Row(e, key) != null).Select(e => GetInstance(e, key)).FirstOrDefault();
 			var prototype = (BaseObject)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(od.Type);
 			var bo = prototype.KernelGetObject(od, this, key);
 			bo.LoadRow(row);

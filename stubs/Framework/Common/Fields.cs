@@ -134,8 +134,8 @@ namespace GEst.Common.Fields
 		/// <summary>For a link: the key of the stored object whose parent attribute refers to the owner.</summary>
 		object LinkedKey()
 		{
-			return Store.Keys(desc.Related).FirstOrDefault(k =>
-				Store.Row(desc.Related, k) is Dictionary<string, object> row && row.TryGetValue(desc.ParentAttribute, out var p) && Equals(p, owner.PrimaryKey));
+			return ObjectDescription.WithDerived(desc.Related).SelectMany(e => Store.Keys(e).Where(k =>
+				Store.Row(e, k) is Dictionary<string, object> row && row.TryGetValue(desc.ParentAttribute, out var p) && Equals(p, owner.PrimaryKey))).FirstOrDefault();
 		}
 	}
 }

@@ -142,6 +142,13 @@ namespace GEst.Description
 		/// <summary>The registered entity types, by entity name.</summary>
 		public static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
 
+		/// <summary>The entity and the registered entities derived from it: their objects are objects of the entity too.</summary>
+		internal static List<string> WithDerived(string name)
+		{
+			var t = Get(name)?.Type;
+			lock (byName) return Types.Where(kv => kv.Key == name || (t != null && kv.Value.IsSubclassOf(t))).Select(kv => kv.Key).ToList();
+		}
+
 		public static IEnumerable<ObjectDescription> All
 		{
 			get { lock (byName) { foreach (var n in Types.Keys.ToList()) Get(n); return byIndex.Values.OrderBy(d => d.Index).ToList(); } }
@@ -221,7 +228,8 @@ namespace GEst.Description
 				string name = (string)f.GetRawConstantValue();
 				if (string.IsNullOrEmpty(name) || Attributes.ContainsKey(name)) continue;
 				var a = new AttributeDescription { Name = name };
-				var prop = Type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+				// The entity's own property, where it hides one of a base class of the same name (CYRIZO_PRODUCT.Description).
+				var prop = Type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.Name == name).OrderByDescending(p => Depth(p.DeclaringType)).FirstOrDefault();
 				var pt = prop?.PropertyType;
 				if (pt != null && typeof(BaseObject).IsAssignableFrom(pt))
 				{

@@ -11,7 +11,8 @@ namespace GEst.Threading
 		volatile bool stopping;
 
 		public string ThreadName { get; protected set; }
-		public bool Started { get { return thread != null && thread.IsAlive; } }
+		/// <summary>The thread runs and no stop is asked: a Loop that drains work checks it to end at a stop.</summary>
+		public bool Started { get { return thread != null && thread.IsAlive && !stopping; } }
 
 		protected SafeLoopThread() : this(null) { }
 		protected SafeLoopThread(string name) { ThreadName = name ?? GetType().Name; }
@@ -25,7 +26,7 @@ namespace GEst.Threading
 
 		public void Start()
 		{
-			if (Started) return;
+			if (thread != null && thread.IsAlive) return;
 			stopping = false;
 			thread = new Thread(Run) { IsBackground = true, Name = ThreadName };
 			thread.Start();

@@ -1,0 +1,8 @@
+// Stand-in for the desktop client's data-bound check box (GEst.UI.DbcCheckBox): a plain WinForms check box; the 002
+// screens call none of its own members.
+namespace GEst.UI
+{
+    public class DbcCheckBox : System.Windows.Forms.CheckBox
+    {
+    }
+}

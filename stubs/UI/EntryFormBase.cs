@@ -1,0 +1,8 @@
+// Stand-in for the desktop client's base of the entry windows (g.EntryFormBase): a plain WinForms form; the 002
+// screens call none of its own members.
+namespace g
+{
+    public class EntryFormBase : System.Windows.Forms.Form
+    {
+    }
+}

@@ -1,0 +1,378 @@
+using System.Configuration;
+using System.IO;
+using System.Text;
+using VCLib.Common;
+using VCLib.SDProcessing;
+using DORVEZO.Processes;
+using ClinicServer;
+using SmtpSink;
+using Path = System.IO.Path;
+
+namespace Dorvezo.Tests;
+
+/// <summary>The central server's requests (CentralServerProcess, MikronProcess, the PELVETEC exchanges): local data and the clinic-server peer on 127.0.0.1.</summary>
+public class CentralServerTests
+{
+	[Fact]
+	public void RemoteLpuListTellsTheLpusOfTheRegionWithTheirBranches()
+	{
+		ServerStart.Host.ToString();
+		var area = NewArea(0);
+		var lpu = NewLpu(null, area, null, "1", "2");
+
+		var answer = Central(CentralServerProcess.Cmd.RemoteLpuList, d => d.SetString("rc", area.SiteRegion.Code.Value));
+
+		var listed = Assert.Single(answer.GetList("lpus"));
+		Assert.Equal(lpu.Code.Value, listed.GetString("code"));
+		Assert.Equal(new[] { "1", "2" }, listed.GetList("branches").Select(b => b.GetString("code")));
+	}
+
+	[Fact]
+	public void VaccinationsFromAllLpuAndGetLastDateFGGatherTheClinicsAnswersToTheForwardedRequest()
+	{
+		ServerStart.Host.ToString();
+		var clinic = Clinic(out string lpuCode);
+		var replies = clinic.SetList("replies");
+		replies.Add("VaccinationsFromAllLpu").SetList("vaccinations").Add("vaccination").SetString("name", "Гепатит B");
+		replies.Add("GetLastDateFG").SetString("last_date", "2026-05-04");
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var lpu = NewLpu(NewServer(peer), null, lpuCode);
+
+			var vaccinations = Mine(Central(CentralServerProcess.Cmd.VaccinationsFromAllLpu, d => d.SetString("snils", "123")), lpu);
+			var fg = Mine(Central(CentralServerProcess.Cmd.GetLastDateFG, d => d.SetString("snils", "123")), lpu);
+
+			Assert.Equal("Гепатит B", Assert.Single(vaccinations.GetList("vaccinations")).GetString("name"));
+			Assert.Equal("2026-05-04", fg.GetString("last_date"));
+		}
+	}
+
+	[Fact]
+	public void PersonLpuDataIsStartedInTheBackgroundAndAnswersNothing()
+	{
+		ServerStart.Host.ToString();
+		// The import itself calls sp_ImportPersonLpuInfo on SQL Server, which is not here: it fails at the connection
+		// on its pool thread, and is only traced.
+		Assert.Null(Central(CentralServerProcess.Cmd.PersonLpuData, d => d.SetList("ps").Add("p").SetString("pid", "1")));
+	}
+
+	[Fact]
+	public void SendPersonInfoProcessSendsThePersonsToTheClinicAndAnswersWithAMessageBox()
+	{
+		ServerStart.Host.ToString();
+		var clinic = Clinic(out string lpuCode);
+		var person = new PERSON();
+		person.LastName.Value = "Школьник" + Code();
+		person.Birthday.Value = new DateTime(2012, 3, 4);
+		person.Save();
+		var school = new SCHOOL();
+		school.UID.Value = Code();
+		school.Save();
+		var link = new PERSON_SCHOOL { Person = person, School = school };
+		link.ClassNumber.Value = 5;
+		link.Save();
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var lpu = NewLpu(NewServer(peer), null, lpuCode);
+
+			var process = SendPersonInfoProcess.Create(new[] { lpu.RemoteLpuID.Value });
+			var box = (ClientMessageBoxInfo)Assert.Single(process.Run().Values.OfType<Process>(), p => p.Name == "GenerateMessageBoxOnClient").Object;
+
+			Assert.Equal(GEst.Common.UI.MessageBoxIcon.Information, box.Icon);
+			var sent = Assert.Single(clinic.GetList("persons"), p => p.GetString("PersonID") == person.PersonID.Value.ToString());
+			Assert.Equal(school.UID.Value, sent.GetString("UID"));
+			Assert.Equal("5", sent.GetString("ClassNumber"));
+		}
+	}
+
+	[Fact]
+	public void DataExchangePELVETECRegistrationApplicationSendsTheNewApplicationAndThenTakesTheClinicsDecision()
+	{
+		ServerStart.Host.ToString();
+		var clinic = Clinic(out string lpuCode);
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var lpu = NewLpu(NewServer(peer), NewArea(SITE_AREA._AccessFlag._2), lpuCode);
+			var card = new CARD_FILE();
+			card.LastName.Value = "Заявитель" + Code();
+			card.Save();
+			var application = new REGISTRATION_APPLICATION { CardFile = card };
+			application.LpuCode.Value = lpu.Code.Value;
+			application.LastName.Value = card.LastName.Value;
+			application.FirstName.Value = "Иван";
+			application.Birthday.Value = new DateTime(1980, 1, 2);
+			application.CreationDT.Value = DateTime.Now;
+			application.Save();
+
+			Assert.True(Exchange(application));
+			Assert.Equal(card.LastName.Value, Assert.Single(clinic.GetList("registration_applications")).GetString("lastname"));
+			Assert.Equal(REGISTRATION_APPLICATION._Status._1, Stored(application).Status.Value);
+
+			// An application already sent asks the clinic for its decision: the clinic has the LPU, so it is accepted.
+			Assert.True(Exchange(application));
+			Assert.Equal(REGISTRATION_APPLICATION._Status._2, Stored(application).Status.Value);
+			Assert.False(Stored(application).CreationProcessDate.IsNull);
+		}
+	}
+
+	[Fact]
+	public void RequestPELVETECInformingCitizensAnswersWithThePatientsRecordedToTheLpuInTheSettingsPeriod()
+	{
+		ServerStart.Host.ToString();
+		var clinic = Clinic(out string lpuCode);
+		var records = clinic.SetList("records");
+		foreach (var days in new[] { 1, 5 })
+		{
+			var record = records.Add("record");
+			record.SetString("lpu_code", lpuCode);
+			record.SetDateTime("date", DateTime.Today.AddDays(days).AddHours(9));
+			record.SetString("patient_id", "пациент " + days);
+		}
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var rs = NewServer(peer);
+			var settings = new INFORMING_CITIZENS_SETTINGS { RemoteLpu = NewLpu(rs, null, lpuCode) };
+			settings.RecordingStartTime.Value = DateTime.Today;
+			settings.RecordingEndTime.Value = DateTime.Today.AddDays(2);
+			settings.ForwardTo.Value = 1;
+			settings.Save();
+			var archive = new INFORMING_CITIZENS_ARCHIVE { InformingCitizensSettings = settings };
+			archive.Save();
+
+			var process = new Process("RequestPELVETECInformingCitizens",
+				new KeyValuePair<Guid, List<INFORMING_CITIZENS_ARCHIVE>>(rs.RemoteServersID.Value, new List<INFORMING_CITIZENS_ARCHIVE> { archive }));
+			var answer = (DataObject)process.Run()[process];
+
+			var lpu = Assert.Single(answer.GetList("lpuss"));
+			Assert.Equal(archive.InformingCitizensArchiveId.Value, lpu.GetGuid("archive_id"));
+			Assert.Equal("пациент 1", Assert.Single(lpu.GetList("lpu_records")).GetString("patient_id"));
+		}
+	}
+
+	[Fact]
+	public void PrescriptionNoticeMailsTheRegionsNoticeToThePatientsActivatedAddress()
+	{
+		ServerStart.Host.ToString();
+		var area = NewArea(0);
+		var group = new SITE_GROUP { SiteArea = area };
+		group.IsActive.Value = true;
+		group.DomainName.Value = area.SiteRegion.Code.Value + ".example";
+		group.Title.Value = "Портал";
+		group.SitePrefix.Value = "p";
+		group.ChoiceTypeEsia.Value = 1;
+		group.MarkCripto.Value = "mark";
+		group.ClientId.Value = "client";
+		group.Save();
+		var notice = new SITE_REGION_DICT { SiteRegion = area.SiteRegion, SiteGroup = group };
+		notice.TypesNotification.Value = 2;
+		notice.Content.Value = "Рецепт выписан " + Code();
+		notice.RecordingStartTime.Value = DateTime.Today.AddDays(-1);
+		notice.Save();
+		// The server is only where the patient is known: it is not active, and nothing calls it.
+		var rs = new REMOTE_SERVERS { SiteArea = area };
+		rs.IP.Value = "net.tcp://127.0.0.1:8713/MsgService";
+		rs.Save();
+		var login = new LOGIN_INFO();
+		login.Email.Value = Code() + "@mail.test";
+		login.IsEmailActivated.Value = true;
+		login.Status.Value = LOGIN_INFO._Status._1;
+		login.Save();
+		var card = new CARD_FILE { LoginInfo = login };
+		card.LastName.Value = "Пациент";
+		card.Save();
+		var patient = new CARD_FILE_REMOTE_SERVER { CardFile = card, RemoteServers = rs };
+		patient.PatientId.Value = Guid.NewGuid();
+		patient.Save();
+
+		using (var sink = new MailSink(int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), Path.Combine(Path.GetTempPath(), "dorvezo-mail-" + Guid.NewGuid().ToString("N"))))
+		{
+			var process = new Process("PrescriptionNotice");
+			process.SetParameterValue("patient_id", patient.PatientId.Value.ToString());
+			process.Run();
+
+			string mail = Assert.Single(sink.Mails.Select(f => File.ReadAllText(f, Encoding.Latin1)), m => m.Contains(login.Email.Value));
+			Assert.Equal(notice.Content.Value, Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n") + 4))));
+		}
+	}
+
+	[Fact]
+	public void MikronAuthorizationTellsTheAccountOfTheLoginWhosePasswordMatches()
+	{
+		ServerStart.Host.ToString();
+		var login = new LOGIN_INFO();
+		login.Login.Value = "user" + Code();
+		login.Password.Value = U.GetMD5Hash("secret1");
+		login.Save();
+		var account = new ACCOUNT { LoginInfo = login };
+		account.Save();
+
+		var answer = Mikron("authorization", d => { d.SetString("login", login.Login.Value); d.SetString("password", "secret1"); });
+		var refused = Mikron("authorization", d => { d.SetString("login", login.Login.Value); d.SetString("password", "secret2"); });
+
+		Assert.Equal(account.AccountID.Value.ToString(), answer.GetString("accountid"));
+		Assert.Equal("error", refused.Name);
+	}
+
+	[Fact]
+	public void MikronGetActiveHomevisitsGathersTheHomeVisitsFromTheClinicsOfTheUsersCards()
+	{
+		ServerStart.Host.ToString();
+		var clinic = Clinic(out string lpuCode);
+		clinic.SetList("replies").Add("get_active_homevisits").SetList("home_visits").Add("home_visit").SetString("address", "ул. Баумана, 1");
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var lpu = NewLpu(NewServer(peer), null, lpuCode);
+			var login = new LOGIN_INFO();
+			login.Save();
+			var card = new CARD_FILE { LoginInfo = login };
+			card.LastName.Value = "Пациент";
+			((CARD_FILE_REMOTE_LPU)card.CardFileRemoteLpus.AddNewChild()).RemoteLpu = lpu;
+			card.Save();
+
+			var answer = Mikron("get_active_homevisits", d => d.SetGuid("logininfoid", login.LoginInfoID.Value));
+
+			Assert.Equal("ул. Баумана, 1", Assert.Single(answer.GetList("home_visits")).GetString("address"));
+		}
+	}
+
+	[Fact]
+	public void GetNextUpdateGivesTheNextPelvetecBuildWithItsContentAndTellsTheNewerOne()
+	{
+		ServerStart.Host.ToString();
+		var product = new CYRIZO_PRODUCT();
+		product.Code.Value = "pelvetec";
+		product.Save();
+		string major = (900 + Environment.TickCount % 99).ToString();
+		foreach (var minor in new[] { "7", "5" })
+		{
+			var build = new BUILD_FILE { CyrizoProduct = product };
+			build.BuildVersion.Value = major + ".0.0." + minor;
+			build.BuildType.Value = BUILD_FILE._BuildType._0;
+			build.UpdaterVersion.Value = "3";
+			build.Content.Value = Encoding.UTF8.GetBytes("сборка " + minor);
+			build.Save();
+		}
+
+		var answer = Central(CentralServerProcess.Cmd.GetNextUpdate, d => { d.SetInt("app", (int)CollectCSUpdatesProcess.App.Build); d.SetString("version", major + ".0.0"); });
+
+		Assert.Equal((int)UpdateFileData.UpdateAction.Update, answer.GetInt("action"));
+		Assert.Equal(major + ".0.0.5", answer.GetString("BuildVersion"));
+		Assert.Equal(major + ".0.0.7", answer.GetString("available_version"));
+		Assert.Equal("сборка 5", Encoding.UTF8.GetString(Convert.FromBase64String(answer.GetString("Content"))));
+	}
+
+	[Fact]
+	public void DorvezoRequstTellsTheAnswersOfThePatientsExaminationQuestionnaire()
+	{
+		ServerStart.Host.ToString();
+		var card = new CARD_FILE();
+		card.LastName.Value = "Пациент";
+		var patient = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
+		patient.PatientId.Value = Guid.NewGuid();
+		card.Save();
+		var survey = new CLINICAL_EXAMINATION_SURVEYS_V2 { CardFile = card };
+		survey.QDISP_TO75_Q20.Value = "Курит 10 лет";
+		survey.QDISP_TO75_Q21.Value = 1;
+		survey.Save();
+
+		var answer = Central(CentralServerProcess.Cmd.DorvezoRequst, d => { d.SetInt("isOver75", 1); d.SetGuid("patient_id", patient.PatientId.Value); });
+
+		Assert.Equal("1", answer.GetString("is_data"));
+		var questions = answer.GetList("questions");
+		Assert.Equal("Курит 10 лет", Assert.Single(questions, q => q.Name == "QDISP_TO75_Q20").GetString("answer"));
+		Assert.Equal("1", Assert.Single(questions, q => q.Name == "QDISP_TO75_Q21").GetString("answer"));
+	}
+
+	static DataObject Central(string command, Action<DataObject> fill)
+	{
+		var request = DataObject.GetNewInstance(command);
+		fill(request);
+		return CentralServerProcess.Run(request);
+	}
+
+	static DataObject Mikron(string command, Action<DataObject> fill)
+	{
+		var request = DataObject.GetNewInstance(command);
+		fill(request);
+		var process = new Process("MikronProcess", DataObject.Serialize(request));
+		return DataObject.Deserialize((string)process.Run()[process]);
+	}
+
+	static bool Exchange(REGISTRATION_APPLICATION application)
+	{
+		var pending = new Query(REGISTRATION_APPLICATION._Entity, new Criteria { new Criterion(REGISTRATION_APPLICATION.siaRegistrationApplicationID, new ConstOperand(application.RegistrationApplicationID.Value)) }).Run();
+		var process = new Process("DataExchangePELVETECRegistrationApplication", pending);
+		return (bool)process.Run()[process];
+	}
+
+	static REGISTRATION_APPLICATION Stored(REGISTRATION_APPLICATION application)
+	{
+		return (REGISTRATION_APPLICATION)BaseObject.GetInstance(REGISTRATION_APPLICATION._Entity, application.RegistrationApplicationID.Value);
+	}
+
+	/// <summary>The answer of the LPU in a gathered answer.</summary>
+	static DataObject Mine(DataObject gathered, REMOTE_LPU lpu)
+	{
+		return Assert.Single(gathered.GetList("lpus"), a => a.GetString("lpu_code") == lpu.Code.Value);
+	}
+
+	static string Code() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+	/// <summary>A clinic with one LPU of a new code.</summary>
+	static DataObject Clinic(out string lpuCode)
+	{
+		lpuCode = Code();
+		var clinic = DataObject.GetNewInstance("clinic");
+		clinic.SetString("version", "3.1.0");
+		var lpu = clinic.SetList("lpus").Add("lpu");
+		lpu.SetString("Code", lpuCode);
+		lpu.SetString("MOCode", "MO" + lpuCode);
+		return clinic;
+	}
+
+	/// <summary>An active server whose address is the peer's, once the ping has found it online.</summary>
+	static REMOTE_SERVERS NewServer(ClinicPeer peer)
+	{
+		var rs = new REMOTE_SERVERS();
+		rs.IP.Value = peer.Address;
+		rs.IsActive.Value = true;
+		rs.Save();
+		var end = DateTime.UtcNow.AddSeconds(20);
+		while ((string)rs.Fields[REMOTE_SERVERS.aIsOnline].Value != bool.TrueString && DateTime.UtcNow < end)
+			Thread.Sleep(100);
+		return rs;
+	}
+
+	/// <summary>An area of a new region, with its access flag.</summary>
+	static SITE_AREA NewArea(int accessFlag)
+	{
+		var region = new SITE_REGION();
+		region.Code.Value = Code();
+		region.Save();
+		var city = new CITY();
+		city.Name.Value = "Город " + region.Code.Value;
+		var area = new SITE_AREA { SiteRegion = region, CityKLADR = city };
+		area.AccessFlag.Value = accessFlag;
+		area.Save();
+		return area;
+	}
+
+	/// <summary>An active LPU of the code (a new one when null) on the server, in the area, with its branches (one by default).</summary>
+	static REMOTE_LPU NewLpu(REMOTE_SERVERS rs, SITE_AREA area, string lpuCode, params string[] branchCodes)
+	{
+		var lpu = new REMOTE_LPU { RemoteServers = rs, SiteArea = area };
+		lpu.LpuCode.Value = lpuCode ?? Code();
+		lpu.Code.Value = "MO" + lpu.LpuCode.Value;
+		lpu.Name.Value = "Поликлиника " + lpu.Code.Value;
+		lpu.IsActive.Value = true;
+		foreach (var code in branchCodes.Length == 0 ? new[] { "1" } : branchCodes)
+		{
+			var branch = (REMOTE_BRANCH)lpu.RemoteBranchs.AddNewChild();
+			branch.Code.Value = code;
+			branch.Name.Value = "Филиал " + code;
+			branch.IsActive.Value = true;
+		}
+		lpu.Save();
+		return lpu;
+	}
+}

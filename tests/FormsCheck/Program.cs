@@ -1,0 +1,118 @@
+// Checks the screens and the crash handler under Mono's WinForms on an X display (Xvfb): each entry form opens
+// and closes, and the crash handler reports an unhandled exception. Prints one line per check and the closing
+// line "N passed, M failed"; exits 1 when a check failed.
+using System.Diagnostics;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace FormsCheck
+{
+    internal static class Program
+    {
+        private const string CrashMode = "crash";
+        private const string ReportLine = "REPORT\t";
+
+        // An exception in a form's own code while it handles a message goes to Application.ThreadException.
+        private static Exception formFault;
+
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            if (args.Length > 0 && args[0] == CrashMode)
+                return Crash(args[1]);
+
+            Application.ThreadException += (s, e) => formFault = formFault ?? e.Exception;
+            int passed = 0, failed = 0;
+            foreach (var (name, check) in new (string, Func<string>)[]
+            {
+                ("DateEntryForm opens and closes", () => OpenAndClose(typeof(Forms.DateEntry.DateEntryForm))),
+                ("RecordEntryForm opens and closes", () => OpenAndClose(typeof(Forms.RecordEntry.RecordEntryForm))),
+                ("UnhandledExceptionHandler reports an unhandled exception", CrashIsReported),
+            })
+            {
+                string fault;
+                try { fault = check(); }
+                catch (Exception ex) { fault = ex.ToString(); }
+                if (fault == null) { passed++; Console.WriteLine("PASS " + name); }
+                else { failed++; Console.WriteLine("FAIL " + name + ": " + fault); }
+            }
+            Console.WriteLine($"{passed} passed, {failed} failed");
+            return failed == 0 ? 0 : 1;
+        }
+
+        // Opens the form as the client does (a window on the display), lets it handle its messages, closes it.
+        private static string OpenAndClose(Type formType)
+        {
+            formFault = null;
+            var form = (Form)Activator.CreateInstance(formType);
+            form.Show();
+            Application.DoEvents();
+            if (formFault != null)
+                return formFault.ToString();
+            if (!form.Visible || !form.IsHandleCreated)
+                return "the window did not open";
+            form.Close();
+            Application.DoEvents();
+            if (formFault != null)
+                return formFault.ToString();
+            return form.IsDisposed ? null : "the window did not close";
+        }
+
+        // Runs this program again in crash mode: an exception it does not catch ends it, and the crash handler's
+        // report (a message box) is read off the screen and written to its output.
+        private static string CrashIsReported()
+        {
+            string message = "FormsCheck crash " + Guid.NewGuid();
+            var start = new ProcessStartInfo("mono", $"\"{Assembly.GetExecutingAssembly().Location}\" {CrashMode} \"{message}\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var child = Process.Start(start))
+            {
+                var error = child.StandardError.ReadToEndAsync();
+                string output = child.StandardOutput.ReadToEnd();
+                if (!child.WaitForExit(60000))
+                {
+                    child.Kill();
+                    return "the crashed program did not end";
+                }
+                string report = output.Split('\n').FirstOrDefault(l => l.StartsWith(ReportLine));
+                if (report == null)
+                    return "no report was shown; output: " + output + error.Result;
+                string[] parts = report.TrimEnd('\r').Split('\t');
+                if (parts[1] != "Критическая ошибка" || !parts[2].Contains(message) || !parts[2].Contains(nameof(InvalidOperationException)))
+                    return "unexpected report: " + report;
+                return child.ExitCode != 0 ? null : "the crashed program exited with 0";
+            }
+        }
+
+        // Crash mode: the crash handler is joined to the application domain as a client's start does (nothing in
+        // 004 joins it: its handler is private), then an exception goes unhandled. A timer of this thread finds the
+        // handler's message box, writes its caption and text (Mono keeps the text in the box's msgbox_text) and
+        // presses OK.
+        private static int Crash(string message)
+        {
+            var handler = Type.GetType("CrashHandling.UnhandledExceptionHandler, CrashHandling", true)
+                .GetMethod("OnUnhandledException", BindingFlags.NonPublic | BindingFlags.Static);
+            AppDomain.CurrentDomain.UnhandledException +=
+                (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), handler);
+
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Stop();
+                var text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string;
+                Console.WriteLine(ReportLine + box.Text + "\t" + (text ?? "").Replace('\n', ' ').Replace('\r', ' ').Replace('\t', ' '));
+                Console.Out.Flush();
+                box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            throw new InvalidOperationException(message);
+        }
+    }
+}
