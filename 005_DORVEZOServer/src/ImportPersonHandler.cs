@@ -635,8 +635,7 @@ namespace DORVEZO.Server
             }
             if (checklog != null) return;
 
-            // Each clinic–school pair becomes an LPU_SCHOOL link of the school with that UID; the
-            // school takes the district of its code.
+            // Each clinic–school pair becomes an LPU_SCHOOL link of the school with that UID.
             var apartment = new Apartment();
             foreach (var lpuSchools in lpu_schools)
             {
@@ -648,11 +647,6 @@ namespace DORVEZO.Server
                         process.Abort($"Школа с UID:{schoolDistrict.Key} отсутствует в справочнике школ. Файл: {filePath}");
                     }
                     school = school.GetTheSame<SCHOOL>(apartment);
-                    if (schoolDistrict.Value != null && districtsByCode.TryGetValue(schoolDistrict.Value, out var politicalDistrict))
-                    {
-                        school.PoliticalDistrict = politicalDistrict;
-                        process.Add(GEst.Processes.SaveProcess.Create(school));
-                    }
                     var link = (LPU_SCHOOL)apartment.GetInstance(LPU_SCHOOL._Entity, true);
                     link.BeginDate.Value = LocalConfiguration.GetDateTime(DateTimeKind.Local).Date;
                     link.LpuCode.Value = lpuSchools.Key;

@@ -175,7 +175,7 @@ namespace DORVEZO.Server
                 dataObject.SetString("telnumber", registration.GetAttributeAsString(REGISTRATION_APPLICATION.siaTelNumber));
                 dataObject.SetString("address", registration.FreeAddressString.Value);
                 dataObject.SetDateTime("creation", registration.CreationDT.Value);
-                dataObject.SetString("lastname", registration.LastName.Value);
+                dataObject.SetString("lastame", registration.LastName.Value);
                 dataObject.SetString("firstname", registration.FirstName.Value);
                 dataObject.SetString("fathername", registration.GetAttributeAsString(new Path(REGISTRATION_APPLICATION.siaFatherName)));
                 dataObject.SetDateTime("birthday", registration.Birthday.Value);
@@ -221,7 +221,7 @@ namespace DORVEZO.Server
                 dataObject.SetString("telnumber", registration.GetAttributeAsString(REGISTRATION_APPLICATION.siaTelNumber));
                 dataObject.SetString("address", registration.FreeAddressString.Value);
                 dataObject.SetDateTime("creation", registration.CreationDT.Value);
-                dataObject.SetString("lastname", registration.LastName.Value);
+                dataObject.SetString("lastame", registration.LastName.Value);
                 dataObject.SetString("firstname", registration.FirstName.Value);
                 dataObject.SetString("fathername", registration.GetAttributeAsString(new Path(REGISTRATION_APPLICATION.siaFatherName)));
                 dataObject.SetDateTime("birthday", registration.Birthday.Value);

@@ -542,11 +542,10 @@ namespace DORVEZO.Server
                 }
 
                 // Collected errors are handed to the output only when at least one was recorded; a
-                // clean run leaves processOutput untouched. They are keyed by the id of the process
-                // object, as GetRemoteServerDictionariesLog reads them.
+                // clean run leaves processOutput untouched.
                 if (!rsp.ErrorsNotExist())
                 {
-                    processOutput[bo.PrimaryKey] = rsp.Errors.Xml;
+                    processOutput[process] = rsp.Errors.Xml;
                 }
 
                 if (this.NeedUpdateDoctorTable)

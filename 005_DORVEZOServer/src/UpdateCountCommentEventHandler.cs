@@ -67,13 +67,12 @@ namespace DORVEZO.Server
         }
 
         /// <summary>
-        /// Counts the visible comments of the review and stores the number in CountComment.
+        /// Counts the comments of the review and stores the number in CountComment.
         /// </summary>
         private static void UpdateCountComment(REVIEW review)
         {
             Criteria criteria = new Criteria();
             criteria.Add(new Criterion(new Path(COMMENTATOR.sipReview), new BaseObjectOperand(review)));
-            criteria.Add(new Criterion(new Path(COMMENTATOR.siaVisible), new ConstOperand(true)));
 
             QueryValue query = new QueryValue
             {

@@ -105,7 +105,7 @@ public class CentralServerTests
 			application.Save();
 
 			Assert.True(Exchange(application));
-			Assert.Equal(card.LastName.Value, Assert.Single(clinic.GetList("registration_applications")).GetString("lastname"));
+			Assert.Equal(card.LastName.Value, Assert.Single(clinic.GetList("registration_applications")).GetString("lastame"));
 			Assert.Equal(REGISTRATION_APPLICATION._Status._1, Stored(application).Status.Value);
 
 			// An application already sent asks the clinic for its decision: the clinic has the LPU, so it is accepted.

@@ -40,7 +40,8 @@ public class ClinicDictionariesTests
 
 		using var peer = new ClinicPeer(clinic);
 		var rb = NewBranch(peer, clinic);
-		Assert.Null(RemoteServerStatesAddressesProcess.Create(rb).Run()[rb.RemoteBranchID.Value]);
+		var process = RemoteServerStatesAddressesProcess.Create(rb);
+		Assert.Null(process.Run()[process]);
 
 		var stored = (REMOTE_BRANCH_STATE)Assert.Single(new Query(REMOTE_BRANCH_STATE._Entity, new Criteria { new Criterion(REMOTE_BRANCH_STATE.sipRemoteBranch, new BaseObjectOperand(rb)) }).Run());
 		Assert.Equal(7, stored.State.Value);
@@ -75,7 +76,8 @@ public class ClinicDictionariesTests
 
 		using var peer = new ClinicPeer(clinic);
 		var rb = NewBranch(peer, clinic);
-		Assert.Null(RemoteServerPersonnelProcess.Create(rb).Run()[rb.RemoteBranchID.Value]);
+		var process = RemoteServerPersonnelProcess.Create(rb);
+		Assert.Null(process.Run()[process]);
 
 		var lpu = (PERSONNEL_LPU)Assert.Single(new Query(PERSONNEL_LPU._Entity, new Criteria { new Criterion(PERSONNEL_LPU.siaRemotePostID, new ConstOperand(postId)) }).Run());
 		Assert.Equal(rb.RemoteBranchID.Value, lpu.RemoteBranch.RemoteBranchID.Value);
@@ -97,7 +99,8 @@ public class ClinicDictionariesTests
 
 		using var peer = new ClinicPeer(clinic);
 		var rb = NewBranch(peer, clinic);
-		Assert.Null(RemoteServerServiceProcess.Create(rb).Run()[rb.RemoteBranchID.Value]);
+		var process = RemoteServerServiceProcess.Create(rb);
+		Assert.Null(process.Run()[process]);
 
 		var stored = StoredService(rb);
 		Assert.Equal(medService, stored.MedicalServiceIDRemoteBranch.Value);
@@ -149,7 +152,8 @@ public class ClinicDictionariesTests
 
 		using var peer = new ClinicPeer(clinic);
 		var rs = NewServer(peer);
-		Assert.Null(GetRemoteServerRequestTypesProcess.Create(rs).Run()[rs.RemoteServersID.Value]);
+		var process = GetRemoteServerRequestTypesProcess.Create(rs);
+		Assert.Null(process.Run()[process]);
 
 		var stored = (REMOTE_SERVERS)BaseObject.GetInstance(REMOTE_SERVERS._Entity, rs.RemoteServersID.Value);
 		var request = (REMOTE_SERVER_REQUEST)Assert.Single(stored.RemoteServerRequests.Cast<REMOTE_SERVER_REQUEST>());

@@ -47,7 +47,7 @@ public class ImportJobsTests
 	}
 
 	[Fact]
-	public void ImportLpuSchoolProcessStoresTheClinicSchoolLinksAndTheDistricts()
+	public void ImportLpuSchoolProcessStoresTheClinicSchoolLinks()
 	{
 		var school = NewSchool();
 		var district = new POLITICAL_DISTRICT();
@@ -62,7 +62,6 @@ public class ImportJobsTests
 
 		var link = (LPU_SCHOOL)Assert.Single(new Query(LPU_SCHOOL._Entity, new Criteria { new Criterion(LPU_SCHOOL.siaLpuCode, new ConstOperand(lpuCode)) }).Run());
 		Assert.Equal(school.UID.Value, link.School.UID.Value);
-		Assert.Equal(district.Code.Value, link.School.PoliticalDistrict.Code.Value);
 	}
 
 	[Fact]

@@ -40,10 +40,17 @@ namespace GEst.Common
 			lock (Tables) return Table(entity).Keys.ToList();
 		}
 
-		/// <summary>Empties the store.</summary>
-		public static void Clear()
+		/// <summary>The stored objects of an entity and of the entities derived from it.</summary>
+		internal static List<(string Entity, object Key)> KeysWithDerived(string entity)
 		{
-			lock (Tables) Tables.Clear();
+			return Description.ObjectDescription.WithDerived(entity).SelectMany(e => Keys(e).Select(k => (e, k))).ToList();
+		}
+
+		/// <summary>The stored objects of an entity (and derived ones) whose attribute refers to the key.</summary>
+		internal static List<(string Entity, object Key)> Referring(string entity, string attribute, object key)
+		{
+			return KeysWithDerived(entity).Where(o => Row(o.Entity, o.Key) is Dictionary<string, object> row
+				&& row.TryGetValue(attribute, out var p) && Equals(p, key)).ToList();
 		}
 	}
 
@@ -168,9 +175,10 @@ namespace GEst.Common
 		internal Dictionary<string, object> Row()
 		{
 			var row = new Dictionary<string, object>();
-			foreach (var kv in fields)
-				if (kv.Value is ReferenceField r) { if (r.isSet) row[kv.Key] = r.Key; }
-				else if (kv.Value is ObjectField f && f.isSet) row[kv.Key] = f.value;
+			lock (fields)
+				foreach (var kv in fields)
+					if (kv.Value is ReferenceField r) { if (r.isSet) row[kv.Key] = r.Key; }
+					else if (kv.Value is ObjectField f && f.isSet) row[kv.Key] = f.value;
 			return row;
 		}
 

@@ -1,5 +1,5 @@
-// Stand-in for the framework's entity base classes (RaldaVia.Common.RaldaViaDataObject, VCLib.Entities.FILE,
-// BASE_USERS, GEst.Entities.ObjectHistoryRecord) and the child lists of an entity.
+// Stand-in for the framework's entity base classes (RaldaVia.Common.RaldaViaDataObject, VCLib.Entities.FILE) and
+// the child lists of an entity.
 using System.Collections;
 using System.Runtime.Serialization;
 using GEst.Common;
@@ -31,13 +31,8 @@ namespace GEst.Common.Collections
 				if (items != null) return items;
 				items = new List<BaseObject>();
 				if (desc.Related == null || owner.IsNew) return items;
-				var key = owner.PrimaryKey;
-				foreach (var k in GEst.Common.Store.Keys(desc.Related))
-				{
-					var row = GEst.Common.Store.Row(desc.Related, k);
-					if (row != null && row.TryGetValue(desc.ParentAttribute, out var p) && Equals(p, key))
-						items.Add(owner.Apartment.GetInstance(desc.Related, k));
-				}
+				foreach (var (entity, key) in GEst.Common.Store.Referring(desc.Related, desc.ParentAttribute, owner.PrimaryKey))
+					items.Add(owner.Apartment.GetInstance(entity, key));
 				return items;
 			}
 		}
@@ -134,7 +129,6 @@ namespace VCLib.Entities
 		protected FILE(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue) { }
 		protected FILE(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
-		protected override BaseObject KernelGetObject() { return new FILE(DataName); }
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new FILE(od, apartment, pkValue); }
 
 		public GuidField FileID { get { return (GuidField)Fields[aFileID]; } }

@@ -98,7 +98,6 @@ namespace GEst.Common.Fields
 	public class LongField : TypedField<long> { }
 	public class ByteField : TypedField<byte> { }
 	public class DecimalField : TypedField<decimal> { }
-	public class DoubleField : TypedField<double> { }
 	public class BinaryField : TypedField<byte[]> { }
 	public class ChoiceField : TypedField<int> { }
 
@@ -134,8 +133,7 @@ namespace GEst.Common.Fields
 		/// <summary>For a link: the key of the stored object whose parent attribute refers to the owner.</summary>
 		object LinkedKey()
 		{
-			return ObjectDescription.WithDerived(desc.Related).SelectMany(e => Store.Keys(e).Where(k =>
-				Store.Row(e, k) is Dictionary<string, object> row && row.TryGetValue(desc.ParentAttribute, out var p) && Equals(p, owner.PrimaryKey))).FirstOrDefault();
+			return Store.Referring(desc.Related, desc.ParentAttribute, owner.PrimaryKey).Select(o => o.Key).FirstOrDefault();
 		}
 	}
 }

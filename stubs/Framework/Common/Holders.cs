@@ -37,7 +37,7 @@ namespace VCLib.Common
 	/// <summary>A holder of values by key, which OnLoad builds and SetInnerHashtable hands to the start.</summary>
 	public abstract class CachedDataHolder<TKey, TValue> : HolderBase
 	{
-		const string DataKey = "innerHashtable";
+		internal const string DataKey = "innerHashtable";
 		public Dictionary<TKey, TValue> innerHashtable { get; set; } = new Dictionary<TKey, TValue>();
 
 		protected void SetInnerHashtable(Dictionary<string, object> data, Dictionary<TKey, TValue> table) { data[DataKey] = table; }
@@ -97,7 +97,7 @@ namespace GEst.Common.Holders
 		public int refreshMode = HolderRefreshMode.All;
 		public string storedEntity;
 		public bool TempTableMode;
-		public TimeSpan RefreshInterval = TimeSpan.FromMinutes(10);
+		static readonly TimeSpan RefreshInterval = TimeSpan.FromMinutes(10);
 		Timer timer;
 
 		protected abstract TKey GetHashKey(TEntity bo);
@@ -122,14 +122,18 @@ namespace GEst.Common.Holders
 
 		protected Dictionary<TKey, TEntity> GetInnerHashtable(Dictionary<string, object> data)
 		{
-			return data.TryGetValue("innerHashtable", out var t) ? (Dictionary<TKey, TEntity>)t : new Dictionary<TKey, TEntity>();
+			return data.TryGetValue(DataKey, out var t) ? (Dictionary<TKey, TEntity>)t : new Dictionary<TKey, TEntity>();
 		}
 
 		protected override void OnStart(Dictionary<string, object> data)
 		{
 			base.OnStart(data);
 			if ((refreshMode & HolderRefreshMode.Interval) != 0 && timer == null)
-				timer = new Timer(_ => Reload(), null, RefreshInterval, RefreshInterval);
+				timer = new Timer(_ =>
+				{
+					try { Reload(); }
+					catch (Exception ex) { TraceWrapper.WriteLine(GetType().Name + ": " + ex); }
+				}, null, RefreshInterval, RefreshInterval);
 		}
 
 		protected override void OnStop()
@@ -166,8 +170,8 @@ namespace GEst.Common.Holders
 		public override List<ProcessKey> GetNotifyKeys()
 		{
 			var keys = base.GetNotifyKeys();
-			foreach (var name in new[] { GEst.Processes.SaveProcess.Name, GEst.Processes.DeleteProcess.Name,
-				GEst.Processes.LowLevel.KernelInsertProcess.Name, GEst.Processes.LowLevel.KernelUpdateProcess.Name, GEst.Processes.LowLevel.KernelDeleteProcess.Name })
+			// A Save or Delete runs the kernel process that stores the object: the holder hears that one.
+			foreach (var name in new[] { GEst.Processes.LowLevel.KernelInsertProcess.Name, GEst.Processes.LowLevel.KernelUpdateProcess.Name, GEst.Processes.LowLevel.KernelDeleteProcess.Name })
 				keys.Add(new ProcessKey(name, storedEntity));
 			return keys;
 		}
@@ -176,8 +180,7 @@ namespace GEst.Common.Holders
 		public override void Notify(NotifyStage stage, Process process, ProcessOutput processOutput)
 		{
 			if (stage != NotifyStage.AfterCommit || (refreshMode & HolderRefreshMode.Changes) == 0 || !(process.Object is TEntity bo)) return;
-			bool deleted = process.Name == GEst.Processes.DeleteProcess.Name || process.Name == GEst.Processes.LowLevel.KernelDeleteProcess.Name;
-			if (deleted)
+			if (process.Name == GEst.Processes.LowLevel.KernelDeleteProcess.Name)
 			{
 				AcquireWriterLock();
 				try { innerHashtable.Remove(GetHashKey(bo)); }
@@ -187,7 +190,13 @@ namespace GEst.Common.Holders
 			}
 			var stored = (TEntity)bo.GetTheSameObject(null);
 			bool meets = GetCriteria().Count == 0 || new Query(storedEntity, GetCriteria()).Run().Any(o => o.EqualsTo(stored));
-			if (!meets) return;
+			if (!meets)
+			{
+				AcquireWriterLock();
+				try { innerHashtable.Remove(GetHashKey(stored)); }
+				finally { ReleaseWriterLock(); }
+				return;
+			}
 			var kept = OnBaseObjectSave(stored);
 			if (kept != null) Put(kept);
 		}

@@ -1,5 +1,6 @@
 // Stand-in for the framework's small helpers and enumerations that the plug-in calls: trace switches, tickets,
-// security bypass, client message boxes, the keys of the clinic-server messages, log levels, update actions.
+// security bypass, identifiers, client message boxes, the keys of the clinic-server messages, log levels, update
+// actions, the SQL command log, key lockers, choice operands, report results, kernel process names, certificates.
 using System.Collections;
 using System.Diagnostics;
 using System.Configuration;
@@ -114,7 +115,7 @@ namespace GEst
 
 namespace VCLib.Common.Logging
 {
-	public enum LogLevel { Debug, Info, Warning, Error, ERR = Error }
+	public enum LogLevel { Debug, Error, ERR = Error }
 }
 
 namespace VCLib.Common

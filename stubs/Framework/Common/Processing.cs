@@ -182,11 +182,20 @@ namespace VCLib.Common
 	}
 
 	/// <summary>What the handlers of a process set, by key (the process itself, or a name).</summary>
-	public class ProcessOutput : Hashtable { }
+	public class ProcessOutput : Hashtable
+	{
+		/// <summary>A process's own entry is kept under the process's id (a Guid); other keys as they are.</summary>
+		public override object this[object key]
+		{
+			get { return base[key is Process p ? p.Id : key]; }
+			set { base[key is Process p ? p.Id : key] = value; }
+		}
+	}
 
 	public class Process
 	{
 		public string Name { get; }
+		public Guid Id { get; } = Guid.NewGuid();
 		public object Object { get; set; }
 		public Dictionary<string, object> ParameterValues { get; } = new Dictionary<string, object>();
 		readonly Dictionary<string, object> data = new Dictionary<string, object>();

@@ -45,8 +45,12 @@ namespace VCLib.Communication
 		public void Open()
 		{
 			using (var tcp = new TcpClient())
-				if (!tcp.ConnectAsync(address.Host, address.Port).Wait(TimeSpan.FromSeconds(5)) || !tcp.Connected)
-					throw new TimeoutException("Сервер " + address + " не отвечает");
+				try
+				{
+					if (tcp.ConnectAsync(address.Host, address.Port).Wait(TimeSpan.FromSeconds(5)) && tcp.Connected) return;
+				}
+				catch (AggregateException) { }
+			throw new TimeoutException("Сервер " + address + " не отвечает");
 		}
 
 		public MsgResponse Operation(MsgRequest request)

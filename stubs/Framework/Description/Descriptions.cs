@@ -114,7 +114,7 @@ namespace GEst.Description
 				if (IsPrimaryKey) return VCLib.SDProcessing.DataType.Key;
 				var t = FieldType.BaseType.IsGenericType ? FieldType.BaseType.GetGenericArguments()[0] : typeof(string);
 				if (IsChoice) return VCLib.SDProcessing.DataType.Choice;
-				return Enum.TryParse<VCLib.SDProcessing.DataType>(t == typeof(byte[]) ? "Binary" : t == typeof(int) ? "Int" : t == typeof(bool) ? "Bool" : t.Name, out var d) ? d : VCLib.SDProcessing.DataType.String;
+				return Enum.TryParse<VCLib.SDProcessing.DataType>(t == typeof(byte[]) ? "Binary" : t == typeof(int) || t == typeof(byte) ? "Int" : t == typeof(long) ? "Long" : t == typeof(bool) ? "Bool" : t.Name, out var d) ? d : VCLib.SDProcessing.DataType.String;
 			}
 		}
 		public IObjectDescription RelatedObjectDescription { get { return Related == null ? null : ObjectDescription.Get(Related); } }
@@ -149,10 +149,6 @@ namespace GEst.Description
 			lock (byName) return Types.Where(kv => kv.Key == name || (t != null && kv.Value.IsSubclassOf(t))).Select(kv => kv.Key).ToList();
 		}
 
-		public static IEnumerable<ObjectDescription> All
-		{
-			get { lock (byName) { foreach (var n in Types.Keys.ToList()) Get(n); return byIndex.Values.OrderBy(d => d.Index).ToList(); } }
-		}
 
 		public static ObjectDescription Get(int index)
 		{

@@ -52,10 +52,8 @@ namespace VCLib.Entities
 		public static readonly StepString siaAlias = new StepString(aAlias);
 
 		public ENUMS() : base(_Entity) { }
-		protected ENUMS(string DataName) : base(DataName) { }
 		protected ENUMS(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue) { }
 		protected ENUMS(SerializationInfo info, StreamingContext context) : base(info, context) { }
-		protected override BaseObject KernelGetObject() { return new ENUMS(DataName); }
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new ENUMS(od, apartment, pkValue); }
 
 		public GuidField EnumID { get { return (GuidField)Fields[aEnumID]; } }
@@ -74,10 +72,8 @@ namespace VCLib.Entities
 		public const string aEntityID = "EntityID";
 
 		public ENTITIES() : base(_Entity) { }
-		protected ENTITIES(string DataName) : base(DataName) { }
 		protected ENTITIES(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue) { }
 		protected ENTITIES(SerializationInfo info, StreamingContext context) : base(info, context) { }
-		protected override BaseObject KernelGetObject() { return new ENTITIES(DataName); }
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new ENTITIES(od, apartment, pkValue); }
 
 		public GuidField EntityID { get { return (GuidField)Fields[aEntityID]; } }
@@ -95,7 +91,6 @@ namespace VCLib.Entities
 		protected BASE_USERS(string DataName) : base(DataName) { }
 		protected BASE_USERS(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue) { }
 		protected BASE_USERS(SerializationInfo info, StreamingContext context) : base(info, context) { }
-		protected override BaseObject KernelGetObject() { return new BASE_USERS(DataName); }
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new BASE_USERS(od, apartment, pkValue); }
 
 		public GuidField UserID { get { return (GuidField)Fields[aUserID]; } }
@@ -121,7 +116,6 @@ namespace GEst.Entities
 		protected ObjectHistoryRecord(string DataName) : base(DataName) { }
 		protected ObjectHistoryRecord(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue) { }
 		protected ObjectHistoryRecord(SerializationInfo info, StreamingContext context) : base(info, context) { }
-		protected override BaseObject KernelGetObject() { return new ObjectHistoryRecord(DataName); }
 		protected internal override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue) { return new ObjectHistoryRecord(od, apartment, pkValue); }
 
 		public GuidField RecordID { get { return (GuidField)Fields[aRecordID]; } }

@@ -338,9 +338,9 @@ namespace GEst.Expression
 		internal static IEnumerable<BaseObject> Objects(string entity)
 		{
 			var apartment = new Apartment();
-			foreach (var key in Store.Keys(entity))
+			foreach (var (e, key) in Store.KeysWithDerived(entity))
 			{
-				var bo = apartment.GetInstance(entity, key);
+				var bo = apartment.GetInstance(e, key);
 				if (bo != null) yield return bo;
 			}
 		}
@@ -388,7 +388,10 @@ namespace GEst.Expression
 		{
 			var order = new List<(ILexem lexem, bool desc)>(orderBy);
 			if (OrderBy != null) order.AddRange(OrderBy.Select(l => (l, false)));
-			if (OrderByDescending != null) order.AddRange(OrderByDescending.Cast<ILexem>().Select(l => (l, true)));
+			// OrderByDescending flags the sort lexems by position: true sorts that one descending.
+			if (OrderByDescending != null)
+				for (int i = 0; i < order.Count && i < OrderByDescending.Count; i++)
+					order[i] = (order[i].lexem, OrderByDescending[i] is bool d && d);
 			var found = Query.Sort(Query.Objects(EntityName).Where(o => Condition == null || Condition.Matches(o, scope)), order);
 			if (Top > 0) found = found.Take(Top);
 			return found.ToList();
@@ -456,7 +459,7 @@ namespace VCLib.Extensions.BaseObject
 		{
 			var inner = new Scope(bo, scope);
 			return Values(GEst.Expression.Path.Of(Path), bo, scope).OfType<GEst.Common.BaseObject>()
-				.Any(c => (EntityName == null || c.DataName == EntityName) && (Condition == null || Condition.Matches(c, inner)));
+				.Any(c => (EntityName == null || ObjectDescription.WithDerived(EntityName).Contains(c.DataName)) && (Condition == null || Condition.Matches(c, inner)));
 		}
 	}
 }

@@ -94,10 +94,8 @@ namespace VCLib.Entities
 		public const string pUser = "User";
 
 		public CHANGESET() : base(_Entity) { }
-		protected CHANGESET(string DataName) : base(DataName) { }
 		protected CHANGESET(IObjectDescription od, GEst.Common.Apartment apartment, object pkValue) : base(od, apartment, pkValue) { }
 		protected CHANGESET(SerializationInfo info, StreamingContext context) : base(info, context) { }
-		protected override GEst.Common.BaseObject KernelGetObject() { return new CHANGESET(DataName); }
 		protected internal override GEst.Common.BaseObject KernelGetObject(IObjectDescription od, GEst.Common.Apartment apartment, object pkValue) { return new CHANGESET(od, apartment, pkValue); }
 
 		public IntField ID { get { return (IntField)Fields[aID]; } }

@@ -1,5 +1,6 @@
 // Stand-in for the framework's settings of the running server (GEst.Common.LocalConfiguration): read from the
-// appSettings of the host's plain settings file; the server's local time and the current user.
+// appSettings of the host's plain settings file; the server's local time and the current user; and the base
+// settings (BaseConfiguration: the file storage folder).
 using System.Configuration;
 using VCLib.Entities;
 

@@ -1,5 +1,6 @@
 // Stand-in for the framework's background loop (GEst.Threading.SafeLoopThread): runs Loop on its own thread,
 // sleeping for the interval Loop returns, until stopped; an exception in Loop is traced and the loop goes on.
+// Also the section that bypasses the user's access checks (BypassSecuritySection).
 using GEst.Common;
 
 namespace GEst.Threading

@@ -1,7 +1,7 @@
 // Missing from the first commit: the EMDR registry proxy (service contract Emdr, its message contracts and the
 // client EmdrClient, svcutil style on the .NET WCF client), written from its callers. The registry's address is
 // appSettings["EmdrUrl"]; the binding is SOAP 1.1 over HTTP(S) without WS-Addressing (the addressing headers are
-// added by ws.rosminzdrav.extensions.MessageInspector when an endpoint behavior installs it: see ConfigureEndpoint).
+// added by ws.rosminzdrav.extensions.MessageInspector where an endpoint behavior installs it; nothing here does).
 using System.CodeDom.Compiler;
 using System.Configuration;
 using System.ServiceModel;
@@ -88,24 +88,15 @@ namespace DORVEZO.Server.Services.EMDR
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
     public partial class EmdrClient : ClientBase<Emdr>, Emdr
     {
-        /// <summary>Lets another part of this class add endpoint behaviors and client credentials.</summary>
-        static partial void ConfigureEndpoint(ServiceEndpoint serviceEndpoint, ClientCredentials clientCredentials);
-
         public EmdrClient(EndpointConfiguration endpointConfiguration)
             : base(GetBindingForEndpoint(endpointConfiguration), GetEndpointAddress(endpointConfiguration))
         {
             this.Endpoint.Name = endpointConfiguration.ToString();
-            ConfigureEndpoint(this.Endpoint, this.ClientCredentials);
         }
 
         /// <summary>The endpoint by its name (an EndpointConfiguration value), as the configuration-name constructor did.</summary>
         public EmdrClient(string endpointConfigurationName)
             : this((EndpointConfiguration)Enum.Parse(typeof(EndpointConfiguration), endpointConfigurationName))
-        {
-        }
-
-        public EmdrClient(Binding binding, EndpointAddress remoteAddress)
-            : base(binding, remoteAddress)
         {
         }
 
