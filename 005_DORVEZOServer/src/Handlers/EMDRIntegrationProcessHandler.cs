@@ -76,7 +76,7 @@ namespace DORVEZO.Server.Handlers
                             // otherwise the next call would reuse this action and message id.
                             // Concurrent calls share that slot.
                             ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.Action = "searchRegistryItem";
-                            ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress == null ? null : new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
+                            ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
                             ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.To = client.ChannelFactory.Endpoint.Address.Uri;
                             ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.MessageID = Guid.NewGuid();
 
@@ -248,7 +248,7 @@ namespace DORVEZO.Server.Handlers
                 using (var client = new Services.EMDR.EmdrClient(Server.Services.EMDR.EmdrClient.EndpointConfiguration.emdrPort.ToString()))
                 {
                     ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.Action = "demandContent";
-                    ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress == null ? null : new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
+                    ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
                     ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.To = client.ChannelFactory.Endpoint.Address.Uri;
                     ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.MessageID = messageId;
 
@@ -349,7 +349,7 @@ namespace DORVEZO.Server.Handlers
                     var messageId = Guid.NewGuid();
 
                     ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.Action = "getMetadata";
-                    ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress == null ? null : new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
+                    ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
                     ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.To = client.ChannelFactory.Endpoint.Address.Uri;
                     ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.MessageID = messageId;
 

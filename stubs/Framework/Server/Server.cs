@@ -80,16 +80,18 @@ namespace GEst.Server.Holders
 
 namespace VCLib.Server.Holders
 {
-	/// <summary>The web services the schemas register, by name.</summary>
+	/// <summary>
+	/// The web services the schemas register, by name, each at its address under the WebServicesUrl setting. The
+	/// stand-in serves no request at those addresses (there is no service host here): a caller of a service's
+	/// operation calls the service class itself.
+	/// </summary>
 	public class WebServiceHolder : Dictionary<string, WebServiceHolder.WebServiceInfo>
 	{
 		public static readonly WebServiceHolder CurrentHolder = new WebServiceHolder();
 
 		public class WebServiceInfo
 		{
-			public string DisplayName { get; internal set; }
-			public Type ServiceType { get; internal set; }
-			/// <summary>The service host; null while the service is not hosted.</summary>
+			/// <summary>The holder the service is registered with; null while the service has no address.</summary>
 			public object Host { get; internal set; }
 			public ServiceDescriptionInfo ServiceInfo { get; } = new ServiceDescriptionInfo();
 		}
@@ -101,7 +103,14 @@ namespace VCLib.Server.Holders
 
 		public void AddService(string name, string displayName, Type type)
 		{
-			lock (this) this[name] = new WebServiceInfo { DisplayName = displayName, ServiceType = type };
+			var info = new WebServiceInfo();
+			var baseUrl = System.Configuration.ConfigurationManager.AppSettings["WebServicesUrl"];
+			if (!string.IsNullOrEmpty(baseUrl))
+			{
+				info.Host = this;
+				info.ServiceInfo.BaseAddresses.Add(new Uri(new Uri(baseUrl), name));
+			}
+			lock (this) this[name] = info;
 		}
 	}
 
