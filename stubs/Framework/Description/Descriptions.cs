@@ -212,6 +212,7 @@ namespace GEst.Description
 
 		void Build()
 		{
+			ReadSchema();
 			var consts = Type.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
 				.Where(f => f.IsLiteral && f.FieldType == typeof(string))
 				.OrderBy(f => Depth(f.DeclaringType)).ToList();
@@ -245,6 +246,8 @@ namespace GEst.Description
 				else if (prefix == "p" || prefix == "l") a.FieldType = typeof(ReferenceField);
 				else a.FieldType = prefix == "ch" ? typeof(ChoiceField) : typeof(StringField);
 				a = AttributeDescription.Typed(a, Type);
+				// The reference by which the object is a child of another (a list's parent attribute in the schema file).
+				a.IsParent = a.IsLink && children.Values.Any(c => c[0] == Name && c[1] == name);
 				Attributes.Add(name, a);
 				if (PrimaryKey == null && a.FieldType == typeof(GuidField) && prefix == "a")
 				{
