@@ -148,22 +148,4 @@ namespace DORVEZO.Server.Services.EMDR.Callback
         [XmlElement(DataType = "base64Binary", Order = 0)]
         public byte[] data { get; set; }
     }
-
-    [GeneratedCode("svcutil", "4.8.3928.0")]
-    [Serializable, DebuggerStepThrough, DesignerCategory("code")]
-    [XmlType(Namespace = "http://egisz.rosminzdrav.ru")]
-    public partial class transportHeader
-    {
-        [XmlElement(Order = 0)]
-        public authInfo authInfo { get; set; }
-    }
-
-    [GeneratedCode("svcutil", "4.8.3928.0")]
-    [Serializable, DebuggerStepThrough, DesignerCategory("code")]
-    [XmlType(Namespace = "http://egisz.rosminzdrav.ru")]
-    public partial class authInfo
-    {
-        [XmlElement(Order = 0)]
-        public string clientEntityId { get; set; }
-    }
 }
