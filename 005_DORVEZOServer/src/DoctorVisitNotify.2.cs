@@ -260,10 +260,10 @@ namespace DORVEZO.Server
         }
         else
         {
-          // Older protocol. Doctor post ids are gathered without repeats, and their PERSONNEL is
+          // Older protocol. Doctor post ids are gathered without repeats, and their PERSONNEL_LPU rows are
           // looked up in batches of 100 so each review can be linked to its doctor. The first
           // PERSONNEL_LPU row for a post id wins.
-          Dictionary<Guid, PERSONNEL> ps = new Dictionary<Guid, PERSONNEL>();
+          Dictionary<Guid, PERSONNEL_LPU> ps = new Dictionary<Guid, PERSONNEL_LPU>();
           var set = new HashSet<Guid>();
           foreach(DataObject visit in visits)
           {
@@ -295,7 +295,7 @@ namespace DORVEZO.Server
             {
               if (!pcard.RemotePostID.IsNull && !ps.ContainsKey(pcard.RemotePostID.Value))
               {
-                ps.Add(pcard.RemotePostID.Value, pcard.Personnel.GetTheSame<PERSONNEL>());
+                ps.Add(pcard.RemotePostID.Value, pcard.GetTheSame<PERSONNEL_LPU>());
               }
             }
           }
@@ -425,10 +425,10 @@ namespace DORVEZO.Server
                   {
                     cardFileName += " " + cf.FatherName.Value;
                   }
-                  PERSONNEL p;
+                  PERSONNEL_LPU p;
                   if (ps.TryGetValue(postId, out p))
                   {
-                    review.PersonnelLpu.Personnel = p;
+                    review.PersonnelLpu = p;
                   }
                   string doctorString = String.Format("{0} ({1})", doctor, speciality);
                   // The review must be saved before sending, because the invitation carries its

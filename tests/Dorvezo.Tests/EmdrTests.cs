@@ -31,6 +31,23 @@ public class EmdrTests
 	}
 
 	[Fact]
+	public void SearchRegistryItemProcessAnswersTheRestOnTheSecondPage()
+	{
+		string snils = Snils();
+		var documents = new[] { Document(snils), Document(snils), Document(snils) };
+
+		var message = new SearchRegistryMessage { PatientSnils = snils, Page = 2 };
+		var process = EMDRIntegrationProcess.CreateSearchRegistryItemProcess(message);
+		object output;
+		using (new Registry(ConfigurationManager.AppSettings["EmdrUrl"], documents) { ItemsPerPage = 2 })
+			output = process.Run()[process];
+
+		var matches = ((SearchRegistryMessage)output).Matches;
+		Assert.Equal(documents[2].EmdrId, Assert.Single(matches.SearchMatchesList).EmdrID);
+		Assert.False(matches.MetchesPage.HasNext);
+	}
+
+	[Fact]
 	public void GetMetaDataProcessAnswersTheDocumentsMetadata()
 	{
 		var document = Document(Snils());

@@ -182,15 +182,24 @@ public class HolderCallsTests
 	}
 
 	[Fact]
-	public void SchoolIsFoundByItsFullNameAfterARefresh()
+	public void SchoolIsFoundByItsFullNameOnceSaved()
 	{
 		var school = new SCHOOL();
 		school.UID.Value = Guid.NewGuid().ToString("N").ToUpper();
 		school.FullName.Value = "Школа " + school.UID.Value;
 		school.Save();
-		SchoolHolder.CurrentHolder.CI.Refresh();
 
 		Assert.Equal(school.SchoolID.Value, SchoolHolder.CurrentHolder.GetSchoolByFullName(school.FullName.Value).SchoolID.Value);
+	}
+
+	[Fact]
+	public void PersonnelSavedAfterTheStartIsFoundByItsSnils()
+	{
+		var personnel = new PERSONNEL();
+		personnel.LastName.Value = "Смирнов";
+		personnel.Save();
+
+		Assert.Equal(personnel.PersonnelID.Value, PersonnelHolder.CurrentHolder.GetSnils(personnel.Snils.Value).PersonnelID.Value);
 	}
 
 	[Fact]
@@ -222,13 +231,12 @@ public class HolderCallsTests
 	}
 
 	[Fact]
-	public void KeyValueIsReadAfterARefresh()
+	public void KeyValueIsReadOnceSaved()
 	{
 		var pair = new KEY_VALUE();
 		pair.KeyValueID.Value = Guid.NewGuid().ToString("N");
 		pair.Value.Value = "true";
 		pair.Save();
-		KeyValueHolder.CurrentHolder.CI.Refresh();
 
 		Assert.Equal("true", KeyValueHolder.CurrentHolder.GetValue(pair.KeyValueID.Value, false).Value.Value);
 	}

@@ -32,7 +32,6 @@ public class ImportJobsTests
 	public void ImportPersonsProcessStoresThePupilsLinkedToTheirSchool()
 	{
 		var school = NewSchool();
-		SchoolHolder.CurrentHolder.CI.Refresh(); // as the holder's interval refresh would
 		string folder = TempFolder();
 		File.WriteAllBytes(Path.Combine(folder, "class3.xls"), Xls(new[] { Row("Школа"), Row(school.FullName.Value, "", ""), Row(), Row("Фамилия"),
 			Row("Иванов", "Пётр", "Ильич", "М", "40000", "9205", "123456", "", "3", "Б") }));

@@ -95,6 +95,54 @@ public class LoopTests
 	}
 
 	[Fact]
+	public void AnOlderClinicServersVisitGivesAReviewLinkedToTheDoctorsWorkplace()
+	{
+		string lpuCode = Code();
+		Guid patientId = Guid.NewGuid(), visitId = Guid.NewGuid(), postId = Guid.NewGuid();
+		var clinic = DataObject.GetNewInstance("clinic");
+		clinic.SetString("services", "DoctorVisitNotify;1");
+		var visit = clinic.SetList("visits").Add("visit");
+		visit.SetGuid("visit_id", visitId);
+		visit.SetGuid("patient_id", patientId);
+		visit.SetDateTime("date", DateTime.Now.AddDays(-1));
+		visit.SetString("lpu_code", lpuCode);
+		visit.SetString("branch_code", "1");
+		visit.SetGuid("post_id", postId);
+		visit.SetString("speciality", "терапевт");
+		visit.SetString("doctor", "Сидоров С. С.");
+
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var rs = NewServer(peer);
+			var lpu = NewLpu(rs, lpuCode, "1");
+			var branch = (REMOTE_BRANCH)lpu.RemoteBranchs[0];
+			branch.Address = new ADDRESS();
+			branch.Address.Save();
+			branch.Save();
+			var workplace = new PERSONNEL_LPU { Personnel = new PERSONNEL(), RemoteLpu = lpu, RemoteBranch = branch };
+			workplace.Personnel.LastName.Value = "Сидоров";
+			workplace.Personnel.Save();
+			workplace.RemotePostID.Value = postId;
+			workplace.Save();
+			var login = new LOGIN_INFO();
+			login.Status.Value = 1;
+			((ACL)login.Acls.AddNewChild()).Privilege.Value = ACL._Privilege._100;
+			login.Save();
+			var card = new CARD_FILE { LoginInfo = login };
+			card.LastName.Value = "Петров";
+			var link = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
+			link.RemoteServers = rs;
+			link.PatientId.Value = patientId;
+			card.Save();
+			Activate(rs);
+
+			Assert.True(Until(() => clinic.GetList("visits").Count == 0, () => Wake("DoctorVisitNotifyHolder", rs.RemoteServersID.Value)));
+			var review = (DOCTOR_VISIT_REVIEW)Assert.Single(Stored(card).DoctorVisitReviews.Cast<DOCTOR_VISIT_REVIEW>());
+			Assert.True(review.PersonnelLpu.EqualsTo(workplace));
+		}
+	}
+
+	[Fact]
 	public void PendingRegistrationApplicationsGoToTheClinicServerAndComeBackWithItsDecision()
 	{
 		string lpuCode = Code();

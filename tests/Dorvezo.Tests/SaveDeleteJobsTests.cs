@@ -23,7 +23,7 @@ public class SaveDeleteJobsTests
 	}
 
 	[Fact]
-	public void SaveStampsWritesBuildFilesClosesComplaintsAndNoticesMessages()
+	public void SaveStampsWritesBuildFilesAndNoticesMessages()
 	{
 		var login = NewLogin("Петров");
 		var notice = (AUTOMATICAL_NOTIFICATION)login.AutomaticalNotifications.AddNewChild();
@@ -43,17 +43,6 @@ public class SaveDeleteJobsTests
 		Assert.Equal(new byte[] { 1, 2, 3 }, System.IO.File.ReadAllBytes(System.IO.Path.Combine(folder, build.GetName())));
 		System.IO.Directory.Delete(folder, true);
 
-		var lpu = new REMOTE_LPU();
-		var topic = new COMPLAINT_TOPIC();
-		GEst.Processes.LowLevel.KernelInsertProcess.Create(lpu).Run();
-		topic.Save();
-		var complaint = new COMPLAINT { RemoteLpu = lpu, ComplaintTopic = topic };
-		complaint.TelNumber.Value = "+70000000000";
-		complaint.Save();
-		complaint.Status.Value = COMPLAINT._Status._2;
-		complaint.Save();
-		Assert.False(((COMPLAINT)BaseObject.GetInstance(COMPLAINT._Entity, complaint.ComplaintID.Value)).ClosedDT.IsNull);
-
 		var to = NewLogin("Сидоров");
 		var site = new SITE();
 		site.DomainName.Value = "portal.test";
@@ -65,6 +54,36 @@ public class SaveDeleteJobsTests
 		var received = (LOGIN_INFO)BaseObject.GetInstance(LOGIN_INFO._Entity, to.LoginInfoID.Value);
 		var shown = Assert.Single(received.UserNotifications.OfType<USER_NOTIFICATION>());
 		Assert.Contains("Петров Иван", shown.NotificationText.Value);
+	}
+
+	[Fact]
+	public void AComplaintClosedByASignedInUserRecordsTheUserAndTheTimeUntilItIsReopened()
+	{
+		var lpu = new REMOTE_LPU();
+		var topic = new COMPLAINT_TOPIC();
+		GEst.Processes.LowLevel.KernelInsertProcess.Create(lpu).Run();
+		topic.Save();
+		var complaint = new COMPLAINT { RemoteLpu = lpu, ComplaintTopic = topic };
+		complaint.TelNumber.Value = "+70000000000";
+		complaint.Save();
+		var user = new USERS();
+		user.Save();
+		var before = DateTime.UtcNow.AddSeconds(-1);
+
+		using (LocalConfiguration.SignIn(user))
+		{
+			complaint.Status.Value = COMPLAINT._Status._2;
+			complaint.Save();
+		}
+		var closed = (COMPLAINT)BaseObject.GetInstance(COMPLAINT._Entity, complaint.ComplaintID.Value);
+		Assert.True(closed.CloseUsers.EqualsTo(user));
+		Assert.True(closed.ClosedDT.Value >= before);
+
+		complaint.Status.Value = COMPLAINT._Status._1;
+		complaint.Save();
+		var reopened = (COMPLAINT)BaseObject.GetInstance(COMPLAINT._Entity, complaint.ComplaintID.Value);
+		Assert.Null(reopened.CloseUsers);
+		Assert.True(reopened.ClosedDT.IsNull);
 	}
 
 	[Fact]

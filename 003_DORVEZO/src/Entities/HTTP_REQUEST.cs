@@ -26,6 +26,10 @@ namespace DORVEZO.Entities
 		/// </summary>
 		public const string chRequestType = "RequestType";
 		/// <summary>
+		/// Пользователь (LOGIN_INFO.HttpRequests)
+		/// </summary>
+		public const string pLoginInfo = "LoginInfo";
+		/// <summary>
 		/// object-description
 		/// </summary>
 		public const string ObjectDescription = "HTTP-запрос";
@@ -124,6 +128,15 @@ namespace DORVEZO.Entities
 			{
 				return (ChoiceField)Fields[chRequestType];
 			}
+		}
+
+		/// <summary>
+		/// Пользователь
+		/// </summary>
+		public LOGIN_INFO LoginInfo
+		{
+			get { return (LOGIN_INFO)Fields[pLoginInfo].Value; }
+			set { Fields[pLoginInfo].Value = value; }
 		}
 		#endregion
 	}

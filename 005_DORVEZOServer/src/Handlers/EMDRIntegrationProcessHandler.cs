@@ -54,12 +54,14 @@ namespace DORVEZO.Server.Handlers
                         request.searchRegistryItemRequest = new DORVEZO.Server.Services.EMDR.searchRegistryItemRequest();
                         request.searchRegistryItemRequest.organization = smess.MoFrmoId;
                         request.searchRegistryItemRequest.creationDate = smess.CreationDate;
+                        request.searchRegistryItemRequest.creationDateSpecified = smess.CreationDate != default(DateTime);
                         request.searchRegistryItemRequest.kind = null;
                         // SNILS is sent as digits only. For example "123-456-789 01" becomes
                         // "12345678901". A null PatientSnils throws here and is reported as an
                         // internal 500 error.
                         request.searchRegistryItemRequest.patientSnils = smess.PatientSnils.Replace("-","").Replace(" ","");
                         request.searchRegistryItemRequest.page = smess.Page;
+                        request.searchRegistryItemRequest.pageSpecified = true;
 
                         // The request signature is only attached when register integration is
                         // switched on in configuration.

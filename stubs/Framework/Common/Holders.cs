@@ -65,16 +65,14 @@ namespace GEst.Common.Holders
 	public static class HolderRefreshMode
 	{
 		public const int NONE = 0;
-		/// <summary>Everything is loaded when the server starts.</summary>
+		/// <summary>Loaded when the server starts and kept in step: a saved or deleted object of the entity is put in or taken out at once.</summary>
 		public const int Initial = 1;
 		/// <summary>Everything is loaded again every RefreshInterval.</summary>
 		public const int Interval = 2;
-		/// <summary>A saved or deleted object of the entity is put in or taken out at once.</summary>
-		public const int Changes = 4;
-		/// <summary>Everything is loaded again only when asked for (CI.Refresh).</summary>
+		/// <summary>Loaded when the server starts, and again only when asked for (CI.Refresh).</summary>
 		public const int OnDemand = 8;
 		public const int RestartOnException = 16;
-		public const int All = Initial | Changes;
+		public const int All = Initial;
 		public const int AllAttributes = All;
 	}
 
@@ -179,7 +177,7 @@ namespace GEst.Common.Holders
 		/// <summary>After a commit, a saved object is put in the holder and a deleted one taken out.</summary>
 		public override void Notify(NotifyStage stage, Process process, ProcessOutput processOutput)
 		{
-			if (stage != NotifyStage.AfterCommit || (refreshMode & HolderRefreshMode.Changes) == 0 || !(process.Object is TEntity bo)) return;
+			if (stage != NotifyStage.AfterCommit || (refreshMode & HolderRefreshMode.Initial) == 0 || !(process.Object is TEntity bo)) return;
 			if (process.Name == GEst.Processes.LowLevel.KernelDeleteProcess.Name)
 			{
 				AcquireWriterLock();

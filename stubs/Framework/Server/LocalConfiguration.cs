@@ -13,6 +13,19 @@ namespace GEst.Common
 		/// <summary>The user on whose behalf this thread works (the schema's users entity); none on the server's own threads.</summary>
 		public static dynamic CurrentUser { get { return currentUser; } }
 
+		/// <summary>
+		/// Stand-in of the server's sign-in: what this thread runs until the returned section is disposed (a caller's
+		/// processes, their handlers) runs on behalf of the user. No check is made.
+		/// </summary>
+		public static IDisposable SignIn(BASE_USERS user) { return new SignedIn(user); }
+
+		sealed class SignedIn : IDisposable
+		{
+			readonly BASE_USERS before = currentUser;
+			public SignedIn(BASE_USERS user) { currentUser = user; }
+			public void Dispose() { currentUser = before; }
+		}
+
 		/// <summary>The portal's support login (setting StpUserID), to which the support dialogs are addressed.</summary>
 		public static BaseObject StpUser
 		{
