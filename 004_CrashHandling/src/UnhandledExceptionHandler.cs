@@ -14,6 +14,11 @@ namespace CrashHandling
 		private static bool logToFile;
 
 		/// <summary>
+		/// The handler as a program subscribes it to AppDomain.CurrentDomain.UnhandledException (CrashHandler.Install).
+		/// </summary>
+		internal static readonly UnhandledExceptionEventHandler Handler = OnUnhandledException;
+
+		/// <summary>
 		/// Диагностика неожиданных ошибок
 		/// </summary>
 		private static void OnUnhandledException(object sender, UnhandledExceptionEventArgs e)

@@ -1,6 +1,6 @@
 // Checks the screens and the crash handler under Mono's WinForms on an X display (Xvfb): each entry form opens
-// and closes, and the crash handler reports an unhandled exception. Prints one line per check and the closing
-// line "N passed, M failed"; exits 1 when a check failed.
+// with its controls and closes, and the crash handler reports an unhandled exception. Prints one line per check
+// and the closing line "N passed, M failed"; exits 1 when a check failed.
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
@@ -25,8 +25,8 @@ namespace FormsCheck
             int passed = 0, failed = 0;
             foreach (var (name, check) in new (string, Func<string>)[]
             {
-                ("DateEntryForm opens and closes", () => OpenAndClose(typeof(Forms.DateEntry.DateEntryForm))),
-                ("RecordEntryForm opens and closes", () => OpenAndClose(typeof(Forms.RecordEntry.RecordEntryForm))),
+                ("DateEntryForm opens with its controls and closes", () => OpenAndClose(typeof(Forms.DateEntry.DateEntryForm), "DbcCheckBox×2 DbcTextBox×1 Label×4 VCLibDateBox×1")),
+                ("RecordEntryForm opens with its controls and closes", () => OpenAndClose(typeof(Forms.RecordEntry.RecordEntryForm), "DbcTextBox×5 Label×7")),
                 ("UnhandledExceptionHandler reports an unhandled exception", CrashIsReported),
             })
             {
@@ -40,8 +40,9 @@ namespace FormsCheck
             return failed == 0 ? 0 : 1;
         }
 
-        // Opens the form as the client does (a window on the display), lets it handle its messages, closes it.
-        private static string OpenAndClose(Type formType)
+        // Opens the form as the client does (a window on the display), lets it handle its messages, compares the
+        // controls it holds (each kind×count, in order of kind) with those it declares, closes it.
+        private static string OpenAndClose(Type formType, string controls)
         {
             formFault = null;
             var form = (Form)Activator.CreateInstance(formType);
@@ -51,6 +52,9 @@ namespace FormsCheck
                 return formFault.ToString();
             if (!form.Visible || !form.IsHandleCreated)
                 return "the window did not open";
+            string shown = string.Join(" ", form.Controls.Cast<Control>().GroupBy(c => c.GetType().Name).OrderBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key + "×" + g.Count()));
+            if (shown != controls)
+                return "the window shows " + (shown == "" ? "no controls" : shown);
             form.Close();
             Application.DoEvents();
             if (formFault != null)
@@ -88,16 +92,12 @@ namespace FormsCheck
             }
         }
 
-        // Crash mode: the crash handler is joined to the application domain as a client's start does (nothing in
-        // 004 joins it: its handler is private), then an exception goes unhandled. A timer of this thread finds the
-        // handler's message box, writes its caption and text (Mono keeps the text in the box's msgbox_text) and
-        // presses OK.
+        // Crash mode: the crash handler is installed as a client's start does (examples/EntryWindows), then an
+        // exception goes unhandled. A timer of this thread finds the handler's message box, writes its caption and
+        // text (Mono keeps the text in the box's msgbox_text) and presses OK.
         private static int Crash(string message)
         {
-            var handler = Type.GetType("CrashHandling.UnhandledExceptionHandler, CrashHandling", true)
-                .GetMethod("OnUnhandledException", BindingFlags.NonPublic | BindingFlags.Static);
-            AppDomain.CurrentDomain.UnhandledException +=
-                (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), handler);
+            CrashHandling.CrashHandler.Install();
 
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>

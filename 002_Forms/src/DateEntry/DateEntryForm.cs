@@ -6,7 +6,7 @@ namespace Forms.DateEntry
     /// Date entry window on the same base as the record entry window; data goes through one text
     /// box, one date box and two check boxes.
     /// </summary>
-    public class DateEntryForm : g.EntryFormBase
+    public partial class DateEntryForm : g.EntryFormBase
     {
         private bool isLoading;
 
@@ -27,5 +27,10 @@ namespace Forms.DateEntry
         private GEst.UI.DbcCheckBox checkBox2;
 
         private System.Windows.Forms.Label label3;
+
+        public DateEntryForm()
+        {
+            InitializeComponent();
+        }
     }
 }

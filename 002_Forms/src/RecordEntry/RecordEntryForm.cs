@@ -6,7 +6,7 @@ namespace Forms.RecordEntry
     /// Record entry window with five text boxes and seven labels, so a label's number does not tell
     /// which text box it belongs to.
     /// </summary>
-    public class RecordEntryForm : g.EntryFormBase
+    public partial class RecordEntryForm : g.EntryFormBase
     {
         private System.ComponentModel.IContainer components;
 
@@ -33,5 +33,10 @@ namespace Forms.RecordEntry
         private GEst.UI.DbcTextBox textBox5;
 
         private System.Windows.Forms.Label label7;
+
+        public RecordEntryForm()
+        {
+            InitializeComponent();
+        }
     }
 }

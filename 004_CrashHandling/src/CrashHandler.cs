@@ -1,0 +1,17 @@
+// Missing from the first commit: the public entry a program's start calls to install the crash handler, which is
+// internal with a private method.
+using System;
+
+namespace CrashHandling
+{
+	public static class CrashHandler
+	{
+		/// <summary>
+		/// Subscribes UnhandledExceptionHandler to the unhandled exceptions of the program's application domain.
+		/// </summary>
+		public static void Install()
+		{
+			AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionHandler.Handler;
+		}
+	}
+}
