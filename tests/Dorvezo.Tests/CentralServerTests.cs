@@ -1,11 +1,14 @@
 using System.Configuration;
 using System.IO;
 using System.Text;
+using System.Xml.Linq;
+using Microsoft.Data.SqlClient;
 using VCLib.Common;
 using VCLib.SDProcessing;
 using DORVEZO.Processes;
 using ClinicServer;
 using SmtpSink;
+using SqlServer;
 using Path = System.IO.Path;
 
 namespace Dorvezo.Tests;
@@ -45,15 +48,6 @@ public class CentralServerTests
 			Assert.Equal("Гепатит B", Assert.Single(vaccinations.GetList("vaccinations")).GetString("name"));
 			Assert.Equal("2026-05-04", fg.GetString("last_date"));
 		}
-	}
-
-	[Fact]
-	public void PersonLpuDataIsStartedInTheBackgroundAndAnswersNothing()
-	{
-		ServerStart.Host.ToString();
-		// The import itself calls sp_ImportPersonLpuInfo on SQL Server, which is not here: it fails at the connection
-		// on its pool thread, and is only traced.
-		Assert.Null(Central(CentralServerProcess.Cmd.PersonLpuData, d => d.SetList("ps").Add("p").SetString("pid", "1")));
 	}
 
 	[Fact]
@@ -281,6 +275,50 @@ public class CentralServerTests
 		var questions = answer.GetList("questions");
 		Assert.Equal("Курит 10 лет", Assert.Single(questions, q => q.Name == "QDISP_TO75_Q20").GetString("answer"));
 		Assert.Equal("1", Assert.Single(questions, q => q.Name == "QDISP_TO75_Q21").GetString("answer"));
+	}
+
+	[Fact]
+	public void PersonLpuDataImportsThePersonsInBatchesOfAThousandOnSqlServerAndRefusesASecondStartWhileItRuns()
+	{
+		ServerStart.Host.ToString();
+		var pids = Enumerable.Range(0, 2500).Select(i => Guid.NewGuid().ToString()).ToList();
+		Action<DataObject> fill = d =>
+		{
+			var ps = d.SetList("ps");
+			for (int i = 0; i < pids.Count; i++)
+			{
+				var p = ps.Add("p");
+				p.SetString("pid", pids[i]);
+				p.SetString("num", i.ToString());
+				p.SetString("lpu", "Поликлиника №1");
+				p.SetString("reg", "16");
+				p.SetString("rd", "2026-05-04");
+			}
+		};
+		int port = int.Parse(new SqlConnectionStringBuilder(ConfigurationManager.AppSettings["ConnectionString"]).DataSource.Split(',')[1]);
+		var started = new ManualResetEventSlim();
+		var resume = new ManualResetEventSlim();
+		using (var sql = new TdsServer(port))
+		{
+			// The first call is held until the second start is tried, so the import is still running then.
+			sql.Called = call => { started.Set(); resume.Wait(); };
+
+			Assert.Null(Central(CentralServerProcess.Cmd.PersonLpuData, fill));
+			Assert.True(started.Wait(TimeSpan.FromSeconds(30)));
+			var refused = Record.Exception(() => Central(CentralServerProcess.Cmd.PersonLpuData, fill));
+			resume.Set();
+
+			Assert.Equal("Повторный запуск во время выполнения предыдущего процесса.", refused?.Message);
+			var end = DateTime.UtcNow.AddSeconds(30);
+			while (sql.Calls.Count < 3 && DateTime.UtcNow < end)
+				Thread.Sleep(100);
+			Assert.All(sql.Calls, c => Assert.Equal("[dbo].[sp_ImportPersonLpuInfo]", c.Procedure));
+			var batches = sql.Calls.Select(c => XDocument.Parse(c.Parameters["@XmlDocument"]).Root.Element("ps").Elements("p").ToList()).ToList();
+			Assert.Equal(new[] { 1000, 1000, 500 }, batches.Select(b => b.Count));
+			Assert.Equal(pids, batches.SelectMany(b => b).Select(p => (string)p.Attribute("pid")));
+			var last = batches[2][499];
+			Assert.Equal(new[] { "2499", "Поликлиника №1", "16", "2026-05-04" }, new[] { "num", "lpu", "reg", "rd" }.Select(a => (string)last.Attribute(a)));
+		}
 	}
 
 	static DataObject Central(string command, Action<DataObject> fill)
