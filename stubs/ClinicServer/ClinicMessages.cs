@@ -5,14 +5,15 @@
 //     list Branches: branch {Code, Name, Address, LpuType, Category, list states, list workers, list services}}, the
 //     states, workers and services in the form get_states, get_workers and get_services answer them;
 //   list kladr: record {code, type, name, ...};  list request_types: {code, name, description};
-//   list patients: patient {patient_id, lastname, firstname, fathername, birthday, policy, snils, sex,
-//     list attachments {lpu_code, ac_id, list states {branch_code, state_number}, ...}, list entries {ac_id, ...}};
+//   list patients: patient {patient_id, lastname, firstname, fathername, birthday, policy, snils, document, sex,
+//     list attachments {lpu_code, ac_id, list states {branch_code, state_number}, ...}, list entries {ac_id, ...},
+//     list vaccinations {lpu_code, ...}, list fluorographies {lpu_code, date}};
 //   list visits: visit {visit_id, patient_id, ...};  list records: recorded patient {lpu_code, date, ...};
+//   list home_visits: home visit {homevisit_id, lpu_code, state (prepared, active, served, cancelled), logininfoid, ...}:
+//     those the clinic has, and those prepared through the server, with the values of the prepare_homevisit message;
 //   list persons, list registration_applications: what the server sent, kept by the clinic.
-//   list replies: the answers to the messages the server forwards from its callers as they came (VaccinationsFromAllLpu,
-//     GetLastDateFG, home visits...), each named after the message it answers.
-// A message the clinic does not know, or one naming an LPU, branch or patient it does not have, is answered with an
-// "error" object whose Description tells why.
+// A message the clinic does not know, or one naming an LPU, branch, patient or home visit it does not have, is answered
+// with an "error" object whose Description tells why.
 using System.Security.Cryptography;
 using System.Text;
 using VCLib.SDProcessing;
@@ -48,6 +49,14 @@ namespace ClinicServer
 				["PersonInfoData"] = PersonInfoData,
 				["get_person_entries"] = GetPersonEntries,
 				["get_patient_attachments"] = GetPatientAttachments,
+				["VaccinationsFromAllLpu"] = Vaccinations,
+				["GetLastDateFG"] = LastDateFG,
+				["prepare_homevisit"] = PrepareHomeVisit,
+				["homevisit"] = m => MoveHomeVisit(m, "prepared", "active"),
+				["cancel_homevisit"] = m => MoveHomeVisit(m, "active", "cancelled"),
+				["get_active_homevisits"] = m => HomeVisits(m, "active"),
+				["get_served_homevisits"] = m => HomeVisits(m, "served"),
+				["find_ac"] = FindAc,
 			};
 		}
 
@@ -57,16 +66,16 @@ namespace ClinicServer
 			lock (clinic)
 			{
 				if (!answers.TryGetValue(message.Name, out var answer))
-					return Reply(message.Name) ?? Error("Неизвестное сообщение " + message.Name);
-				return answer(message);
+					return Error("Неизвестное сообщение " + message.Name);
+				try { return answer(message); }
+				catch (NotFound ex) { return Error(ex.Message); }
 			}
 		}
 
-		/// <summary>A copy of the clinic's reply named after a forwarded message, or null.</summary>
-		DataObject Reply(string name)
+		/// <summary>What the message names and the clinic does not have.</summary>
+		sealed class NotFound : Exception
 		{
-			var reply = List("replies").FirstOrDefault(r => r.Name == name);
-			return reply == null ? null : Copy(reply);
+			public NotFound(string message) : base(message) { }
 		}
 
 		static DataObject Error(string description)
@@ -100,7 +109,23 @@ namespace ClinicServer
 
 		static string[] Split(string ids) { return (ids ?? "").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries); }
 
-		DataObject Lpu(string code) { return List("lpus").FirstOrDefault(l => l.GetString("Code", true) == code); }
+		/// <summary>The LPU of the code.</summary>
+		DataObject Lpu(string code) { return List("lpus").FirstOrDefault(l => l.GetString("Code", true) == code) ?? throw new NotFound("ЛПУ с кодом " + code + " не найдено"); }
+
+		/// <summary>The code of the LPU the message names.</summary>
+		string LpuCode(DataObject m)
+		{
+			string code = m.GetString("lpu_code", true);
+			Lpu(code);
+			return code;
+		}
+
+		/// <summary>The branch of the code of the LPU.</summary>
+		DataObject Branch(string lpuCode, string branchCode)
+		{
+			return (Lpu(lpuCode).TryGetList("Branches", out var branches) ? branches.FirstOrDefault(b => b.GetString("Code", true) == branchCode) : null)
+				?? throw new NotFound("Филиал " + branchCode + " ЛПУ " + lpuCode + " не найден");
+		}
 
 		/// <summary>The LPU as GetLpus and GetLpuBranches tell it: its values and its branches without their lists.</summary>
 		static DataObject LpuWithBranches(DataObject lpu, string name)
@@ -154,9 +179,7 @@ namespace ClinicServer
 
 		DataObject GetLpuBranches(DataObject m)
 		{
-			string code = m.GetString("lpu_code", true);
-			var lpu = Lpu(code);
-			return lpu == null ? Error("ЛПУ с кодом " + code + " не найдено") : LpuWithBranches(lpu, "LpuBranches");
+			return LpuWithBranches(Lpu(m.GetString("lpu_code", true)), "LpuBranches");
 		}
 
 		DataObject GetRequestTypes(DataObject m)
@@ -171,12 +194,7 @@ namespace ClinicServer
 		/// <summary>The list of the branch named by lpu_code and branch_code, under its hash when asked.</summary>
 		DataObject BranchList(DataObject m, string answerName, string listName, bool hash)
 		{
-			string lpuCode = m.GetString("lpu_code", true), branchCode = m.GetString("branch_code", true);
-			var lpu = Lpu(lpuCode);
-			DataObjectList branches = null;
-			var branch = lpu != null && lpu.TryGetList("Branches", out branches) ? branches.FirstOrDefault(b => b.GetString("Code", true) == branchCode) : null;
-			if (branch == null)
-				return Error("Филиал " + branchCode + " ЛПУ " + lpuCode + " не найден");
+			var branch = Branch(m.GetString("lpu_code", true), m.GetString("branch_code", true));
 			var answer = DataObject.GetNewInstance(answerName);
 			var list = answer.SetList(listName);
 			if (branch.TryGetList(listName, out var own))
@@ -190,8 +208,7 @@ namespace ClinicServer
 		DataObject GetServices(DataObject m)
 		{
 			var answer = BranchList(m, "services", "services", true);
-			if (answer.Name == "services")
-				answer.SetInt("is_update3", 1);
+			answer.SetInt("is_update3", 1);
 			return answer;
 		}
 
@@ -373,6 +390,95 @@ namespace ClinicServer
 			var list = answer.SetList("attachments");
 			foreach (var a in Attachments(Split(m.GetString("acs", true))))
 				list.Add(Copy(a, "attachment"));
+			return answer;
+		}
+
+		/// <summary>The records of the list (vaccinations, fluorographies) made in the LPU asked for, of the patient of the policy or SNILS.</summary>
+		IEnumerable<DataObject> Records(DataObject m, string listName)
+		{
+			string code = LpuCode(m);
+			var patient = List("patients").FirstOrDefault(p => Same(p, m, "policy") || Same(p, m, "snils")) ?? throw new NotFound("Пациент не найден");
+			return patient.TryGetList(listName, out var list) ? list.Where(r => r.GetString("lpu_code", true) == code) : Enumerable.Empty<DataObject>();
+		}
+
+		DataObject Vaccinations(DataObject m)
+		{
+			var answer = DataObject.GetNewInstance(m.Name);
+			var list = answer.SetList("vaccinations");
+			foreach (var v in Records(m, "vaccinations"))
+				list.Add(Copy(v));
+			return answer;
+		}
+
+		/// <summary>The date of the patient's latest fluorography in the LPU, when there is one.</summary>
+		DataObject LastDateFG(DataObject m)
+		{
+			var dates = Records(m, "fluorographies").Select(f => f.GetDateTime("date")).ToList();
+			var answer = DataObject.GetNewInstance(m.Name);
+			if (dates.Count > 0)
+				answer.SetDateTime("last_date", dates.Max());
+			return answer;
+		}
+
+		/// <summary>Keeps a new home visit of the LPU, prepared, with the values of the message; tells it with its homevisit_id.</summary>
+		DataObject PrepareHomeVisit(DataObject m)
+		{
+			LpuCode(m);
+			var visit = Copy(m, "home_visit");
+			visit.SetGuid("homevisit_id", Guid.NewGuid());
+			visit.SetString("state", "prepared");
+			List("home_visits").Add(visit);
+			return Copy(visit, m.Name);
+		}
+
+		/// <summary>Moves the home visit of the LPU named by homevisit_id from one state to the next (booked, cancelled); tells it.</summary>
+		DataObject MoveHomeVisit(DataObject m, string from, string to)
+		{
+			string code = LpuCode(m), id = m.GetString("homevisit_id", true);
+			var visit = List("home_visits").FirstOrDefault(v => v.GetString("lpu_code", true) == code && v.GetString("state", true) == from
+				&& string.Equals(v.GetString("homevisit_id", true), id, StringComparison.OrdinalIgnoreCase)) ?? throw new NotFound("Вызов на дом " + id + " не найден");
+			visit.SetString("state", to);
+			return Copy(visit, m.Name);
+		}
+
+		/// <summary>
+		/// The home visits of the LPU in the state, of the user (logininfoid) who called them: the server sends no ambulance
+		/// card ids (acs is empty).
+		/// </summary>
+		DataObject HomeVisits(DataObject m, string state)
+		{
+			string code = LpuCode(m);
+			var answer = DataObject.GetNewInstance(m.Name);
+			var list = answer.SetList("home_visits");
+			foreach (var v in List("home_visits").Where(v => v.GetString("lpu_code", true) == code && v.GetString("state", true) == state && Same(v, m, "logininfoid")))
+				list.Add(Copy(v));
+			return answer;
+		}
+
+		static readonly string[][] searchFields = { new[] { "policy_number", "policy" }, new[] { "document_number", "document" },
+			new[] { "lastname", "lastname" }, new[] { "firstname", "firstname" }, new[] { "fathername", "fathername" } };
+
+		/// <summary>
+		/// The ambulance cards of the LPU (of its branch, when one is named) of the patients that have each value the
+		/// search gives: policy, document, names and birth year.
+		/// </summary>
+		DataObject FindAc(DataObject m)
+		{
+			string code = LpuCode(m), branchCode = m.GetString("branch_code", true), year = m.GetString("birthyear", true);
+			if (!string.IsNullOrEmpty(branchCode))
+				Branch(code, branchCode);
+			var answer = DataObject.GetNewInstance("find_ac_result");
+			var list = answer.SetList("find_ac_result_list");
+			foreach (var p in List("patients").Where(p => searchFields.All(f => string.IsNullOrEmpty(m.GetString(f[0], true)) || p.GetString(f[1], true) == m.GetString(f[0], true))
+				&& (string.IsNullOrEmpty(year) || p.GetDateTime("birthday").Year.ToString() == year)))
+				if (p.TryGetList("attachments", out var atts))
+					foreach (var a in atts.Where(a => a.GetString("lpu_code", true) == code && (string.IsNullOrEmpty(branchCode)
+						|| a.TryGetList("states", out var states) && states.Any(s => s.GetString("branch_code", true) == branchCode))))
+					{
+						var ac = Copy(a, "ac");
+						ac.SetString("patient_id", p.GetString("patient_id"));
+						list.Add(ac);
+					}
 			return answer;
 		}
 	}

@@ -28,22 +28,39 @@ public class CentralServerTests
 	}
 
 	[Fact]
-	public void VaccinationsFromAllLpuAndGetLastDateFGGatherTheClinicsAnswersToTheForwardedRequest()
+	public void VaccinationsFromAllLpuAndGetLastDateFGTellTheRecordsOfThePatientTheRequestNames()
 	{
 		ServerStart.Host.ToString();
 		var clinic = Clinic(out string lpuCode);
-		var replies = clinic.SetList("replies");
-		replies.Add("VaccinationsFromAllLpu").SetList("vaccinations").Add("vaccination").SetString("name", "Гепатит B");
-		replies.Add("GetLastDateFG").SetString("last_date", "2026-05-04");
+		var patients = clinic.SetList("patients");
+		foreach (var (snils, vaccination, fg) in new[] { ("111", "Гепатит B", "2026-05-04"), ("222", "Корь", "2025-01-02") })
+		{
+			var patient = patients.Add("patient");
+			patient.SetString("snils", snils);
+			var v = patient.SetList("vaccinations").Add("vaccination");
+			v.SetString("lpu_code", lpuCode);
+			v.SetString("name", vaccination);
+			var fluorographies = patient.SetList("fluorographies");
+			foreach (var date in new[] { fg, "2020-01-01" })
+			{
+				var f = fluorographies.Add("fluorography");
+				f.SetString("lpu_code", lpuCode);
+				f.SetString("date", date);
+			}
+		}
 		using (var peer = new ClinicPeer(clinic))
 		{
 			var lpu = NewLpu(NewServer(peer), null, lpuCode);
 
-			var vaccinations = Mine(Central(CentralServerProcess.Cmd.VaccinationsFromAllLpu, d => d.SetString("snils", "123")), lpu);
-			var fg = Mine(Central(CentralServerProcess.Cmd.GetLastDateFG, d => d.SetString("snils", "123")), lpu);
-
-			Assert.Equal("Гепатит B", Assert.Single(vaccinations.GetList("vaccinations")).GetString("name"));
-			Assert.Equal("2026-05-04", fg.GetString("last_date"));
+			foreach (var (snils, vaccination) in new[] { ("111", "Гепатит B"), ("222", "Корь") })
+			{
+				var vaccinations = Mine(Central(CentralServerProcess.Cmd.VaccinationsFromAllLpu, d => d.SetString("snils", snils)), lpu);
+				Assert.Equal(vaccination, Assert.Single(vaccinations.GetList("vaccinations")).GetString("name"));
+			}
+			var fg = Mine(Central(CentralServerProcess.Cmd.GetLastDateFG, d => d.SetString("snils", "111")), lpu);
+			Assert.Equal(new DateTime(2026, 5, 4), fg.GetDateTime("last_date"));
+			// A patient the clinic does not have gets its error, which leaves the LPU out.
+			Assert.DoesNotContain(Central(CentralServerProcess.Cmd.VaccinationsFromAllLpu, d => d.SetString("snils", "999")).GetList("lpus"), a => a.GetString("lpu_code") == lpu.Code.Value);
 		}
 	}
 
@@ -214,11 +231,10 @@ public class CentralServerTests
 	}
 
 	[Fact]
-	public void MikronGetActiveHomevisitsGathersTheHomeVisitsFromTheClinicsOfTheUsersCards()
+	public void MikronHomeVisitIsPreparedBookedListedAndCancelledInTheClinic()
 	{
 		ServerStart.Host.ToString();
 		var clinic = Clinic(out string lpuCode);
-		clinic.SetList("replies").Add("get_active_homevisits").SetList("home_visits").Add("home_visit").SetString("address", "ул. Баумана, 1");
 		using (var peer = new ClinicPeer(clinic))
 		{
 			var lpu = NewLpu(NewServer(peer), null, lpuCode);
@@ -228,10 +244,26 @@ public class CentralServerTests
 			card.LastName.Value = "Пациент";
 			((CARD_FILE_REMOTE_LPU)card.CardFileRemoteLpus.AddNewChild()).RemoteLpu = lpu;
 			card.Save();
+			var service = new DORVEZO.Server.Services.MikronService();
+			DataObject Call(string command, string homeVisitId)
+			{
+				var request = DataObject.GetNewInstance(command);
+				request.SetString("lpu_code", lpu.Code.Value);
+				request.SetGuid("cardfileid", card.CardFileID.Value);
+				request.SetGuid("logininfoid", login.LoginInfoID.Value);
+				request.SetString("address", "ул. Баумана, 1");
+				if (homeVisitId != null)
+					request.SetString("homevisit_id", homeVisitId);
+				return DataObject.Deserialize(service.Process(DataObject.Serialize(request)));
+			}
 
-			var answer = Mikron("get_active_homevisits", d => d.SetGuid("logininfoid", login.LoginInfoID.Value));
+			string id = Call("prepare_homevisit", null).GetString("homevisit_id");
+			Assert.Equal("active", Call("homevisit", id).GetString("state"));
+			Assert.Equal(id, Assert.Single(Call("get_active_homevisits", null).GetList("home_visits")).GetString("homevisit_id"));
+			Assert.Equal("cancel_homevisit", Call("cancel_homevisit", id).Name);
 
-			Assert.Equal("ул. Баумана, 1", Assert.Single(answer.GetList("home_visits")).GetString("address"));
+			Assert.Equal("cancelled", Assert.Single(clinic.GetList("home_visits")).GetString("state"));
+			Assert.Empty(Call("get_active_homevisits", null).GetList("home_visits"));
 		}
 	}
 
