@@ -1,7 +1,7 @@
 // Stand-in for the federal registry of electronic medical documents (ЕГИСЗ РЭМД, EMDR): answers from the documents of an
 // XML file given as the first argument (<registry><EmdrDocument>...</EmdrDocument></registry>, the fields of
 // EmdrDocument) at the address given as the second (by default the EmdrUrl of stubs/Host/App.config), until Enter, the
-// end of the input or Ctrl+C. Run alone it has no callback to deliver demanded documents to: it only acknowledges them.
+// end of the input or Ctrl+C. A demanded document goes to the callback service at the request's reply-to address.
 using System.Xml.Serialization;
 
 namespace EmdrRegistry

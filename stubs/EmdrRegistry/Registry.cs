@@ -1,14 +1,14 @@
 // Stand-in for the federal registry of electronic medical documents (ЕГИСЗ РЭМД, EMDR): its SOAP 1.1 service (namespace
 // http://egisz.rosminzdrav.ru/iehr/emdr/service/) on 127.0.0.1, answering searchRegistryItem, getMetadata and
 // demandContent from the documents a run gives it. A document not in the registry gets the answer's errors form.
-// demandContent is asynchronous in the registry: it acknowledges the request, then sends the document to the MIS's
-// callback service (sendDocumentFile); the stand-in hands each acknowledged document to Deliver, which stands for that
-// call, on a thread of its own.
+// demandContent is asynchronous in the registry: it acknowledges the request, then, on a thread of its own, sends the
+// document to the MIS's callback service (sendDocumentFile) at the request's WS-Addressing reply-to address.
 using System.Globalization;
 using System.Net;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
+using DORVEZO.Server.Services.EMDR.Callback;
 
 namespace EmdrRegistry
 {
@@ -36,18 +36,13 @@ namespace EmdrRegistry
 	{
 		static readonly XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
 		static readonly XNamespace emdr = "http://egisz.rosminzdrav.ru/iehr/emdr/service/";
+		static readonly XNamespace addressing = "http://www.w3.org/2005/08/addressing";
 
 		readonly HttpListener listener = new HttpListener();
 		readonly List<EmdrDocument> documents;
 
 		/// <summary>Matches of a search on one page.</summary>
 		public int ItemsPerPage = 10;
-
-		/// <summary>
-		/// The registry's call of the MIS's callback sendDocumentFile for an acknowledged demandContent: the request's
-		/// messageId (relatesToMessage) and the document. Null: the demand is only acknowledged.
-		/// </summary>
-		public Action<string, EmdrDocument> Deliver;
 
 		/// <summary>The registry at prefix (http://127.0.0.1:port/path/), holding the documents.</summary>
 		public Registry(string prefix, IEnumerable<EmdrDocument> documents)
@@ -69,8 +64,9 @@ namespace EmdrRegistry
 				Action afterReply = null;
 				try
 				{
-					var request = XDocument.Load(context.Request.InputStream).Root.Element(soap + "Body").Elements().First();
-					var answer = Encoding.UTF8.GetBytes(new XElement(soap + "Envelope", new XElement(soap + "Body", Answer(request, ref afterReply))).ToString(SaveOptions.DisableFormatting));
+					var envelope = XDocument.Load(context.Request.InputStream).Root;
+					var replyTo = (string)envelope.Element(soap + "Header")?.Element(addressing + "ReplyTo")?.Element(addressing + "Address");
+					var answer = Encoding.UTF8.GetBytes(new XElement(soap + "Envelope", new XElement(soap + "Body", Answer(envelope.Element(soap + "Body").Elements().First(), replyTo, ref afterReply))).ToString(SaveOptions.DisableFormatting));
 					context.Response.ContentType = "text/xml; charset=utf-8";
 					context.Response.OutputStream.Write(answer, 0, answer.Length);
 				}
@@ -85,7 +81,7 @@ namespace EmdrRegistry
 			}
 		}
 
-		XElement Answer(XElement request, ref Action afterReply)
+		XElement Answer(XElement request, string replyTo, ref Action afterReply)
 		{
 			switch (request.Name.LocalName)
 			{
@@ -100,8 +96,7 @@ namespace EmdrRegistry
 					var messageId = (string)request.Element(emdr + "messageId");
 					if (demanded == null)
 						return new XElement(emdr + "acknowledgment", NotFound((string)request.Element(emdr + "emdrId")));
-					if (Deliver != null)
-						afterReply = () => Deliver(messageId, demanded);
+					afterReply = () => Deliver(replyTo, messageId, demanded);
 					return new XElement(emdr + "acknowledgment", new XElement(emdr + "status", "success"), new XElement(emdr + "messageId", messageId));
 				default:
 					throw new InvalidOperationException("no such operation: " + request.Name);
@@ -142,6 +137,29 @@ namespace EmdrRegistry
 		{
 			return new object[] { new XElement(emdr + "status", "error"), new XElement(emdr + "errors", new XElement(emdr + "item",
 				new XElement(emdr + "code", "NOT_FOUND"), new XElement(emdr + "message", "Документ с emdrId " + emdrId + " не найден в реестре"))) };
+		}
+
+		/// <summary>
+		/// The registry's call of the MIS's callback sendDocumentFile at replyTo with the demanded document. The MIS waits
+		/// for it only once the acknowledgment has reached it, and answers a call before that "no such request" (3003):
+		/// the call is then made again, for up to 20 seconds.
+		/// </summary>
+		static void Deliver(string replyTo, string messageId, EmdrDocument document)
+		{
+			try
+			{
+				using (var client = new emdrClientCallbackPortClient(nameof(emdrClientCallbackPort), replyTo))
+				{
+					var request = new sendDocumentFileRequest { relatesToMessage = messageId, status = responseStatus.success, file = new binaryData { data = document.Content } };
+					var until = DateTime.UtcNow.AddSeconds(20);
+					while (client.sendDocumentFile(null, request).errors?[0].code == "3003" && DateTime.UtcNow < until)
+						Thread.Sleep(20);
+				}
+			}
+			catch (Exception ex)
+			{
+				Console.Error.WriteLine("EmdrRegistry: " + ex);
+			}
 		}
 
 		EmdrDocument Find(string emdrId) { return documents.FirstOrDefault(d => d.EmdrId == emdrId); }

@@ -1,8 +1,10 @@
 using System.Configuration;
 using System.IO;
+using System.ServiceModel;
 using System.Text;
 using VCLib.Common;
 using VCLib.SDProcessing;
+using VCLib.Server.Holders;
 using DORVEZO.Processes;
 using ClinicServer;
 using SmtpSink;
@@ -211,6 +213,37 @@ public class CentralServerTests
 
 		Assert.Equal(account.AccountID.Value.ToString(), answer.GetString("accountid"));
 		Assert.Equal("error", refused.Name);
+	}
+
+	/// <summary>A mobile client's contract of the served MikronService.</summary>
+	[ServiceContract(Name = "MikronService")]
+	public interface IMikronService
+	{
+		[OperationContract]
+		string Process(string xml);
+	}
+
+	[Fact]
+	public void MikronServiceServedOverSoapRegistersActivatesAndAuthorizesALogin()
+	{
+		ServerStart.Host.ToString();
+		var address = WebServiceHolder.CurrentHolder["DORVEZO.Server.Services.MikronService"].ServiceInfo.BaseAddresses[0];
+		var mikron = new ChannelFactory<IMikronService>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
+		DataObject Call(string command, params string[] values)
+		{
+			var request = DataObject.GetNewInstance(command);
+			for (int i = 0; i < values.Length; i += 2)
+				request.SetString(values[i], values[i + 1]);
+			return DataObject.Deserialize(mikron.Process(DataObject.Serialize(request)));
+		}
+		string login = "user" + Code();
+
+		var registered = Call("registration", "login", login, "password", "secret1", "email", login + "@example.org", "lastname", "Иванов", "firstname", "Иван", "fathername", "Иванович");
+		var activated = Call("registration_activation", "logininfoid", registered.GetString("logininfoid"));
+		var authorized = Call("authorization", "login", login, "password", "secret1");
+
+		Assert.Equal("authorization", authorized.Name);
+		Assert.Equal(activated.GetString("accountid"), authorized.GetString("accountid"));
 	}
 
 	[Fact]

@@ -1,8 +1,6 @@
 using System.Configuration;
 using DORVEZO.Entities.Messaging;
 using DORVEZO.Entities.Processes;
-using DORVEZO.Server.Services.EMDR;
-using DORVEZO.Server.Services.EMDR.Callback;
 using EmdrRegistry;
 
 namespace Dorvezo.Tests;
@@ -65,30 +63,16 @@ public class EmdrTests
 	}
 
 	[Fact]
-	public void SendDocumentFileHandsTheDocumentToTheWaitingDemandContentProcess()
+	public void DemandContentProcessAnswersTheDocumentTheRegistrySendsToTheServedCallback()
 	{
 		var document = Document(Snils());
 
 		var process = EMDRIntegrationProcess.DemandContentProcess(document.EmdrId);
 		object output;
-		using (new Registry(ConfigurationManager.AppSettings["EmdrUrl"], new[] { document }) { Deliver = (messageId, d) => SendDocumentFile(messageId, d.Content) })
+		using (new Registry(ConfigurationManager.AppSettings["EmdrUrl"], new[] { document }))
 			output = process.Run()[process];
 
 		Assert.Equal(Convert.ToBase64String(document.Content), output);
-	}
-
-	/// <summary>
-	/// The registry's call of the program's callback service with a demanded document (the host does not serve the
-	/// service at an address, so it is called here as its endpoint would call it). The program registers the waiting
-	/// request only once the acknowledgment has reached it, so a call before that is answered "no such request"
-	/// (3003) and made again.
-	/// </summary>
-	static void SendDocumentFile(string messageId, byte[] content)
-	{
-		var request = new sendDocumentFile { sendDocumentFileRequest = new sendDocumentFileRequest { relatesToMessage = messageId, status = DORVEZO.Server.Services.EMDR.Callback.responseStatus.success, file = new DORVEZO.Server.Services.EMDR.Callback.binaryData { data = content } } };
-		var until = DateTime.UtcNow.AddSeconds(20);
-		while (new EmdrMisCallbackService().sendDocumentFile(request).callbackResponse.errors?[0].code == "3003" && DateTime.UtcNow < until)
-			Thread.Sleep(20);
 	}
 
 	static EmdrDocument Document(string snils)

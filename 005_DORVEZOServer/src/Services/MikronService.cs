@@ -1,5 +1,6 @@
 // Missing from the first commit: the Mikron web service, written from its callers (SchemaServerStarter) and its internal entry MikronProcessHandler.Process.
 using System;
+using System.ServiceModel;
 using GEst.Common;
 using VCLib.SDProcessing;
 
@@ -9,6 +10,7 @@ namespace DORVEZO.Server.Services
     /// Сервис Микрон: the requests of the MikronProcess (registration, card files, entries,
     /// home visits...) as a web service.
     /// </summary>
+    [ServiceContract]
     public class MikronService
     {
         /// <summary>
@@ -16,6 +18,7 @@ namespace DORVEZO.Server.Services
         /// serialized answer, or null when the command gives none. A failure is traced and
         /// answered with an error object.
         /// </summary>
+        [OperationContract]
         public string Process(string xml)
         {
             try

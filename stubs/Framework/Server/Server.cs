@@ -81,9 +81,8 @@ namespace GEst.Server.Holders
 namespace VCLib.Server.Holders
 {
 	/// <summary>
-	/// The web services the schemas register, by name, each at its address under the WebServicesUrl setting. The
-	/// stand-in serves no request at those addresses (there is no service host here): a caller of a service's
-	/// operation calls the service class itself.
+	/// The web services the schemas register, by name, each at its address under the WebServicesUrl setting, where
+	/// the host serves those with a service contract.
 	/// </summary>
 	public class WebServiceHolder : Dictionary<string, WebServiceHolder.WebServiceInfo>
 	{
@@ -94,6 +93,7 @@ namespace VCLib.Server.Holders
 			/// <summary>The holder the service is registered with; null while the service has no address.</summary>
 			public object Host { get; internal set; }
 			public ServiceDescriptionInfo ServiceInfo { get; } = new ServiceDescriptionInfo();
+			public Type ServiceType { get; internal set; }
 		}
 
 		public class ServiceDescriptionInfo
@@ -103,7 +103,7 @@ namespace VCLib.Server.Holders
 
 		public void AddService(string name, string displayName, Type type)
 		{
-			var info = new WebServiceInfo();
+			var info = new WebServiceInfo { ServiceType = type };
 			var baseUrl = System.Configuration.ConfigurationManager.AppSettings["WebServicesUrl"];
 			if (!string.IsNullOrEmpty(baseUrl))
 			{

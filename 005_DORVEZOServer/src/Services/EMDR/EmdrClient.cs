@@ -1,9 +1,10 @@
 // Missing from the first commit: the EMDR registry proxy (service contract Emdr, its message contracts and the
 // client EmdrClient, svcutil style on the .NET WCF client), written from its callers. The registry's address is
-// appSettings["EmdrUrl"]; the binding is SOAP 1.1 over HTTP(S) without WS-Addressing (the addressing headers are
-// added by ws.rosminzdrav.extensions.MessageInspector where an endpoint behavior installs it; nothing here does).
+// appSettings["EmdrUrl"]; the binding is SOAP 1.1 over HTTP(S) without WS-Addressing: the endpoint's behavior
+// ws.rosminzdrav.extensions.MessageInspector adds the addressing headers and signs the request.
 using System.CodeDom.Compiler;
 using System.Configuration;
+using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -92,6 +93,11 @@ namespace DORVEZO.Server.Services.EMDR
             : base(GetBindingForEndpoint(endpointConfiguration), GetEndpointAddress(endpointConfiguration))
         {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            // The endpoint's behavior, as the configuration set it: the message inspector adds the addressing headers
+            // and signs the request with the client certificate (appSettings["EmdrCertificate"], a PKCS#12 file).
+            this.ClientCredentials.ClientCertificate.Certificate = X509CertificateLoader.LoadPkcs12FromFile(
+                System.IO.Path.Combine(AppContext.BaseDirectory, ConfigurationManager.AppSettings["EmdrCertificate"]), null);
+            this.Endpoint.EndpointBehaviors.Add(new ws.rosminzdrav.extensions.MessageInspector());
         }
 
         /// <summary>The endpoint by its name (an EndpointConfiguration value), as the configuration-name constructor did.</summary>
