@@ -1,6 +1,13 @@
+using System.Configuration;
+using System.IO;
+using Path = System.IO.Path;
+using System.Text;
 using VCLib.Common;
 using VCLib.SDProcessing;
 using ClinicServer;
+using DORVEZO.Server;
+using SmsGateway;
+using SmtpSink;
 
 namespace Dorvezo.Tests;
 
@@ -173,6 +180,81 @@ public class LoopTests
 			// The first pass sends the application (status 1), a later one takes the clinic's decision: it has the LPU, so it accepts.
 			Assert.True(Until(() => Stored(application).Status.Value == REGISTRATION_APPLICATION._Status._2, () => Wake("RegistrationApplicationHolder")));
 			Assert.False(Stored(application).CreationProcessDate.IsNull);
+		}
+	}
+
+	[Fact]
+	public void CitizenInformingSendsTheFilledRemindersBySmsAndMailAndMarksTheArchiveDone()
+	{
+		string lpuCode = Code(), phone = "79" + Random.Shared.NextInt64(100000000, 999999999), email = Code() + "@mail.test";
+		Guid patientId = Guid.NewGuid();
+		var clinic = DataObject.GetNewInstance("clinic");
+		var record = clinic.SetList("records").Add("record");
+		record.SetString("lpu_code", lpuCode);
+		record.SetDateTime("date", DateTime.Today.AddDays(1).AddHours(9));
+		record.SetGuid("patient_id", patientId);
+		record.SetString("fio", "Петров Иван " + lpuCode);
+
+		using (var peer = new ClinicPeer(clinic))
+		using (var gate = new SmsGate(ConfigurationManager.AppSettings["SmsGateUrl"]))
+		using (var sink = new MailSink(int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), Path.Combine(Path.GetTempPath(), "dorvezo-mail-" + Code())))
+		{
+			var rs = NewServer(peer);
+			var lpu = NewLpu(rs, lpuCode, "1");
+			lpu.IsInformingCitizens.Value = true;
+			lpu.Save();
+			rs.SiteArea = lpu.SiteArea;
+			var group = new SITE_GROUP { SiteArea = lpu.SiteArea };
+			group.IsActive.Value = true;
+			group.DomainName.Value = lpuCode + ".example";
+			group.Title.Value = "Портал";
+			group.SitePrefix.Value = "p";
+			group.ChoiceTypeEsia.Value = 1;
+			group.MarkCripto.Value = "mark";
+			group.ClientId.Value = "client";
+			group.Save();
+			foreach (var (type, template) in new[] { (0, "{fio}, вы записаны на {date}"), (1, "{fio}, ждём вас {date}. Отменить запись: {cancel_msg}") })
+			{
+				var dict = new SITE_REGION_DICT { SiteRegion = lpu.SiteArea.SiteRegion, SiteGroup = group };
+				dict.TypesNotification.Value = type;
+				dict.Content.Value = template;
+				dict.RecordingStartTime.Value = DateTime.Today.AddDays(-1);
+				dict.Save();
+			}
+			var login = new LOGIN_INFO();
+			login.Status.Value = 1;
+			login.TelNumber.Value = phone;
+			login.IsTelephoneActivated.Value = true;
+			login.Email.Value = email;
+			login.IsEmailActivated.Value = true;
+			login.NotificationRecordDoctor.Value = 3;
+			login.Save();
+			var card = new CARD_FILE { LoginInfo = login };
+			card.LastName.Value = "Петров";
+			var link = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
+			link.RemoteServers = rs;
+			link.PatientId.Value = patientId;
+			card.Save();
+			var settings = new INFORMING_CITIZENS_SETTINGS { RemoteLpu = lpu };
+			settings.DayOfWeek.Value = (int)DateTime.Today.DayOfWeek;
+			settings.TimeRequestToServer.Value = DateTime.Now;
+			settings.RecordingStartTime.Value = DateTime.Today;
+			settings.RecordingEndTime.Value = DateTime.Today.AddDays(2);
+			settings.ForwardTo.Value = 1;
+			settings.Save();
+			Activate(rs);
+
+			// The holder's refresh, which its thread asks for after midnight: the day's settings make its schedule anew.
+			new Process("ChangeServerHolderState") { ParameterValues = { { "HolderName", InformingCitizensHolder.Key }, { "State", "Refresh" } } }.Run();
+
+			var archives = new Query(INFORMING_CITIZENS_ARCHIVE._Entity, new Criteria { new Criterion(INFORMING_CITIZENS_ARCHIVE.sipInformingCitizensSettings, new BaseObjectOperand(settings)) });
+			string date = record.GetString("date");
+			// Until the ping loop finds the clinic server online, a pass asks again later: each look wakes the pass and the SMS sending.
+			Assert.True(Until(() => archives.Run().Cast<INFORMING_CITIZENS_ARCHIVE>().Any(a => a.Status.Value == 1) && gate.Received.Any(m => m.Phone == phone),
+				() => { Wake("InformingCitizensHolder"); ((SendingSmsHolder)Component.Find(SendingSmsHolder.Key)).WakeUpSendingSmsThread(); }));
+			Assert.Equal("Петров Иван " + lpuCode + ", вы записаны на " + date, gate.Received.Single(m => m.Phone == phone).Text);
+			string mail = Assert.Single(sink.Mails.Select(f => File.ReadAllText(f, Encoding.Latin1)), m => m.Contains(email));
+			Assert.Equal("Петров Иван " + lpuCode + ", ждём вас " + date + ". Отменить запись: https://" + group.DomainName.Value + "/card?cfid=" + card.CardFileID.Value + "#records", MailTests.Body(mail));
 		}
 	}
 

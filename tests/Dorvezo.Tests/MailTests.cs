@@ -93,7 +93,7 @@ public class MailTests
 	}
 
 	/// <summary>The text of a mail as the sink keeps it: the part after the headers, decoded from base64 when sent so.</summary>
-	static string Body(string mail)
+	internal static string Body(string mail)
 	{
 		int split = mail.IndexOf("\r\n\r\n");
 		string body = mail.Substring(split + 4);

@@ -14,7 +14,7 @@ public class StartTests
 		Assert.Equal("DORVEZO", host.Schema.Name);
 		Assert.Equal(typeof(DISCUSSION_MESSAGE), GEst.Description.ObjectDescription.Get("DORVEZO.DISCUSSION_MESSAGE").Type);
 		Assert.Equal(218, GEst.Description.ObjectDescription.Types.Keys.Count(k => k.StartsWith("DORVEZO.")));
-		Assert.Equal(54, host.Starter.ComponentTypes.Count);
+		Assert.Equal(56, host.Starter.ComponentTypes.Count);
 		Assert.All(host.Starter.ComponentTypes, kv => Assert.IsType(kv.Value, Component.Find(kv.Key)));
 		Assert.Equal(8, WebServiceHolder.CurrentHolder.Count);
 

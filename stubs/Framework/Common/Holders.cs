@@ -137,6 +137,7 @@ namespace GEst.Common.Holders
 		protected override void OnStop()
 		{
 			timer?.Dispose();
+			timer = null;
 			OnUnload();
 		}
 

@@ -51,6 +51,8 @@ namespace GEst.Common
 			AddComponent(GEst.Server.Holders.UsersHolder.Key, typeof(GEst.Server.Holders.UsersHolder));
 			AddComponent(GEst.Common.Holders.ParametersHolder.Key, typeof(GEst.Common.Holders.ParametersHolder));
 			AddComponent(GEst.Server.ObjectsHistoryManagerHolder.Key, typeof(GEst.Server.ObjectsHistoryManagerHolder));
+			AddComponent(GEst.Server.ReportService.Key, typeof(GEst.Server.ReportService));
+			AddComponent(GEst.Server.ServerHolderStateHandler.Key, typeof(GEst.Server.ServerHolderStateHandler));
 		}
 
 		public void RegisterObjectType(string name, Type type) { ObjectDescription.Types[name] = type; }
@@ -173,6 +175,15 @@ namespace VCLib.Common
 		{
 			foreach (var t in GetThreads().Values) t.Stop();
 			OnStop();
+		}
+
+		/// <summary>The server's refresh of a component: stopped, loaded anew and started again, as at the start.</summary>
+		internal void Restart()
+		{
+			Stop();
+			var data = new Dictionary<string, object>();
+			Load(data);
+			Start(data);
 		}
 	}
 
