@@ -92,7 +92,7 @@ namespace DORVEZO.Server
             // nearest one. The loop can break there.
             foreach (var kvp in CurrentHolder.sortList)
             {
-              if (kvp.Key <= now.TimeOfDay && kvp.Key > now.AddMinutes(-commingInformingCitizensExpect).TimeOfDay)
+              if (kvp.Key <= now.TimeOfDay && kvp.Key > now.TimeOfDay - TimeSpan.FromMinutes(commingInformingCitizensExpect))
               {
                 foreach (var kvpServer in kvp.Value)
                 {
@@ -353,7 +353,7 @@ namespace DORVEZO.Server
                 // A slot that passed before the window began was missed, for example while the
                 // server was down. Its archives are saved back as pending (0) and the slot is
                 // dropped.
-                if (kvp.Key < now.AddMinutes(-commingInformingCitizensExpect).TimeOfDay)
+                if (kvp.Key < now.TimeOfDay - TimeSpan.FromMinutes(commingInformingCitizensExpect))
                 {
                   prSMS = new Process("BLANK_PROCESS");
 

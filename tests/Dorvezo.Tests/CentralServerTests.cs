@@ -167,15 +167,7 @@ public class CentralServerTests
 	{
 		ServerStart.Host.ToString();
 		var area = NewArea(0);
-		var group = new SITE_GROUP { SiteArea = area };
-		group.IsActive.Value = true;
-		group.DomainName.Value = area.SiteRegion.Code.Value + ".example";
-		group.Title.Value = "Портал";
-		group.SitePrefix.Value = "p";
-		group.ChoiceTypeEsia.Value = 1;
-		group.MarkCripto.Value = "mark";
-		group.ClientId.Value = "client";
-		group.Save();
+		var group = NewSiteGroup(area);
 		var notice = new SITE_REGION_DICT { SiteRegion = area.SiteRegion, SiteGroup = group };
 		notice.TypesNotification.Value = 2;
 		notice.Content.Value = "Рецепт выписан " + Code();
@@ -444,6 +436,21 @@ public class CentralServerTests
 		while ((string)rs.Fields[REMOTE_SERVERS.aIsOnline].Value != bool.TrueString && DateTime.UtcNow < end)
 			Thread.Sleep(100);
 		return rs;
+	}
+
+	/// <summary>The region's active portal, at the domain of the region's code.</summary>
+	internal static SITE_GROUP NewSiteGroup(SITE_AREA area)
+	{
+		var group = new SITE_GROUP { SiteArea = area };
+		group.IsActive.Value = true;
+		group.DomainName.Value = area.SiteRegion.Code.Value + ".example";
+		group.Title.Value = "Портал";
+		group.SitePrefix.Value = "p";
+		group.ChoiceTypeEsia.Value = 1;
+		group.MarkCripto.Value = "mark";
+		group.ClientId.Value = "client";
+		group.Save();
+		return group;
 	}
 
 	/// <summary>An area of a new region, with its access flag.</summary>

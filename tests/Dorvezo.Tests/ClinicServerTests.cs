@@ -1,8 +1,14 @@
+using System.Configuration;
 using System.Globalization;
+using System.IO;
+using System.Text;
 using VCLib.Common;
 using VCLib.SDProcessing;
 using DORVEZO.Processes;
 using ClinicServer;
+using DORVEZO.Server;
+using SmtpSink;
+using Path = System.IO.Path;
 
 namespace Dorvezo.Tests;
 
@@ -31,6 +37,36 @@ public class ClinicServerTests
 
 		Assert.True(Until(() => Attribute(rs, REMOTE_SERVERS.aIsOnline) == bool.FalseString));
 		Assert.True(DateTime.Parse(Attribute(rs, REMOTE_SERVERS.aLastOffline), CultureInfo.CurrentCulture) >= stopped);
+	}
+
+	[Fact]
+	public void TheServersAdministratorIsMailedWhenTheClinicServerStopsAnswering()
+	{
+		ServerStart.Host.ToString();
+		string email = Guid.NewGuid().ToString("N") + "@mail.test";
+		var administrator = new USERS();
+		var contact = (USER_CONTACT)administrator.UserContacts.AddNewChild();
+		contact.ContactType.Value = CONSTS.ct_email;
+		contact.ContactValue.Value = email;
+		administrator.Save();
+
+		using (var sink = new MailSink(int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), Path.Combine(Path.GetTempPath(), "dorvezo-mail-" + Guid.NewGuid().ToString("N"))))
+		{
+			var rs = new REMOTE_SERVERS();
+			using (var peer = new ClinicPeer(DataObject.GetNewInstance("clinic")))
+			{
+				rs.IP.Value = peer.Address;
+				rs.IsActive.Value = true;
+				rs.IsntOnlineNotification.Value = (int)NotificationsType.email;
+				((ACL_DORVEZO)rs.RemoteServerAdministrators.AddNewChild()).Users = administrator;
+				rs.Save();
+				Assert.True(Until(() => Mails(sink, email).Any(b => b.Contains("PELVETEC.Server доступен"))));
+			}
+
+			new Process(REMOTE_SERVERS.PingRemoteServer, rs).Run();
+
+			Assert.True(Until(() => Mails(sink, email).Any(b => b.Contains("PELVETEC.Server недоступен"))));
+		}
 	}
 
 	[Fact]
@@ -118,6 +154,12 @@ public class ClinicServerTests
 			branch.SetString("Address", "Казань, ул. Баумана, " + code);
 		}
 		return clinic;
+	}
+
+	/// <summary>The texts of the mails the sink took for the address.</summary>
+	static List<string> Mails(MailSink sink, string to)
+	{
+		return sink.Mails.Select(f => File.ReadAllText(f, Encoding.Latin1)).Where(m => m.Contains(to)).Select(MailTests.Body).ToList();
 	}
 
 	static string Attribute(REMOTE_SERVERS rs, string name) { return (string)rs.Fields[name].Value; }

@@ -61,34 +61,15 @@ public class LoopTests
 	{
 		string lpuCode = Code();
 		Guid patientId = Guid.NewGuid(), visitId = Guid.NewGuid();
-		var clinic = DataObject.GetNewInstance("clinic");
-		clinic.SetString("services", "DoctorVisitNotify;1");
+		var clinic = VisitClinic(lpuCode, visitId, patientId, Guid.NewGuid());
 		clinic.SetString("NewVersion", "1");
-		var visit = clinic.SetList("visits").Add("visit");
-		visit.SetGuid("visit_id", visitId);
-		visit.SetGuid("patient_id", patientId);
-		visit.SetDateTime("date", DateTime.Now.AddDays(-1));
-		visit.SetString("lpu_code", lpuCode);
-		visit.SetString("branch_code", "1");
-		visit.SetGuid("post_id", Guid.NewGuid());
-		visit.SetString("speciality", "терапевт");
-		visit.SetString("doctor", "Сидоров С. С.");
 
 		using (var peer = new ClinicPeer(clinic))
 		{
 			var rs = NewServer(peer);
 			var lpu = NewLpu(rs, lpuCode, "1");
-			var login = new LOGIN_INFO();
-			login.Status.Value = 1;
-			((ACL)login.Acls.AddNewChild()).Privilege.Value = ACL._Privilege._100;
-			login.Save();
-			var card = new CARD_FILE { LoginInfo = login };
-			card.LastName.Value = "Петров";
-			card.FirstName.Value = "Иван";
-			var link = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
-			link.RemoteServers = rs;
-			link.PatientId.Value = patientId;
-			card.Save();
+			var card = NewPatient(rs, patientId);
+			var login = card.LoginInfo;
 			Activate(rs);
 
 			// The second pass tells the clinic server the visit is handled and marks the sent message treated.
@@ -105,18 +86,8 @@ public class LoopTests
 	public void AnOlderClinicServersVisitGivesAReviewLinkedToTheDoctorsWorkplace()
 	{
 		string lpuCode = Code();
-		Guid patientId = Guid.NewGuid(), visitId = Guid.NewGuid(), postId = Guid.NewGuid();
-		var clinic = DataObject.GetNewInstance("clinic");
-		clinic.SetString("services", "DoctorVisitNotify;1");
-		var visit = clinic.SetList("visits").Add("visit");
-		visit.SetGuid("visit_id", visitId);
-		visit.SetGuid("patient_id", patientId);
-		visit.SetDateTime("date", DateTime.Now.AddDays(-1));
-		visit.SetString("lpu_code", lpuCode);
-		visit.SetString("branch_code", "1");
-		visit.SetGuid("post_id", postId);
-		visit.SetString("speciality", "терапевт");
-		visit.SetString("doctor", "Сидоров С. С.");
+		Guid patientId = Guid.NewGuid(), postId = Guid.NewGuid();
+		var clinic = VisitClinic(lpuCode, Guid.NewGuid(), patientId, postId);
 
 		using (var peer = new ClinicPeer(clinic))
 		{
@@ -131,16 +102,7 @@ public class LoopTests
 			workplace.Personnel.Save();
 			workplace.RemotePostID.Value = postId;
 			workplace.Save();
-			var login = new LOGIN_INFO();
-			login.Status.Value = 1;
-			((ACL)login.Acls.AddNewChild()).Privilege.Value = ACL._Privilege._100;
-			login.Save();
-			var card = new CARD_FILE { LoginInfo = login };
-			card.LastName.Value = "Петров";
-			var link = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
-			link.RemoteServers = rs;
-			link.PatientId.Value = patientId;
-			card.Save();
+			var card = NewPatient(rs, patientId);
 			Activate(rs);
 
 			Assert.True(Until(() => clinic.GetList("visits").Count == 0, () => Wake("DoctorVisitNotifyHolder", rs.RemoteServersID.Value)));
@@ -204,15 +166,7 @@ public class LoopTests
 			lpu.IsInformingCitizens.Value = true;
 			lpu.Save();
 			rs.SiteArea = lpu.SiteArea;
-			var group = new SITE_GROUP { SiteArea = lpu.SiteArea };
-			group.IsActive.Value = true;
-			group.DomainName.Value = lpuCode + ".example";
-			group.Title.Value = "Портал";
-			group.SitePrefix.Value = "p";
-			group.ChoiceTypeEsia.Value = 1;
-			group.MarkCripto.Value = "mark";
-			group.ClientId.Value = "client";
-			group.Save();
+			var group = CentralServerTests.NewSiteGroup(lpu.SiteArea);
 			foreach (var (type, template) in new[] { (0, "{fio}, вы записаны на {date}"), (1, "{fio}, ждём вас {date}. Отменить запись: {cancel_msg}") })
 			{
 				var dict = new SITE_REGION_DICT { SiteRegion = lpu.SiteArea.SiteRegion, SiteGroup = group };
@@ -283,6 +237,40 @@ public class LoopTests
 		catch (TimeoutException) { }
 		finally { others.ForEach(queue.Send); }
 		Assert.NotNull(announced);
+	}
+
+	/// <summary>A clinic server telling one visit of yesterday to its doctor's post, at branch 1 of the LPU.</summary>
+	static DataObject VisitClinic(string lpuCode, Guid visitId, Guid patientId, Guid postId)
+	{
+		var clinic = DataObject.GetNewInstance("clinic");
+		clinic.SetString("services", "DoctorVisitNotify;1");
+		var visit = clinic.SetList("visits").Add("visit");
+		visit.SetGuid("visit_id", visitId);
+		visit.SetGuid("patient_id", patientId);
+		visit.SetDateTime("date", DateTime.Now.AddDays(-1));
+		visit.SetString("lpu_code", lpuCode);
+		visit.SetString("branch_code", "1");
+		visit.SetGuid("post_id", postId);
+		visit.SetString("speciality", "терапевт");
+		visit.SetString("doctor", "Сидоров С. С.");
+		return clinic;
+	}
+
+	/// <summary>The card of an active portal user, linked to the patient of the server.</summary>
+	static CARD_FILE NewPatient(REMOTE_SERVERS rs, Guid patientId)
+	{
+		var login = new LOGIN_INFO();
+		login.Status.Value = 1;
+		((ACL)login.Acls.AddNewChild()).Privilege.Value = ACL._Privilege._100;
+		login.Save();
+		var card = new CARD_FILE { LoginInfo = login };
+		card.LastName.Value = "Петров";
+		card.FirstName.Value = "Иван";
+		var link = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
+		link.RemoteServers = rs;
+		link.PatientId.Value = patientId;
+		card.Save();
+		return card;
 	}
 
 	static List<BaseObject> Attached(CARD_FILE card)

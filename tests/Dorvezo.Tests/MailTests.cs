@@ -1,10 +1,7 @@
 using System.Configuration;
 using System.IO;
 using System.Text;
-using ClinicServer;
-using DORVEZO.Server;
 using SmtpSink;
-using VCLib.SDProcessing;
 using Path = System.IO.Path;
 
 namespace Dorvezo.Tests;
@@ -33,52 +30,6 @@ public class MailTests
 			string mail = Assert.Single(sink.Mails.Select(f => File.ReadAllText(f, Encoding.Latin1)), m => m.Contains(to.Email.Value));
 			Assert.Contains("Здравствуйте, Сидоров Иван! Вам пришло сообщение от пользователя 'Петров Иван'.", Body(mail));
 		}
-	}
-
-	[Fact]
-	public void TheServersAdministratorIsMailedWhenTheClinicServerStopsAnswering()
-	{
-		ServerStart.Host.ToString();
-		string email = Guid.NewGuid().ToString("N") + "@mail.test";
-		var administrator = new USERS();
-		var contact = (USER_CONTACT)administrator.UserContacts.AddNewChild();
-		contact.ContactType.Value = CONSTS.ct_email;
-		contact.ContactValue.Value = email;
-		administrator.Save();
-
-		using (var sink = new MailSink(int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), Path.Combine(Path.GetTempPath(), "dorvezo-mail-" + Guid.NewGuid().ToString("N"))))
-		{
-			var rs = new REMOTE_SERVERS();
-			using (var peer = new ClinicPeer(DataObject.GetNewInstance("clinic")))
-			{
-				rs.IP.Value = peer.Address;
-				rs.IsActive.Value = true;
-				rs.IsntOnlineNotification.Value = (int)NotificationsType.email;
-				((ACL_DORVEZO)rs.RemoteServerAdministrators.AddNewChild()).Users = administrator;
-				rs.Save();
-				Assert.True(Until(() => Mails(sink, email).Any(b => b.Contains("PELVETEC.Server доступен"))));
-			}
-
-			new VCLib.Common.Process(REMOTE_SERVERS.PingRemoteServer, rs).Run();
-
-			Assert.True(Until(() => Mails(sink, email).Any(b => b.Contains("PELVETEC.Server недоступен"))));
-		}
-	}
-
-	static IEnumerable<string> Mails(MailSink sink, string to)
-	{
-		return sink.Mails.Select(f => File.ReadAllText(f, Encoding.Latin1)).Where(m => m.Contains(to)).Select(Body).ToList();
-	}
-
-	static bool Until(Func<bool> condition)
-	{
-		var end = DateTime.UtcNow.AddSeconds(20);
-		while (!condition())
-		{
-			if (DateTime.UtcNow > end) return false;
-			Thread.Sleep(100);
-		}
-		return true;
 	}
 
 	static LOGIN_INFO NewLogin(string lastName, string email)
