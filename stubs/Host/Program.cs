@@ -1,5 +1,7 @@
-// Stand-in for the application server's program: starts the schema, keeps it running until Ctrl+C or the end
+// Stand-in for the application server's program: starts the schema, keeps it running until Ctrl+C, SIGTERM or the end
 // of the input, then stops it.
+using System.Runtime.InteropServices;
+
 namespace Host
 {
 	public static class Program
@@ -10,7 +12,9 @@ namespace Host
 			host.Start();
 			Console.WriteLine(host.Report());
 			var stop = new ManualResetEventSlim();
-			Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+			// Ctrl+C and SIGTERM: taken here, beside the web host's own handlers, which only mark its lifetime.
+			using var interrupt = PosixSignalRegistration.Create(PosixSignal.SIGINT, e => { e.Cancel = true; stop.Set(); });
+			using var terminate = PosixSignalRegistration.Create(PosixSignal.SIGTERM, e => { e.Cancel = true; stop.Set(); });
 			new Thread(() => { while (Console.In.ReadLine() != null) { } stop.Set(); }) { IsBackground = true }.Start();
 			stop.Wait();
 			host.Stop();
