@@ -11,7 +11,7 @@ namespace CrashHandling
 		/// <summary>
 		/// False by default, so details are shown directly unless set.
 		/// </summary>
-		private static bool logToFile;
+		internal static bool logToFile;
 
 		/// <summary>
 		/// The handler as a program subscribes it to AppDomain.CurrentDomain.UnhandledException (CrashHandler.Install).

@@ -10,6 +10,7 @@ namespace FormsCheck
     internal static class Program
     {
         private const string CrashMode = "crash";
+        private const string LogMode = "log";
         private const string ReportLine = "REPORT\t";
 
         // An exception in a form's own code while it handles a message goes to Application.ThreadException.
@@ -19,7 +20,7 @@ namespace FormsCheck
         private static int Main(string[] args)
         {
             if (args.Length > 0 && args[0] == CrashMode)
-                return Crash(args[1]);
+                return Crash(args[1], args.Length > 2 && args[2] == LogMode);
 
             Application.ThreadException += (s, e) => formFault = formFault ?? e.Exception;
             int passed = 0, failed = 0;
@@ -27,7 +28,8 @@ namespace FormsCheck
             {
                 ("DateEntryForm opens with its controls and closes", () => OpenAndClose(typeof(Forms.DateEntry.DateEntryForm), "DbcCheckBox×2 DbcTextBox×1 Label×4 VCLibDateBox×1")),
                 ("RecordEntryForm opens with its controls and closes", () => OpenAndClose(typeof(Forms.RecordEntry.RecordEntryForm), "DbcTextBox×5 Label×7")),
-                ("UnhandledExceptionHandler reports an unhandled exception", CrashIsReported),
+                ("UnhandledExceptionHandler reports an unhandled exception", () => CrashIsReported(false)),
+                ("UnhandledExceptionHandler installed with its log writes unhandle.log and shows the general box", () => CrashIsReported(true)),
             })
             {
                 string fault;
@@ -63,11 +65,14 @@ namespace FormsCheck
         }
 
         // Runs this program again in crash mode: an exception it does not catch ends it, and the crash handler's
-        // report (a message box) is read off the screen and written to its output.
-        private static string CrashIsReported()
+        // report (a message box) is read off the screen and written to its output. With the log, the details go to
+        // unhandle.log beside the program and the box shows the general message.
+        private static string CrashIsReported(bool logToFile)
         {
             string message = "FormsCheck crash " + Guid.NewGuid();
-            var start = new ProcessStartInfo("mono", $"\"{Assembly.GetExecutingAssembly().Location}\" {CrashMode} \"{message}\"")
+            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "unhandle.log");
+            File.Delete(log);
+            var start = new ProcessStartInfo("mono", $"\"{Assembly.GetExecutingAssembly().Location}\" {CrashMode} \"{message}\"" + (logToFile ? " " + LogMode : ""))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -86,8 +91,12 @@ namespace FormsCheck
                 if (report == null)
                     return "no report was shown; output: " + output + error.Result;
                 string[] parts = report.TrimEnd('\r').Split('\t');
-                if (parts[1] != "Критическая ошибка" || !parts[2].Contains(message) || !parts[2].Contains(nameof(InvalidOperationException)))
+                string shown = logToFile ? "Уважаемый пользователь" : message;
+                if (parts[1] != "Критическая ошибка" || !parts[2].Contains(shown) || !logToFile && !parts[2].Contains(nameof(InvalidOperationException)))
                     return "unexpected report: " + report;
+                string logged = File.Exists(log) ? File.ReadAllText(log) : null;
+                if (logToFile ? logged == null || !logged.Contains(message) || !logged.Contains("IsTerminating") : logged != null)
+                    return "unexpected unhandle.log: " + (logged ?? "none");
                 return child.ExitCode != 0 ? null : "the crashed program exited with 0";
             }
         }
@@ -95,9 +104,9 @@ namespace FormsCheck
         // Crash mode: the crash handler is installed as a client's start does (examples/EntryWindows), then an
         // exception goes unhandled. A timer of this thread finds the handler's message box, writes its caption and
         // text (Mono keeps the text in the box's msgbox_text) and presses OK.
-        private static int Crash(string message)
+        private static int Crash(string message, bool logToFile)
         {
-            CrashHandling.CrashHandler.Install();
+            CrashHandling.CrashHandler.Install(logToFile);
 
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
