@@ -2332,9 +2332,10 @@ namespace DORVEZO.Server
                     else if (!requestType.Name.Value.Equals(type_name))  // если есть обновляем имя
                     {
                         requestType.Name.Value = type_name;
+                        requestType.Save();
                     }
 
-                    Remote_Server_Request = rs.RemoteServerRequests.OfType<REMOTE_SERVER_REQUEST>().FirstOrDefault(x => x.RemoteServerRequestType.Equals(requestType));  // Проверка на существующую для сервера заявку
+                    Remote_Server_Request = rs.RemoteServerRequests.OfType<REMOTE_SERVER_REQUEST>().FirstOrDefault(x => x.RemoteServerRequestType.EqualsTo(requestType));  // Проверка на существующую для сервера заявку
                     if (Remote_Server_Request == null)   // заявки нет - добавляем стандартную
                     {
                         // A request missing for a reported type is created active, with RepeatDays
@@ -2361,7 +2362,8 @@ namespace DORVEZO.Server
                 currentProgressPercent = 70;
                 this.IndicateProcessBySubProcess(process, 100.0 - currentProgressPercent, rsp, MessageForServer("Сохранение новых типов заявок", rs));
                 
-                // Types and requests are saved together with the server, since they hang off it.
+                // New types and the requests are saved together with the server, since they hang off it;
+                // a renamed type is saved where its name is set.
                 rs.Save(); // вместе с сервером так как связан
 
             }

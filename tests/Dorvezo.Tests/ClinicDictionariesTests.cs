@@ -159,6 +159,14 @@ public class ClinicDictionariesTests
 		var request = (REMOTE_SERVER_REQUEST)Assert.Single(stored.RemoteServerRequests.Cast<REMOTE_SERVER_REQUEST>());
 		Assert.True(request.IsActive.Value);
 		Assert.Equal(type.GetString("code") + ":Запись к врачу", request.RemoteServerRequestType.Code.Value + ":" + request.RemoteServerRequestType.Name.Value);
+
+		type.SetString("name", "Запись к специалисту");
+		process = GetRemoteServerRequestTypesProcess.Create(rs);
+		Assert.Null(process.Run()[process]);
+		stored = (REMOTE_SERVERS)BaseObject.GetInstance(REMOTE_SERVERS._Entity, rs.RemoteServersID.Value);
+		var renamed = (REMOTE_SERVER_REQUEST)Assert.Single(stored.RemoteServerRequests.Cast<REMOTE_SERVER_REQUEST>());
+		Assert.Equal(request.RemoteServerRequestID.Value + ":" + request.RemoteServerRequestType.RemoteServerRequestTypeID.Value + ":Запись к специалисту",
+			renamed.RemoteServerRequestID.Value + ":" + renamed.RemoteServerRequestType.RemoteServerRequestTypeID.Value + ":" + renamed.RemoteServerRequestType.Name.Value);
 	}
 
 	[Fact]
