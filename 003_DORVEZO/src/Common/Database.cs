@@ -87,14 +87,9 @@ namespace DORVEZO.Common
 
 		public static IDataReader GetReader(string dataSource, string commandText)
 		{
-			using (TConnection conn = CreateConnection(dataSource))
-			{
-				conn.Open();
-
-				// The connection is disposed when this method returns, so the reader it returns is
-				// tied to a closed connection.
-				return ExecuteReader(commandText, conn);
-			}
+			// The rows are loaded into memory, so the returned reader does not depend on the
+			// connection, which is disposed before this method returns.
+			return GetTable(dataSource, commandText).CreateDataReader();
 		}
 
 		public static DataTable GetTable(string dataSource, string commandText)
