@@ -97,6 +97,7 @@ namespace DORVEZO.Common
 					// Committed only after the commands and the processes succeed; only then is
 					// the object counted and OnInserted raised.
 					tran.Commit();
+					tran = null;
 					result.Inserted++;
                     if (OnInserted != null)
                     {
