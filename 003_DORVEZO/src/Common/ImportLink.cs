@@ -134,9 +134,9 @@ namespace DORVEZO.Common
             if (!(value is DBNull))
             {
                 value = AttemptStringTrim(value);
-                // Converts after trimming; a blank string is null here, and ChangeType gives null
-                // for a reference TKey but throws for a value type.
-                value = System.Convert.ChangeType(value, typeof(TKey));
+                // Converts after trimming; a blank string is null here and is not converted.
+                if (value != null)
+                    value = System.Convert.ChangeType(value, typeof(TKey));
 
                 if (value != null)
                     return GetValue((TKey)value);
