@@ -140,7 +140,7 @@ namespace DORVEZO.Entities
                     {
                         foreach (ANKETA_RESULT_DESCRIPTION ard2 in Anketa.AnketaResultDescriptions)
                         {
-                            if (ard2.MinResult.Value > ard1.MinResult.Value)
+                            if (!object.ReferenceEquals(ard1, ard2) && ard2.MinResult.Value >= ard1.MinResult.Value)
                             {
                                 // Touching bounds are allowed. Ranges 0–10 and 10–20 pass because
                                 // 10 < 10 is false, while 0–10 and 5–15 fail because 5 lies
@@ -171,7 +171,7 @@ namespace DORVEZO.Entities
                     {
                         foreach (ANKETA_RESULT_DESCRIPTION arq2 in AnketaQuestionParametr.AnketaResultDescriptions)
                         {
-                            if (arq2.MinResult.Value > arq1.MinResult.Value)
+                            if (!object.ReferenceEquals(arq1, arq2) && arq2.MinResult.Value >= arq1.MinResult.Value)
                             {
                                 if (arq1.MaxResult.IsNull == false && arq2.MinResult.Value < arq1.MaxResult.Value)
                                 {
