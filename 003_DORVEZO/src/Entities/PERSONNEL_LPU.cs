@@ -343,7 +343,7 @@ namespace DORVEZO.Entities
 						return;
 					}
 					// A closed workplace is counted up to its end date by the same month formula.
-					of.Value = ((DateEnd.Month - DateBegin.Value.Month) + (12 * ((DateEnd.Year - DateBegin.Value.Year))));
+					of.Value = ((DateEnd.Value.Month - DateBegin.Value.Month) + (12 * ((DateEnd.Value.Year - DateBegin.Value.Year))));
 					return;
 				}
 				of.Value = 0;

@@ -103,8 +103,6 @@ namespace GEst.Common.Fields
 
 	public class DateTimeField : TypedField<DateTime>
 	{
-		public int Year { get { return Value.Year; } }
-		public int Month { get { return Value.Month; } }
 		public new bool IsNull
 		{
 			get { return base.IsNull; }
