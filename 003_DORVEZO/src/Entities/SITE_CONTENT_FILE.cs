@@ -173,7 +173,7 @@ namespace DORVEZO.Entities
 			var regex = new Regex(@"^[0-9a-zA-Za-яА-ЯёЁ_\-]+(\.[0-9a-zA-Z]{1,4})?$");
 
 			// Unlike the other file entities, this check runs for both new and existing files.
-			if (!regex.IsMatch(Name.Value))
+			if (!regex.IsMatch(Name.Value ?? string.Empty))
 				result[this, siaName] = "Неверное имя файла. Имя может содержать только латинские, кириллические, _, -, . символы.";
 
 			if(!string.IsNullOrEmpty(Name.Value))
