@@ -546,8 +546,11 @@ namespace DORVEZO.Entities
 			if (context is ValidationContext)
 			{
 				requiredAttributes.Add(sichChoiceTypeEsia);
-				requiredAttributes.Add(siaMarkCripto);
-				requiredAttributes.Add(siaClientId);
+				if (ChoiceTypeEsia.Value > 0)
+				{
+					requiredAttributes.Add(siaMarkCripto);
+					requiredAttributes.Add(siaClientId);
+				}
 			}
 			return requiredAttributes;
 		}
