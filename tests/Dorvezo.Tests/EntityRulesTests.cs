@@ -14,6 +14,12 @@ public class EntityRulesTests
 		Assert.Equal(COMPLAINT._WhoCreated._0, complaint.WhoCreated.Value);
 		Assert.Equal(DateTime.Now.Date.AddDays(25), complaint.ProcessUpToDT.Value);
 		Assert.Null(complaint.CreateUsers);
+
+		// A speciality group is numbered after the largest stored number, from 100 when none is stored.
+		var group = new SPECIALITY_GROUP();
+		Assert.Equal(100, group.OrderNum.Value);
+		group.Save();
+		Assert.Equal(200, new SPECIALITY_GROUP().OrderNum.Value);
 	}
 
 	[Fact]

@@ -202,10 +202,9 @@ namespace DORVEZO.Entities
             var x = qv.Run();
 
             // If the maximum is 200, the new number is 300. With no rows, numbering starts at 100.
-            // The cast to int assumes the result cell holds an int, so an empty maximum (DBNull)
-            // on a returned row would throw here. Two groups created at the same time can get the
-            // same number.
-            if (x.Count > 0)
+            // An empty maximum (DBNull) on a returned row is treated the same as no rows. Two
+            // groups created at the same time can get the same number.
+            if (x.Count > 0 && x[0, 0] is int)
                 OrderNum.Value = 100 + (int)x[0, 0];
             else
                 OrderNum.Value = 100;
