@@ -156,8 +156,8 @@ namespace DORVEZO.Entities
                             if (acl.SiteRegion != null)
                             {
                                 // A facility's own area region is checked before its server's
-                                // region; SiteArea is dereferenced here without a null check.
-                                if (acl.SiteRegion.EqualsTo(((REMOTE_LPU)bo).SiteArea.SiteRegion))
+                                // region; a facility without SiteArea goes on to the server's region.
+                                if (((REMOTE_LPU)bo).SiteArea != null && acl.SiteRegion.EqualsTo(((REMOTE_LPU)bo).SiteArea.SiteRegion))
                                 {
                                     return true;
                                 }
