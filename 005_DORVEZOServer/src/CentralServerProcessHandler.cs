@@ -469,9 +469,7 @@ namespace DORVEZO.Server
             var requestBuildVersion = new Version(requestVersion);
             var outputObject = DataObject.GetNewInstance("next_version");
             Criteria criteria = new Criteria();
-            // The version is compared as the stored text value, so the comparison depends on how
-            // the database orders these strings.
-            criteria.Add(new Criterion(DORVEZO.Entities.BUILD_FILE.siaBuildVersion, new ConstOperand(requestBuildVersion.ToString()), CriterionOperator.MoreThan));
+            // The stored versions are compared as numeric versions after the query runs.
             criteria.Add(new Criterion(BUILD_FILE.sichBuildType, new ConstOperand((int)BUILD_FILE._BuildType._0)));
             criteria.Add(new Criterion(new Path(BUILD_FILE.sipCyrizoProduct, DORVEZO.Entities.CYRIZO_PRODUCT.siaCode), new ConstOperand("pelvetec")));
             Query query = new Query("DORVEZO.BUILD_FILE", criteria);
@@ -481,21 +479,28 @@ namespace DORVEZO.Server
             query.ReturnAttributes.Add(BUILD_FILE.siaBuildDate);
             query.ReturnAttributes.Add(VCLib.Entities.FILE.siaName);           
 
-            // Two rows are fetched: the first is the build the client moves to, and the second, if
+            // Newer builds are ordered by version: the first is the build the client moves to, and the second, if
             // present, is only reported as a newer available version.
-            query.Top = 2;
             query.AddLexemToOrderBy(BUILD_FILE.siaBuildVersion);
             QueryResult result = query.Run();
+            var builds = new List<BUILD_FILE>();
+            foreach (BUILD_FILE item in result)
+            {
+                Version itemVersion = ParseBuildVersion(item.BuildVersion.Value);
+                if (itemVersion != null && itemVersion > requestBuildVersion)
+                    builds.Add(item);
+            }
+            builds.Sort((a, b) => ParseBuildVersion(a.BuildVersion.Value).CompareTo(ParseBuildVersion(b.BuildVersion.Value)));
 
-            if (result.Count == 0)
+            if (builds.Count == 0)
             { 
                 outputObject.SetInt("action", (int)UpdateFileData.UpdateAction.AbsentUpdate);
                 return outputObject;
             }
             //есть новая версия выше текущей, но она не для обновления
-            if (result.Count == 2) outputObject.SetString("available_version", ((BUILD_FILE)result[1]).BuildVersion.Value);
+            if (builds.Count >= 2) outputObject.SetString("available_version", builds[1].BuildVersion.Value);
             outputObject.SetInt("action", (int)UpdateFileData.UpdateAction.Update);
-            BUILD_FILE buildVersion = (BUILD_FILE)result[0];
+            BUILD_FILE buildVersion = builds[0];
             outputObject.SetString("BuildVersion", buildVersion.BuildVersion.Value);
             outputObject.SetString("BuildDescription", buildVersion.BuildDescription.Value);
             outputObject.SetString("RequiredVersion", buildVersion.RequiredVersion.Value);
@@ -507,6 +512,16 @@ namespace DORVEZO.Server
             outputObject.SetString("Content", Convert.ToBase64String(content, Base64FormattingOptions.None));
             outputObject.Compress = true;
             return outputObject;
+        }
+
+        private static Version ParseBuildVersion(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return null;
+            if (value.Split('.').Length < 4)
+                value += ".0";
+            Version version;
+            return Version.TryParse(value, out version) ? version : null;
         }
 
         private static DataObject GetUpdater(DataObject processObject)

@@ -294,7 +294,7 @@ public class CentralServerTests
 		product.Code.Value = "pelvetec";
 		product.Save();
 		string major = (900 + Environment.TickCount % 99).ToString();
-		foreach (var minor in new[] { "7", "5" })
+		foreach (var minor in new[] { "7", "5", "10" })
 		{
 			var build = new BUILD_FILE { CyrizoProduct = product };
 			build.BuildVersion.Value = major + ".0.0." + minor;
@@ -310,6 +310,11 @@ public class CentralServerTests
 		Assert.Equal(major + ".0.0.5", answer.GetString("BuildVersion"));
 		Assert.Equal(major + ".0.0.7", answer.GetString("available_version"));
 		Assert.Equal("сборка 5", Encoding.UTF8.GetString(Convert.FromBase64String(answer.GetString("Content"))));
+
+		// Versions are compared by number, not as text: 10 comes after 7.
+		answer = Central(CentralServerProcess.Cmd.GetNextUpdate, d => { d.SetInt("app", (int)CollectCSUpdatesProcess.App.Build); d.SetString("version", major + ".0.0.6"); });
+		Assert.Equal(major + ".0.0.7", answer.GetString("BuildVersion"));
+		Assert.Equal(major + ".0.0.10", answer.GetString("available_version"));
 	}
 
 	[Fact]
