@@ -393,7 +393,7 @@ namespace DORVEZO.Server
                                 personnel.PersonnelLpuHolidays.RemoveAll();
                                 // Unlike the other pictures, which are only detached by setting
                                 // null, the person picture is deleted outright.
-                                personnel.PersonPicture.Delete();
+                                if (personnel.PersonPicture != null) personnel.PersonPicture.Delete();
                                 break;
 
                             case "DORVEZO.PERSONNEL_LPU":

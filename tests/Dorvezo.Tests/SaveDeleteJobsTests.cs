@@ -98,6 +98,13 @@ public class SaveDeleteJobsTests
 		question.Delete();
 		Assert.False(Stored(answer) || Stored(comment));
 
+		// A staff record without a picture is deleted too.
+		var personnel = new PERSONNEL();
+		personnel.LastName.Value = "Петров";
+		personnel.Save();
+		personnel.Delete();
+		Assert.False(Stored(personnel));
+
 		var server = new REMOTE_SERVERS();
 		server.IP.Value = "net.tcp://127.0.0.1:8713/MsgService";
 		server.Save();
