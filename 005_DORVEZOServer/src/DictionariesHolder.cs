@@ -171,10 +171,10 @@ namespace DORVEZO.Server
             case "DORVEZO.REMOTE_LPU":
               if ((process.Name == "KERNEL_UPDATE") || (process.Name == "KERNEL_INSERT"))
               {
-                // Whitelisted fields add one and every other edited plain field subtracts one.
+                // Whitelisted fields add one, and any other edited plain field makes the total -1.
                 // When the total is at least 1, NO_UPDATE suppresses the dictionary broadcast
                 // after processing. For example, editing Rating and RatingCountVotes plus one
-                // other field gives 1, so the broadcast is suppressed.
+                // other field gives -1, so the broadcast is sent.
                 int countChangeFields = 0;
                 REMOTE_LPU obj = (REMOTE_LPU) o;
 
@@ -191,7 +191,8 @@ namespace DORVEZO.Server
                     }
                     else
                     {
-                      countChangeFields--;
+                      countChangeFields = -1;
+                      break;
                     }
                   }
                 }
@@ -240,7 +241,8 @@ namespace DORVEZO.Server
                     }
                     else
                     {
-                      countChangeFields--;
+                      countChangeFields = -1;
+                      break;
                     }
                   }
                 }

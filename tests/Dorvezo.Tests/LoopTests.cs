@@ -219,7 +219,24 @@ public class LoopTests
 		var block = new ADS_BLOCK();
 		block.HttpLink.Value = "https://portal.test/" + Code();
 		block.Save();
+		Assert.NotNull(Announced(ADS_BLOCK._Entity, since));
 
+		// A clinic's new rating saved with a new name is announced for the name.
+		var rs = new REMOTE_SERVERS();
+		rs.IP.Value = "net.tcp://127.0.0.1:8713/MsgService";
+		rs.Save();
+		var lpu = NewLpu(rs, Code(), "1");
+		since = DateTime.Now;
+		lpu.Rating.Value = 4.5m;
+		lpu.RatingCountVotes.Value = 10;
+		lpu.Name.Value = "Поликлиника №1";
+		lpu.Save();
+		Assert.NotNull(Announced(REMOTE_LPU._Entity, since));
+	}
+
+	/// <summary>The change of the entity announced on the portal's queue since the time, or null.</summary>
+	static DataObject Announced(string entity, DateTime since)
+	{
 		// The portal's queue is shared with the other tests' messages: those read on the way are put back.
 		var queue = new MSMQ.Messaging.MessageQueue(@".\private$\doktor16portal") { Formatter = new MSMQ.Messaging.XmlMessageFormatter(new[] { typeof(string) }) };
 		var others = new List<string>();
@@ -230,13 +247,13 @@ public class LoopTests
 			{
 				var body = (string)queue.Receive(TimeSpan.FromSeconds(5)).Body;
 				var message = DataObject.Deserialize(body);
-				if (message.Name == "update_global_dictionaries" && message.GetString("entity") == ADS_BLOCK._Entity && message.GetDateTime("time") >= since) announced = message;
+				if (message.Name == "update_global_dictionaries" && message.GetString("entity") == entity && message.GetDateTime("time") >= since) announced = message;
 				else others.Add(body);
 			}
 		}
 		catch (TimeoutException) { }
 		finally { others.ForEach(queue.Send); }
-		Assert.NotNull(announced);
+		return announced;
 	}
 
 	/// <summary>A clinic server telling one visit of yesterday to its doctor's post, at branch 1 of the LPU.</summary>
