@@ -252,7 +252,7 @@ namespace DORVEZO.Server
                                             OrderNum = discussion.OrderNum.Value,
                                             CreationDT = discussion.CreationDT.Value,
                                             MessagesCount = oldDisc.MessagesCount,
-                                            EndDT = discussion.EndDT.IsNull ? DateTime.MinValue.AddDays(2) : discussion.EndDT.Value,
+                                            EndDT = discussion.EndDT.IsNull ? DateTime.MinValue : discussion.EndDT.Value,
                                             UsersCount = oldDisc.UsersCount,
                                             Status = discussion.Status.Value,
                                             IsActive = discussion.IsActive.Value
@@ -293,6 +293,8 @@ namespace DORVEZO.Server
                             break;
                         case "DORVEZO.DISCUSSION_MEMBER_LINK":
                             DORVEZO.Entities.DISCUSSION_MEMBER_LINK link = (DORVEZO.Entities.DISCUSSION_MEMBER_LINK)affectedObj;
+                            if (process.Name != "KERNEL_INSERT")
+                                return;
                             link.FetchAttributes.Add(Step.All);
                             link.Fetch(false);
 
