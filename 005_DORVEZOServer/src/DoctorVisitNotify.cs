@@ -77,7 +77,7 @@ namespace DORVEZO.Server
                         var lpuIDs = xgrp.Select(p => new ConstOperand(p)).ToArray();
                         var lpuLexemList = new LexemList(lpuIDs);
                         var notifyDelCrs = new Criteria();
-                        notifyDelCrs.Add(new Criterion(new GEst.Expression.Path(DOCTOR_VISIT_NOTIFY.siaMedicalRecordRSID), lpuLexemList, GEst.Expression.CriterionOperator.In));
+                        notifyDelCrs.Add(new Criterion(new GEst.Expression.Path(DOCTOR_VISIT_NOTIFY.siaDoctorVisitNotifyRSID), lpuLexemList, GEst.Expression.CriterionOperator.In));
                         // Only rows still at status 0 are matched, so rows already at 1 are left
                         // alone when the same id comes back.
                         notifyDelCrs.Add(new Criterion(DOCTOR_VISIT_NOTIFY.sichStatus, new ConstOperand(0)));
