@@ -520,7 +520,7 @@ namespace DORVEZO.Server
         internal static bool CreateMessageDeliveryUserNotification(Uri uri, string senderName, LOGIN_INFO loginInfo)
         {
             string notificationUrl = string.Format("{0}cabinet#messages", uri.AbsoluteUri);
-            string notificationText = string.Format("Вам пришло сообщение от пользователя '{0}'. Чтобы просмотреть это сообщение и ответить, перейдите по ссылке <a href='{1}'>{1}</a>.", senderName, notificationUrl);
+            string notificationText = string.Format("Вам пришло сообщение от пользователя '{0}'. Чтобы просмотреть это сообщение и ответить, перейдите по ссылке <a href='{1}'>{1}</a>.", WebUtility.HtmlEncode(senderName), notificationUrl);
             return CreateUserNotification(loginInfo, notificationText);
         }
 
