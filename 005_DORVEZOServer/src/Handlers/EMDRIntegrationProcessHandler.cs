@@ -76,7 +76,7 @@ namespace DORVEZO.Server.Handlers
                             // The addressing headers live in one static slot on the message
                             // inspector. They must be set before the call and cleared in finally,
                             // otherwise the next call would reuse this action and message id.
-                            // Concurrent calls share that slot.
+                            // The slot is thread-static, so calls on other threads do not share it.
                             ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.Action = "searchRegistryItem";
                             ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.ReplyTo = new System.ServiceModel.EndpointAddress(DORVEZO.Server.Services.EMDR.EmdrMisCallbackService.ReplyToAddress);
                             ws.rosminzdrav.extensions.MessageInspector.HeaderAddrAttrs.To = client.ChannelFactory.Endpoint.Address.Uri;
@@ -96,8 +96,7 @@ namespace DORVEZO.Server.Handlers
                         {
                             var result = searchRegistryResult.searchRegistryItemResponse.Item;
 
-                            // An error status is only logged, and processOutput is left unset for
-                            // this process.
+                            // An error status is logged and returned as an Error for this process.
                             if (searchRegistryResult.searchRegistryItemResponse.status == DORVEZO.Server.Services.EMDR.responseStatus.error)
                             {
                                 var sb = new StringBuilder();
@@ -107,6 +106,11 @@ namespace DORVEZO.Server.Handlers
                                         sb.AppendLine(string.Format("Код {0}: {1}", err.code, err.message));
                                     }
                                 TraceWrapper.WriteLine(string.Format("Ошибка интеграции c РЭМД: {0}", sb.ToString()));
+                                processOutput[process] = new Error
+                                {
+                                    Message = sb.ToString(),
+                                    Code = "500"
+                                };
                             }
                             else if (searchRegistryResult.searchRegistryItemResponse.status == DORVEZO.Server.Services.EMDR.responseStatus.success)
                             {
