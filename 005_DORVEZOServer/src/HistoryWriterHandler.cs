@@ -206,15 +206,15 @@ namespace DORVEZO.Server
                             {
                                 if (command == null)
                                     command = PrepareHistoryWritingCommand(ownerObject.Description, historyEntity);
-                                // This cast assumes every tracked edited field is a reference
-                                // attribute.
-                                var referenceDescription = ((IReferenceAttributeDescription)attributeDescription).RelatedObjectDescription;
+                                // Only reference attributes have a related description; for other
+                                // attributes this is null.
+                                var referenceDescription = attributeDescription as IReferenceAttributeDescription;
                                 // Changing a tracked parent link of an existing object marks the
                                 // change as Unlinked and stops the scan; the command is already
                                 // built by then.
                                 if (attributeDescription.IsParent && !ownerObject.IsNew && _objectsHistoryManager
                                                     .Get<GEst.Server.ObjectsHistoryManagerHolder>()
-                                                    .GetHistoryEntity(referenceDescription.Index) != null)
+                                                    .GetHistoryEntity(referenceDescription.RelatedObjectDescription.Index) != null)
                                 {
                                     process.SetDataValue(dataChangeType, BaseEnumHolder.ChangeType.Unlinked);
                                     break;
