@@ -28,10 +28,9 @@ namespace DORVEZO.Server
             int origWidth = image.Width;
             int origHeight = image.Height;
             
-            // A zero limit falls into the resize branch whenever the other side is positive,
-            // because any positive size exceeds 0; the zero checks below then treat that limit as
-            // unbounded.
-            if (origHeight > maxHeight || origWidth > maxWidth)
+            // A zero limit is unbounded, so only a positive limit that is exceeded enters the
+            // resize branch; the zero checks below then treat that limit as unbounded.
+            if ((maxHeight > 0 && origHeight > maxHeight) || (maxWidth > 0 && origWidth > maxWidth))
                 sizeChanged = true;
             else
             {
