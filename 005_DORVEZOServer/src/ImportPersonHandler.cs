@@ -136,7 +136,7 @@ namespace DORVEZO.Server
                                 process.Abort($"Не указан UID для школы \"{full_name}\". Файл: {filePath}");
                             }
                             //Необязательно поле ИНН
-                            string inn = reader.GetString(2);
+                            string inn = reader.GetValue(2)?.ToString();
 
                             //Обязательно заполнено поле Name
                             string name = reader.GetString(3);
@@ -145,7 +145,7 @@ namespace DORVEZO.Server
                                 process.Abort($"Не указано [Сокращенное наименование контрагента] для школы \"{full_name}\". Файл: {filePath}");
                             }
                             //Необязательно поле OKPO
-                            string okpo = reader.GetString(4);
+                            string okpo = reader.GetValue(4)?.ToString();
                             if (okpo != null && (okpo = okpo.Trim()).Length > 0)
                             {
                                 //Длина не превышает 8
@@ -155,7 +155,7 @@ namespace DORVEZO.Server
                                 }
                             }
                             //Необязательно поле kpp
-                            string kpp = reader.GetString(5);
+                            string kpp = reader.GetValue(5)?.ToString();
                             if (kpp != null && (kpp = kpp.Trim()).Length > 0)
                             {
                                 //Длина kpp не превышает 9
@@ -363,7 +363,7 @@ namespace DORVEZO.Server
                                 sex = sex.Trim();
 
                                 DateTime? birthday = null;
-                                var dateStr = reader.GetString(4);
+                                var dateStr = reader.GetValue(4)?.ToString();
                                 if(dateStr != null)
                                 {
                                     if ((dateStr = dateStr.Trim()).Length > 0)
@@ -394,19 +394,19 @@ namespace DORVEZO.Server
                                     }
                                 }
 
-                                var docSeries = reader.GetString(5) ?? string.Empty; //!!! Может иметь длину больше 6
+                                var docSeries = reader.GetValue(5)?.ToString() ?? string.Empty; //!!! Может иметь длину больше 6
                                 if (docSeries.Length > 32)
                                 {
                                     docSeries = docSeries.Substring(0, 32);
                                 }
-                                var docNumber = reader.GetString(6) ?? string.Empty; //!!! Может иметь длину больше 6
+                                var docNumber = reader.GetValue(6)?.ToString() ?? string.Empty; //!!! Может иметь длину больше 6
                                 if (docNumber.Length > 32)
                                 {
                                     docNumber = docNumber.Substring(0, 32);
                                 }
 
                                 DateTime? docIssueDate = null;
-                                dateStr = reader.GetString(7);
+                                dateStr = reader.GetValue(7)?.ToString();
                                 if (dateStr != null)
                                 {
                                     if ((dateStr = dateStr.Trim()).Length > 0)
@@ -431,7 +431,7 @@ namespace DORVEZO.Server
                                     }
                                 }
 
-                                var classNumberStr = reader.GetString(8) ?? string.Empty;
+                                var classNumberStr = reader.GetValue(8)?.ToString() ?? string.Empty;
                                 var classLetter = reader.GetString(9) ?? string.Empty;
 
                                 PERSON person = (PERSON)appartment.GetInstance(PERSON._Entity, true);

@@ -43,6 +43,16 @@ public class ImportJobsTests
 		Assert.Equal("Иванов", link.Person.LastName.Value);
 		Assert.Equal(new DateTime(2009, 7, 6), link.Person.Birthday.Value);
 		Assert.Equal(3, link.ClassNumber.Value);
+
+		// The same cells stored as numbers.
+		var other = NewSchool();
+		folder = TempFolder();
+		File.WriteAllBytes(Path.Combine(folder, "class4.xls"), Xls(new[] { Row("Школа"), Row(other.FullName.Value, "", ""), Row(), Row("Фамилия"),
+			Row("Смирнов", "Олег", "", "М", 40001.0, 9205.0, 654321.0, "", 4.0, "А") }));
+		Assert.True(RunImport(ImportPersonsProcess.Name, ImportPersonsProcess.ParamFolder, folder));
+		var second = (PERSON_SCHOOL)Assert.Single(new Query(PERSON_SCHOOL._Entity, new Criteria { new Criterion(PERSON_SCHOOL.sipSchool, new BaseObjectOperand(other)) }).Run());
+		Assert.Equal(new DateTime(2009, 7, 7), second.Person.Birthday.Value);
+		Assert.Equal(4, second.ClassNumber.Value);
 	}
 
 	[Fact]
@@ -121,10 +131,10 @@ public class ImportJobsTests
 		return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dorvezo-import-" + Guid.NewGuid().ToString("N"))).FullName;
 	}
 
-	static string[] Row(params string[] cells) { return cells; }
+	static object[] Row(params object[] cells) { return cells; }
 
-	/// <summary>An .xls workbook (a BIFF8 stream, which ExcelDataReader's binary reader reads) of text cells, one sheet per array.</summary>
-	static byte[] Xls(params string[][][] sheets)
+	/// <summary>An .xls workbook (a BIFF8 stream, which ExcelDataReader's binary reader reads) of text and number cells, one sheet per array.</summary>
+	static byte[] Xls(params object[][][] sheets)
 	{
 		var stream = new MemoryStream();
 		var w = new BinaryWriter(stream);
@@ -148,7 +158,8 @@ public class ImportJobsTests
 			Record(0x0809, Bytes((ushort)0x600, (ushort)0x10, 0u, 0u, 0u)); // BOF of the sheet
 			for (int r = 0; r < sheets[i].Length; r++)
 				for (int c = 0; c < sheets[i][r].Length; c++)
-					Record(0x0204, Bytes((ushort)r, (ushort)c, (ushort)0, (ushort)sheets[i][r][c].Length, (byte)1, sheets[i][r][c])); // LABEL
+					if (sheets[i][r][c] is double number) Record(0x0203, Bytes((ushort)r, (ushort)c, (ushort)0, number)); // NUMBER
+					else Record(0x0204, Bytes((ushort)r, (ushort)c, (ushort)0, (ushort)((string)sheets[i][r][c]).Length, (byte)1, sheets[i][r][c])); // LABEL
 			Record(0x000A, new byte[0]);
 		}
 		return stream.ToArray();
@@ -162,6 +173,7 @@ public class ImportJobsTests
 			if (part is string s) w.Write(Encoding.Unicode.GetBytes(s));
 			else if (part is uint u) w.Write(u);
 			else if (part is ushort h) w.Write(h);
+			else if (part is double d) w.Write(d);
 			else w.Write((byte)part);
 		return bytes.ToArray();
 	}
