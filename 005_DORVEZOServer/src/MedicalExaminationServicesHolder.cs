@@ -605,7 +605,7 @@ namespace DORVEZO.Server {
 
             innerData.Add(51, preventiveExaminationServices);
 
-            // List for 53: the same services as the 51 list, except that the smear exam comes
+            // List for 54: the same services as the 51 list, except that the smear exam comes
             // before mammography instead of after it.
             preventiveExaminationServices = new List<MedicalServicesModel> () {
 
@@ -689,7 +689,7 @@ namespace DORVEZO.Server {
                     }
                 };
 
-            innerData.Add(53, preventiveExaminationServices);
+            innerData.Add(54, preventiveExaminationServices);
 
             // List for 57. The ECG here has no "(в покое)" in its name and no SexRestriction, so
             // from this list on it is not limited to "мужской". The fecal test name also mentions
