@@ -42,7 +42,7 @@ namespace DORVEZO.Server
 
             /// <summary>
             /// One pass opens a fresh connection and channel, drains the queue with BasicGet until
-            /// it is empty, then closes both. The returned timeout is the pause before the next
+            /// it is empty or a rejected message was requeued, then closes both. The returned timeout is the pause before the next
             /// pass: 1 second after a normal drain and 60 seconds after a connection failure.
             /// Automatic recovery is off in _AddQueue because every pass reconnects anyway.
             /// </summary>
@@ -62,6 +62,7 @@ namespace DORVEZO.Server
                                 var eventArgs = channel.BasicGet(QueueName, false);
                                 if (eventArgs == null) break;
 
+                                bool acked = false;
                                 try
                                 {
                                     var p = new VCLib.Common.Process(ProcessName, eventArgs);
@@ -76,6 +77,7 @@ namespace DORVEZO.Server
                                         if (result)
                                         {
                                             channel.BasicAck(eventArgs.DeliveryTag, false);
+                                            acked = true;
                                         }
                                         else
                                         {
@@ -103,6 +105,10 @@ namespace DORVEZO.Server
                                     // message is rejected the same way as for a false result.
                                     handleNackException(ex, eventArgs, channel);
                                 }
+
+                                // Without an error exchange the message goes back to the queue,
+                                // so this pass ends here and the next pass fetches it again.
+                                if (!acked && string.IsNullOrEmpty(ErrorExchange)) break;
                             }
                         }
                     }
@@ -145,9 +151,9 @@ namespace DORVEZO.Server
                     try
                     {
                         // The broker checks the user-id property against the user of the
-                        // publishing connection, so it is set to the configured account before the
-                        // message is republished.
-                        e.BasicProperties.UserId = Configuration.AMPQConnectionFactory.UserName;
+                        // publishing connection, so it is set to this queue's connection account
+                        // before the message is republished.
+                        e.BasicProperties.UserId = ConnectionFactory.UserName;
                         channel.BasicPublish(ErrorExchange, e.BasicProperties.Type, e.BasicProperties, e.Body);
                     }
                     catch (Exception pex)
@@ -821,7 +827,8 @@ namespace DORVEZO.Server
 
                     if (sendEmail)
                     {
-                        var domain = new Uri(string.Format("https://{0}", (string)res[0, 2]));
+                        var domainName = (string)res[0, 2];
+                        var domain = string.IsNullOrEmpty(domainName) ? null : new Uri(string.Format("https://{0}", domainName));
                         if (domain != null && domain.AbsoluteUri != null)
                         {
                             recordUrl = $"{domain.AbsoluteUri}record/{remoteLpu.Code.Value}/{dO.GetString("entry_id")}";
