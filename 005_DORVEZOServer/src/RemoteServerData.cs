@@ -265,19 +265,19 @@ namespace DORVEZO.Server
                         }
                         #endregion
 
-                        // Each part is weighted by a power of ten from the right. For example,
-                        // 2.1.5 gives 215 and 2.1.0 gives 210. A part of 10 or more carries into
-                        // the next place, so 1.10.0 (200) is not greater than 2.0.0 (200).
-                        int multiplier = 1;
+                        // Parts are compared one by one from the left, and the first differing
+                        // part decides. For example, 2.1.5 is greater than 2.1.0 and 1.10.0 is
+                        // less than 2.0.0.
                         int left = 0;
                         int right = 0;
 
-                        //Обрабатываем версии начиная с минорных
-                        for (int i = maxLen - 1; i >= 0; i--)
+                        //Обрабатываем версии начиная со старших
+                        for (int i = 0; i < maxLen; i++)
                         {
-                            left += remote_version[i] * multiplier;
-                            right += current_version[i] * multiplier;
-                            multiplier *= 10;
+                            left = remote_version[i];
+                            right = current_version[i];
+                            if (left != right)
+                                break;
                         }
 
                         return left >= right;
