@@ -226,6 +226,7 @@ namespace DORVEZO.Server
                         {
                             TraceWrapper.WriteLine($@"Неожиданная ситуация: count и count_reg == 0 для потока с идентификатором удалённого сервера: {remoteServerData.RemoteServerID}", "UpdateCardFileRemoteServerLinksHolder", LogLevel.Debug);
                         }
+                        timeout = TimeSpan.FromMinutes(10);
                         return true;
                     }
 
@@ -265,6 +266,13 @@ namespace DORVEZO.Server
                         {
                             rtpt_reg.MergeFrom(rtpt, false);
                         }
+                        else if (count > 0)
+                        {
+                            foreach (var key in remoteCardFiles.Where(kv => kv.Value.AmbulanceCardIDs.IsNull).Select(kv => kv.Key).ToList())
+                            {
+                                remoteCardFiles.Remove(key);
+                            }
+                        }
 
                         result_ok = true;
                     }
@@ -273,6 +281,14 @@ namespace DORVEZO.Server
                         if (count > 0 && rtpt.Name == NK.patient_ids)
                         {
                             rtpt_reg = rtpt;
+
+                            if (count_reg > 0)
+                            {
+                                foreach (var key in remoteCardFiles.Where(kv => !kv.Value.AmbulanceCardIDs.IsNull).Select(kv => kv.Key).ToList())
+                                {
+                                    remoteCardFiles.Remove(key);
+                                }
+                            }
 
                             result_ok = true;
                         }
@@ -454,7 +470,7 @@ namespace DORVEZO.Server
                                     var _remote_servers_id = crlpu.RemoteLpu.RemoteServers.RemoteServersID.Value;
 
                                     // This compares the LPU's server entry id with
-                                    // remoteServerData.RemoteServerID, not with this worker's
+                                    // remoteServerData.RemoteServerID, which is this worker's
                                     // RemoteServersID.
                                     if (_remote_servers_id.CompareTo(remoteServerData.RemoteServerID) == 0)
                                     {
