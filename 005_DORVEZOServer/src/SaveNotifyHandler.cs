@@ -296,6 +296,11 @@ namespace DORVEZO.Server
           userDialog.FetchAttributes.Add(new Path(new ILexem[2]
           {
             (ILexem) USER_DIALOG.sipToLogin,
+            (ILexem) LOGIN_INFO.siaIsEmailActivated
+          }));
+          userDialog.FetchAttributes.Add(new Path(new ILexem[2]
+          {
+            (ILexem) USER_DIALOG.sipToLogin,
             (ILexem) LOGIN_INFO.siaFirstName
           }));
           userDialog.FetchAttributes.Add(new Path(new ILexem[2]
@@ -351,7 +356,7 @@ namespace DORVEZO.Server
           mes.MailSent.Value = true;
           return;
         }
-        if (!string.IsNullOrEmpty(email) & isEmailActivated)
+        if (!string.IsNullOrEmpty(email) & isEmailActivated || isForUnregisteredUser)
         {
           mes.MailSent.Value = EmailSmsMessagesHelper.SendSupportInfoMail(siteUri, email, md5Hash, recipientName, !isForUnregisteredUser, mes.Scheme);
           return;
