@@ -604,7 +604,7 @@ namespace DORVEZO.Server.Services.EMDR
         [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
         public string ItemString
         {
-            get { return this.Item.ToString("yyyy-MM-ddTHH:mm:sszzzzzz"); }
+            get { return this.ItemElementName == ItemChoiceType.creationDate ? this.Item.ToString("yyyy-MM-dd") : this.Item.ToString("yyyy-MM-ddTHH:mm:sszzzzzz"); }
             set { this.Item = System.DateTime.Parse((string)value); }
         }
 
