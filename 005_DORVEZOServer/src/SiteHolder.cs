@@ -247,7 +247,7 @@ namespace DORVEZO.Server
                         siteDataObject.SetString("SitePrefix", site.SiteGroup.SitePrefix.Value);
                         siteDataObject.SetString("GCS", site.SiteGroup.GoogleCustomSearchJSCode.Value);
                         siteDataObject.SetString("SiteAreaID", site.SiteGroup.SiteArea!= null? site.SiteGroup.SiteArea.SiteAreaID.Value.ToString():string.Empty);
-                        if (site.SiteGroup.SitePopupBanner.IsActive.Value)
+                        if (site.SiteGroup.SitePopupBanner != null && site.SiteGroup.SitePopupBanner.IsActive.Value)
                         {
                             var banner = siteDataObject.SetDataObject("banner");
                             var bn = site.SiteGroup.SitePopupBanner;
