@@ -274,6 +274,9 @@ namespace ws.rosminzdrav.extensions
 
             XmlElement header = (XmlElement)doc.DocumentElement.SelectSingleNode("soapenv:Header", manager);
 
+            if (header == null)
+                header = (XmlElement)doc.DocumentElement.PrependChild(doc.CreateElement("Header", manager.LookupNamespace("soapenv")));
+
             if (reply.IsAddressingNone)
             {
                 // Добавляем в хеадер инфу про адреса,
@@ -298,7 +301,8 @@ namespace ws.rosminzdrav.extensions
                 if (HeaderAddrAttrs.Action != null)
                 {
                     XmlNode action = header.SelectSingleNode("none:Action", manager);
-                    header.RemoveChild(action);
+                    if (action != null)
+                        header.RemoveChild(action);
 
                     elem = doc.CreateElement("Action", manager.LookupNamespace("a"));
                     elem.InnerText = HeaderAddrAttrs.Action;
