@@ -1,4 +1,4 @@
-// Stand-in for the desktop client's data-bound text box (GEst.UI.DbcTextBox): a plain WinForms text box; the 002
+// Stand-in for the desktop client's data-bound text box (GEst.UI.DbcTextBox): a plain WinForms text box; the Forms
 // screens call none of its own members.
 namespace GEst.UI
 {

@@ -1,4 +1,4 @@
-// Stand-in for the desktop client's base of the entry windows (g.EntryFormBase): a plain WinForms form; the 002
+// Stand-in for the desktop client's base of the entry windows (g.EntryFormBase): a plain WinForms form; the Forms
 // screens call none of its own members.
 namespace g
 {

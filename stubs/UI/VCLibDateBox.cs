@@ -1,4 +1,4 @@
-// Stand-in for the desktop client's date box (GEst.UI.VCLibDateBox): a plain WinForms date picker; the 002 screens
+// Stand-in for the desktop client's date box (GEst.UI.VCLibDateBox): a plain WinForms date picker; the Forms screens
 // call none of its own members.
 namespace GEst.UI
 {

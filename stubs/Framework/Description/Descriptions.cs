@@ -1,5 +1,5 @@
 // Stand-in for the framework's entity descriptions (GEst.Description): built from the entity classes
-// themselves (their a*/ch*/p*/l*/c* constants and typed properties) and from the schema file shipped with 003
+// themselves (their a*/ch*/p*/l*/c* constants and typed properties) and from the schema file shipped with DORVEZO
 // for what a class does not tell (the entity of a child list).
 using System.Reflection;
 using GEst.Common;

@@ -1,6 +1,6 @@
 // Stand-in for CoreWCF (the server side of WCF on .NET: CoreWCF, CoreWCF.Channels, CoreWCF.Configuration,
 // CoreWCF.Description, CoreWCF.Dispatcher, CoreWCF.Security): not served by any registry here; only the members
-// that 005's MessageInspector and emdrClientCallbackPortClient call. A CoreWCF message keeps its envelope as XML
+// that DORVEZO.Server's MessageInspector and emdrClientCallbackPortClient call. A CoreWCF message keeps its envelope as XML
 // text, so an inspector can write it out and build a new one from a reader. ClientBase<T> is the real WCF client
 // (System.ServiceModel.ClientBase<T>) with the configuration-name constructors that .NET's WCF client lacks: the
 // endpoint named N takes its address from appSettings[N] (an http or https address, basic SOAP 1.1 binding).

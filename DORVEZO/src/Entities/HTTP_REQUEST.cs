@@ -1,4 +1,4 @@
-// Missing from the first commit: registered in SchemaEntities and used by StatisticProcessHandler (005_DORVEZOServer); written like its generated neighbours.
+// Missing from the first commit: registered in SchemaEntities and used by StatisticProcessHandler (DORVEZO.Server); written like its generated neighbours.
 using System;
 using System.Runtime.Serialization;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit: registered in SchemaEntities and used by DeleteNotifyHandler (005_DORVEZOServer); written like its generated neighbours.
+// Missing from the first commit: registered in SchemaEntities and used by DiscussionsHolder (DORVEZO.Server) and DISCUSSION.DiscussionMessages (StaticObjects.cs); written like its generated neighbours.
 using System;
 using System.Runtime.Serialization;
 
@@ -11,70 +11,71 @@ using GEst.Expression;
 namespace DORVEZO.Entities
 {
 	/// <summary>
-	/// Участник обсуждений
+	/// Сообщение обсуждения
 	/// </summary>
 	[Serializable()]
-	public class DISCUSSION_MEMBER : DORVEZODataObject
+	public class DISCUSSION_MESSAGE : DORVEZODataObject
 	{
 		#region Public constants
 		/// <summary>
 		/// Идентификатор записи
 		/// </summary>
-		public const string aDiscussionMemberID = "DiscussionMemberID";
+		public const string aDiscussionMessageID = "DiscussionMessageID";
 		/// <summary>
-		/// Участие в обсуждениях
+		/// Обсуждение, к которому относится сообщение
 		/// </summary>
-		public const string cDiscussionMemberLinks = "DiscussionMemberLinks";
+		public const string pDiscussion = "Discussion";
 		/// <summary>
 		/// object-description
 		/// </summary>
-		public const string ObjectDescription = "Участник обсуждений";
+		public const string ObjectDescription = "Сообщение обсуждения";
 		/// <summary>
 		/// Сущность
 		/// </summary>
-		public const string _Entity = "DORVEZO.DISCUSSION_MEMBER";
+		public const string _Entity = "DORVEZO.DISCUSSION_MESSAGE";
 		#endregion
 
 		#region Lexems
-		public static readonly StepString siaDiscussionMemberID = new StepString(aDiscussionMemberID);
+		public static readonly StepString siaDiscussionMessageID = new StepString(aDiscussionMessageID);
 		/// <summary>
-		/// DeleteNotifyHandler fetches this list and empties it before the member is deleted.
+		/// The parent reference behind DISCUSSION.DiscussionMessages; DiscussionsHolder counts the
+		/// messages of a discussion through it.
 		/// </summary>
-		public static readonly StepString sicDiscussionMemberLinks = new StepString(cDiscussionMemberLinks);
+		public static readonly StepString sipDiscussion = new StepString(pDiscussion);
 		#endregion
 
 		#region Constructors
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
 		/// </summary>
-		public DISCUSSION_MEMBER() : base(_Entity)
+		public DISCUSSION_MESSAGE() : base(_Entity)
 		{
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
 		/// </summary>
 		/// <param name="DataName"></param>
-		protected DISCUSSION_MEMBER(string DataName) : base(DataName)
+		protected DISCUSSION_MESSAGE(string DataName) : base(DataName)
 		{
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
 		/// </summary>
 		/// <param name="od">IObjectDescription in od</param>
 		/// <param name="apartment">Apartment in apartment</param>
 		/// <param name="pkValue">object in pkValue</param>
-		protected DISCUSSION_MEMBER(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue)
+		protected DISCUSSION_MESSAGE(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue)
 		{
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
 		/// </summary>
 		/// <param name="info">SerializationInfo in info</param>
 		/// <param name="context">StreamingContext in context</param>
-		protected DISCUSSION_MEMBER(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected DISCUSSION_MESSAGE(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		#endregion
@@ -89,7 +90,7 @@ namespace DORVEZO.Entities
 		/// <returns>Объект</returns>
 		protected override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue)
 		{
-			return new DISCUSSION_MEMBER(od, apartment, pkValue);
+			return new DISCUSSION_MESSAGE(od, apartment, pkValue);
 		}
 
 		/// <summary>
@@ -98,7 +99,7 @@ namespace DORVEZO.Entities
 		/// <returns>Объект</returns>
 		protected override BaseObject KernelGetObject()
 		{
-			return new DISCUSSION_MEMBER(DataName);
+			return new DISCUSSION_MESSAGE(DataName);
 		}
 		#endregion
 
@@ -106,22 +107,26 @@ namespace DORVEZO.Entities
 		/// <summary>
 		/// Идентификатор записи
 		/// </summary>
-		public GuidField DiscussionMemberID
+		public GuidField DiscussionMessageID
 		{
 			get
 			{
-				return (GuidField)Fields[aDiscussionMemberID];
+				return (GuidField)Fields[aDiscussionMessageID];
 			}
 		}
 
 		/// <summary>
-		/// Участие в обсуждениях (записи DISCUSSION_MEMBER_LINK)
+		/// Обсуждение
 		/// </summary>
-		public ChildList DiscussionMemberLinks
+		public DISCUSSION Discussion
 		{
 			get
 			{
-				return (ChildList)Fields[cDiscussionMemberLinks];
+				return (DISCUSSION)Fields[pDiscussion].Value;
+			}
+			set
+			{
+				Fields[pDiscussion].Value = value;
 			}
 		}
 		#endregion

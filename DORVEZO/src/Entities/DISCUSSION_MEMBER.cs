@@ -1,4 +1,4 @@
-// Missing from the first commit: registered in SchemaEntities and used by DiscussionsHolder (005_DORVEZOServer) and DISCUSSION.DiscussionMessages (StaticObjects.cs); written like its generated neighbours.
+// Missing from the first commit: registered in SchemaEntities and used by DeleteNotifyHandler (DORVEZO.Server); written like its generated neighbours.
 using System;
 using System.Runtime.Serialization;
 
@@ -11,71 +11,70 @@ using GEst.Expression;
 namespace DORVEZO.Entities
 {
 	/// <summary>
-	/// Сообщение обсуждения
+	/// Участник обсуждений
 	/// </summary>
 	[Serializable()]
-	public class DISCUSSION_MESSAGE : DORVEZODataObject
+	public class DISCUSSION_MEMBER : DORVEZODataObject
 	{
 		#region Public constants
 		/// <summary>
 		/// Идентификатор записи
 		/// </summary>
-		public const string aDiscussionMessageID = "DiscussionMessageID";
+		public const string aDiscussionMemberID = "DiscussionMemberID";
 		/// <summary>
-		/// Обсуждение, к которому относится сообщение
+		/// Участие в обсуждениях
 		/// </summary>
-		public const string pDiscussion = "Discussion";
+		public const string cDiscussionMemberLinks = "DiscussionMemberLinks";
 		/// <summary>
 		/// object-description
 		/// </summary>
-		public const string ObjectDescription = "Сообщение обсуждения";
+		public const string ObjectDescription = "Участник обсуждений";
 		/// <summary>
 		/// Сущность
 		/// </summary>
-		public const string _Entity = "DORVEZO.DISCUSSION_MESSAGE";
+		public const string _Entity = "DORVEZO.DISCUSSION_MEMBER";
 		#endregion
 
 		#region Lexems
-		public static readonly StepString siaDiscussionMessageID = new StepString(aDiscussionMessageID);
+		public static readonly StepString siaDiscussionMemberID = new StepString(aDiscussionMemberID);
 		/// <summary>
-		/// The parent reference behind DISCUSSION.DiscussionMessages; DiscussionsHolder counts the
-		/// messages of a discussion through it.
+		/// DeleteNotifyHandler fetches this list and empties it before the member is deleted.
 		/// </summary>
-		public static readonly StepString sipDiscussion = new StepString(pDiscussion);
+		public static readonly StepString sicDiscussionMemberLinks = new StepString(cDiscussionMemberLinks);
 		#endregion
 
 		#region Constructors
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
 		/// </summary>
-		public DISCUSSION_MESSAGE() : base(_Entity)
+		public DISCUSSION_MEMBER() : base(_Entity)
 		{
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
 		/// </summary>
 		/// <param name="DataName"></param>
-		protected DISCUSSION_MESSAGE(string DataName) : base(DataName)
+		protected DISCUSSION_MEMBER(string DataName) : base(DataName)
 		{
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
 		/// </summary>
 		/// <param name="od">IObjectDescription in od</param>
 		/// <param name="apartment">Apartment in apartment</param>
 		/// <param name="pkValue">object in pkValue</param>
-		protected DISCUSSION_MESSAGE(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue)
+		protected DISCUSSION_MEMBER(IObjectDescription od, Apartment apartment, object pkValue) : base(od, apartment, pkValue)
 		{
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="DISCUSSION_MESSAGE"/> class
+		/// Initializes a new instance of the <see cref="DISCUSSION_MEMBER"/> class
 		/// </summary>
 		/// <param name="info">SerializationInfo in info</param>
 		/// <param name="context">StreamingContext in context</param>
-		protected DISCUSSION_MESSAGE(SerializationInfo info, StreamingContext context) : base(info, context)
+		protected DISCUSSION_MEMBER(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		#endregion
@@ -90,7 +89,7 @@ namespace DORVEZO.Entities
 		/// <returns>Объект</returns>
 		protected override BaseObject KernelGetObject(IObjectDescription od, Apartment apartment, object pkValue)
 		{
-			return new DISCUSSION_MESSAGE(od, apartment, pkValue);
+			return new DISCUSSION_MEMBER(od, apartment, pkValue);
 		}
 
 		/// <summary>
@@ -99,7 +98,7 @@ namespace DORVEZO.Entities
 		/// <returns>Объект</returns>
 		protected override BaseObject KernelGetObject()
 		{
-			return new DISCUSSION_MESSAGE(DataName);
+			return new DISCUSSION_MEMBER(DataName);
 		}
 		#endregion
 
@@ -107,26 +106,22 @@ namespace DORVEZO.Entities
 		/// <summary>
 		/// Идентификатор записи
 		/// </summary>
-		public GuidField DiscussionMessageID
+		public GuidField DiscussionMemberID
 		{
 			get
 			{
-				return (GuidField)Fields[aDiscussionMessageID];
+				return (GuidField)Fields[aDiscussionMemberID];
 			}
 		}
 
 		/// <summary>
-		/// Обсуждение
+		/// Участие в обсуждениях (записи DISCUSSION_MEMBER_LINK)
 		/// </summary>
-		public DISCUSSION Discussion
+		public ChildList DiscussionMemberLinks
 		{
 			get
 			{
-				return (DISCUSSION)Fields[pDiscussion].Value;
-			}
-			set
-			{
-				Fields[pDiscussion].Value = value;
+				return (ChildList)Fields[cDiscussionMemberLinks];
 			}
 		}
 		#endregion
