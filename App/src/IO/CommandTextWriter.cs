@@ -12,7 +12,7 @@ public partial class CommandTextWriter : TextWriter {
     static volatile UnicodeEncoding uniEncoding = null;
 
     private readonly string FormatProvider;
-    private readonly CommandHandler times;
+    private readonly CommandHandler commandHandler;
     private readonly bool doTag;
     public StringBuilder Buffer;
 

@@ -75,7 +75,7 @@ namespace DORVEZO.Common
 			// Throws on a duplicate key, unlike Add(TEntity), which skips duplicates.
 			Add( key, obj );
 
-			return (TEntity)obj;
+			return obj;
 		}
 
 		public void Add( TEntity bo )
@@ -279,7 +279,7 @@ namespace DORVEZO.Common
 			// Goes into the level storage by its key; a duplicate key on that level throws.
 			GetStorge( level, true ).Add( key, obj );
 
-			return (TEntity)obj;
+			return obj;
 		}
 
 		/// <summary>

@@ -10,15 +10,15 @@ namespace DORVEZO.Common
 {
     public class DbfExport
     {
-        string source;
-        string name;
+        string targetFolder;
+        string targetTable;
 
         DataTable schema;
 
         public DbfExport(string target)
         {
-            name = System.IO.Path.GetFileNameWithoutExtension(target);
-            source = System.IO.Path.GetDirectoryName(target);
+            targetTable = System.IO.Path.GetFileNameWithoutExtension(target);
+            targetFolder = System.IO.Path.GetDirectoryName(target);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace DORVEZO.Common
         /// </summary>
         public void Run(SqlCommand sourceCmd)
         {
-            using (OleDbConnection targetConnection = VfpProvider.CreateConnection(source))
+            using (OleDbConnection targetConnection = VfpProvider.CreateConnection(targetFolder))
             {
                 targetConnection.Open();
 
@@ -49,7 +49,7 @@ namespace DORVEZO.Common
                         using (OleDbCommand insert = new OleDbCommand())
                         {
                             StringBuilder st = new StringBuilder();
-                            st.Append("insert into ").Append(name).Append(" (");
+                            st.Append("insert into ").Append(targetTable).Append(" (");
 
                             StringBuilder values = new StringBuilder(") values(");
 
@@ -100,11 +100,11 @@ namespace DORVEZO.Common
         {
             // Reads the target table's column metadata once; CreateParameter matches against it
             // for every value.
-            schema = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, name, null });
+            schema = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, targetTable, null });
 
             // Calls a routine named Initalize in the target folder's database with the table name
             // before any inserts.
-            VfpProvider.Execute("Initalize('" + name + "')", conn);
+            VfpProvider.Execute("Initalize('" + targetTable + "')", conn);
         }
 
         private OleDbParameter CreateParameter(string column, object value)

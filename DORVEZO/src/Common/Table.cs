@@ -78,7 +78,7 @@ namespace DORVEZO.Common
                     long length = 0;
                     // Columns without a character length, such as numeric or date columns, keep
                     // size 0.
-                    if (!((DataRow)row).IsNull("CHARACTER_MAXIMUM_LENGTH"))
+                    if (!row.IsNull("CHARACTER_MAXIMUM_LENGTH"))
                     {
                         length = (long)row["CHARACTER_MAXIMUM_LENGTH"];
                     }

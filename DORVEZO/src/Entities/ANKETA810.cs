@@ -126,7 +126,7 @@ namespace DORVEZO.Entities
 		/// </summary>
 		protected override void CalculateAttribute(IObjectField of, StepString step)
 		{
-			if (((IAttribute)of.Description).Name == aLocalCreationDT)
+			if (of.Description.Name == aLocalCreationDT)
 			{
 				// The result depends on the time zone of the process reading it, not on where the
 				// form was made.

@@ -144,7 +144,7 @@ namespace DORVEZO.Entities
         /// </summary>
         protected override void CalculateAttribute(IObjectField of, StepString step)
         {
-            if (((IAttribute) of.Description).Name == aCardFileStatesNumbers)
+            if (of.Description.Name == aCardFileStatesNumbers)
             {
                 List<string> stateNumbers = new List<string>();
                 // States are joined in the order the child list yields them, so the result follows

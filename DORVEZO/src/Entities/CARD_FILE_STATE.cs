@@ -146,7 +146,7 @@ namespace DORVEZO.Entities
         /// </summary>
         protected override void CalculateAttribute(IObjectField of, StepString step)
         {
-            if (((IAttribute) of.Description).Name == aLocalCreationDT)
+            if (of.Description.Name == aLocalCreationDT)
             {
                 // Converts the stored UTC time to the server's local time zone, not the client's.
                 of.Value = TimeZone.CurrentTimeZone.ToLocalTime(CreationDT.Value);

@@ -213,7 +213,7 @@ namespace DORVEZO.Entities
     {
       // The name is matched on the attribute description, so it must equal the aLocalCreationDT
       // constant exactly.
-      if(((IAttribute)of.Description).Name == aLocalCreationDT)
+      if(of.Description.Name == aLocalCreationDT)
       {
         // Converts the stored UTC time to the server's local zone, for example 09:00 UTC gives
         // 12:00 at UTC+3.

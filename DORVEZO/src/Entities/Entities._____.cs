@@ -59,22 +59,22 @@ namespace DORVEZO.Entities
 		#region Fields
 		public GuidField ComplaintTopicID
 		{
-			get { return ((GuidField)(((BaseObject)this)).Fields[aComplaintTopicID]); }
+			get { return ((GuidField)this.Fields[aComplaintTopicID]); }
 		}
 
 		public StringField Code
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aCode]); }
+			get { return ((StringField)this.Fields[aCode]); }
 		}
 
 		public StringField Name
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aName]); }
+			get { return ((StringField)this.Fields[aName]); }
 		}
 
 		public ChoiceField Category
 		{
-			get { return ((ChoiceField)(((BaseObject)this)).Fields[chCategory]); }
+			get { return ((ChoiceField)this.Fields[chCategory]); }
 		}
 		#endregion Fields
 
@@ -177,27 +177,27 @@ namespace DORVEZO.Entities
 		#region Fields
 		public GuidField ContactsID
 		{
-			get { return ((GuidField)(((BaseObject)this)).Fields[aContactsID]); }
+			get { return ((GuidField)this.Fields[aContactsID]); }
 		}
 
 		public StringField Descr
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aDescr]); }
+			get { return ((StringField)this.Fields[aDescr]); }
 		}
 
 		public StringField ContactValue
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aContactValue]); }
+			get { return ((StringField)this.Fields[aContactValue]); }
 		}
 
 		public IntField OrderNum
 		{
-			get { return ((IntField)(((BaseObject)this)).Fields[aOrderNum]); }
+			get { return ((IntField)this.Fields[aOrderNum]); }
 		}
 
 		public ChoiceField ContactType
 		{
-			get { return ((ChoiceField)(((BaseObject)this)).Fields[chContactType]); }
+			get { return ((ChoiceField)this.Fields[chContactType]); }
 		}
 		#endregion Fields
 
@@ -318,27 +318,27 @@ namespace DORVEZO.Entities
 		#region Fields
 		public GuidField CurrentHttpRequestStatID
 		{
-			get { return ((GuidField)(((BaseObject)this)).Fields[aCurrentHttpRequestStatID]); }
+			get { return ((GuidField)this.Fields[aCurrentHttpRequestStatID]); }
 		}
 
 		public IntField RequestType
 		{
-			get { return ((IntField)(((BaseObject)this)).Fields[aRequestType]); }
+			get { return ((IntField)this.Fields[aRequestType]); }
 		}
 
 		public IntField H1
 		{
-			get { return ((IntField)(((BaseObject)this)).Fields[aH1]); }
+			get { return ((IntField)this.Fields[aH1]); }
 		}
 
 		public IntField H12
 		{
-			get { return ((IntField)(((BaseObject)this)).Fields[aH12]); }
+			get { return ((IntField)this.Fields[aH12]); }
 		}
 
 		public IntField Total
 		{
-			get { return ((IntField)(((BaseObject)this)).Fields[aTotal]); }
+			get { return ((IntField)this.Fields[aTotal]); }
 		}
 		#endregion Fields
 
@@ -346,7 +346,7 @@ namespace DORVEZO.Entities
 
 		public SITE Site
 		{
-			get { return ((SITE)(((BaseObject)this)).Fields[pSite].Value); }
+			get { return ((SITE)this.Fields[pSite].Value); }
 			set { ((BaseObject)this).Fields[pSite].Value = value; }
 		}
 
@@ -420,12 +420,12 @@ namespace DORVEZO.Entities
 		#region Fields
 		public GuidField EstimateID
 		{
-			get { return ((GuidField)(((BaseObject)this)).Fields[aEstimateID]); }
+			get { return ((GuidField)this.Fields[aEstimateID]); }
 		}
 
 		public StringField CountVotes
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aCountVotes]); }
+			get { return ((StringField)this.Fields[aCountVotes]); }
 		}
 		#endregion Fields
 
@@ -502,27 +502,27 @@ namespace DORVEZO.Entities
 		#region Fields
 		public DecimalField EquipmentAndSupplies
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aEquipmentAndSupplies]); }
+			get { return ((DecimalField)this.Fields[aEquipmentAndSupplies]); }
 		}
 
 		public DecimalField Buildings
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aBuildings]); }
+			get { return ((DecimalField)this.Fields[aBuildings]); }
 		}
 
 		public DecimalField PersonnelAttitude
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aPersonnelAttitude]); }
+			get { return ((DecimalField)this.Fields[aPersonnelAttitude]); }
 		}
 
 		public DecimalField Comfort
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aComfort]); }
+			get { return ((DecimalField)this.Fields[aComfort]); }
 		}
 
 		public DecimalField MeelQuality
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aMeelQuality]); }
+			get { return ((DecimalField)this.Fields[aMeelQuality]); }
 		}
 		#endregion Fields
 
@@ -530,7 +530,7 @@ namespace DORVEZO.Entities
 
 		public REMOTE_BRANCH ParentObject
 		{
-			get { return ((REMOTE_BRANCH)(((BaseObject)this)).Fields[pParentObject].Value); }
+			get { return ((REMOTE_BRANCH)this.Fields[pParentObject].Value); }
 			set { ((BaseObject)this).Fields[pParentObject].Value = value; }
 		}
 
@@ -613,27 +613,27 @@ namespace DORVEZO.Entities
 		#region Fields
 		public DecimalField EquipmentAndSupplies
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aEquipmentAndSupplies]); }
+			get { return ((DecimalField)this.Fields[aEquipmentAndSupplies]); }
 		}
 
 		public DecimalField Buildings
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aBuildings]); }
+			get { return ((DecimalField)this.Fields[aBuildings]); }
 		}
 
 		public DecimalField PersonnelAttitude
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aPersonnelAttitude]); }
+			get { return ((DecimalField)this.Fields[aPersonnelAttitude]); }
 		}
 
 		public DecimalField Comfort
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aComfort]); }
+			get { return ((DecimalField)this.Fields[aComfort]); }
 		}
 
 		public DecimalField MeelQuality
 		{
-			get { return ((DecimalField)(((BaseObject)this)).Fields[aMeelQuality]); }
+			get { return ((DecimalField)this.Fields[aMeelQuality]); }
 		}
 		#endregion Fields
 
@@ -641,7 +641,7 @@ namespace DORVEZO.Entities
 
 		public REMOTE_LPU ParentObject
 		{
-			get { return ((REMOTE_LPU)(((BaseObject)this)).Fields[pParentObject].Value); }
+			get { return ((REMOTE_LPU)this.Fields[pParentObject].Value); }
 			set { ((BaseObject)this).Fields[pParentObject].Value = value; }
 		}
 

@@ -125,67 +125,67 @@ namespace DORVEZO.Entities
 		#region Fields
 		public GuidField ComplaintID
 		{
-			get { return ((GuidField)(((BaseObject)this)).Fields[aComplaintID]); }
+			get { return ((GuidField)this.Fields[aComplaintID]); }
 		}
 
 		public StringField Fio
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aFio]); }
+			get { return ((StringField)this.Fields[aFio]); }
 		}
 
 		public StringField TelNumber
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aTelNumber]); }
+			get { return ((StringField)this.Fields[aTelNumber]); }
 		}
 
 		public StringField Email
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aEmail]); }
+			get { return ((StringField)this.Fields[aEmail]); }
 		}
 
 		public StringField PostAddress
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aPostAddress]); }
+			get { return ((StringField)this.Fields[aPostAddress]); }
 		}
 
 		public StringField ComplaintText
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aComplaintText]); }
+			get { return ((StringField)this.Fields[aComplaintText]); }
 		}
 
 		public DateTimeField ComplaintDT
 		{
-			get { return ((DateTimeField)(((BaseObject)this)).Fields[aComplaintDT]); }
+			get { return ((DateTimeField)this.Fields[aComplaintDT]); }
 		}
 
 		public DateTimeField ProcessUpToDT
 		{
-			get { return ((DateTimeField)(((BaseObject)this)).Fields[aProcessUpToDT]); }
+			get { return ((DateTimeField)this.Fields[aProcessUpToDT]); }
 		}
 
 		public StringField Result
 		{
-			get { return ((StringField)(((BaseObject)this)).Fields[aResult]); }
+			get { return ((StringField)this.Fields[aResult]); }
 		}
 
 		public DateTimeField ClosedDT
 		{
-			get { return ((DateTimeField)(((BaseObject)this)).Fields[aClosedDT]); }
+			get { return ((DateTimeField)this.Fields[aClosedDT]); }
 		}
 
 		public ChoiceField ComplaintTheme
 		{
-			get { return ((ChoiceField)(((BaseObject)this)).Fields[chComplaintTheme]); }
+			get { return ((ChoiceField)this.Fields[chComplaintTheme]); }
 		}
 
 		public ChoiceField Status
 		{
-			get { return ((ChoiceField)(((BaseObject)this)).Fields[chStatus]); }
+			get { return ((ChoiceField)this.Fields[chStatus]); }
 		}
 
 		public ChoiceField WhoCreated
 		{
-			get { return ((ChoiceField)(((BaseObject)this)).Fields[chWhoCreated]); }
+			get { return ((ChoiceField)this.Fields[chWhoCreated]); }
 		}
 		#endregion Fields
 
@@ -193,37 +193,37 @@ namespace DORVEZO.Entities
 
 		public LOGIN_INFO LoginInfo
 		{
-			get { return ((LOGIN_INFO)(((BaseObject)this)).Fields[pLoginInfo].Value); }
+			get { return ((LOGIN_INFO)this.Fields[pLoginInfo].Value); }
 			set { ((BaseObject)this).Fields[pLoginInfo].Value = value; }
 		}
 
 		public REMOTE_LPU RemoteLpu
 		{
-			get { return ((REMOTE_LPU)(((BaseObject)this)).Fields[pRemoteLpu].Value); }
+			get { return ((REMOTE_LPU)this.Fields[pRemoteLpu].Value); }
 			set { ((BaseObject)this).Fields[pRemoteLpu].Value = value; }
 		}
 
 		public REMOTE_BRANCH RemoteBranch
 		{
-			get { return ((REMOTE_BRANCH)(((BaseObject)this)).Fields[pRemoteBranch].Value); }
+			get { return ((REMOTE_BRANCH)this.Fields[pRemoteBranch].Value); }
 			set { ((BaseObject)this).Fields[pRemoteBranch].Value = value; }
 		}
 
 		public USERS CreateUsers
 		{
-			get { return ((USERS)(((BaseObject)this)).Fields[pCreateUsers].Value); }
+			get { return ((USERS)this.Fields[pCreateUsers].Value); }
 			set { ((BaseObject)this).Fields[pCreateUsers].Value = value; }
 		}
 
 		public USERS CloseUsers
 		{
-			get { return ((USERS)(((BaseObject)this)).Fields[pCloseUsers].Value); }
+			get { return ((USERS)this.Fields[pCloseUsers].Value); }
 			set { ((BaseObject)this).Fields[pCloseUsers].Value = value; }
 		}
 
 		public COMPLAINT_TOPIC ComplaintTopic
 		{
-			get { return ((COMPLAINT_TOPIC)(((BaseObject)this)).Fields[pComplaintTopic].Value); }
+			get { return ((COMPLAINT_TOPIC)this.Fields[pComplaintTopic].Value); }
 			set { ((BaseObject)this).Fields[pComplaintTopic].Value = value; }
 		}
 
@@ -233,7 +233,7 @@ namespace DORVEZO.Entities
 
 		public ChildList ComplaintFiles
 		{
-			get { return (ChildList)(((BaseObject)this)).Fields[cComplaintFiles]; }
+			get { return (ChildList)this.Fields[cComplaintFiles]; }
 		}
 
 		#endregion Collections

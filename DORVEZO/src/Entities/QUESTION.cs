@@ -90,7 +90,7 @@ namespace DORVEZO.Entities
     }
     protected override void CalculateAttribute(IObjectField of, StepString step)
     {
-      switch(((IAttribute)of.Description).Name)
+      switch(of.Description.Name)
       {
         case aLocalCreationDT:
           // The stored time is UTC, and this converts it using the server's time zone, not the

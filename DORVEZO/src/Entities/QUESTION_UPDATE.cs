@@ -63,7 +63,7 @@ namespace DORVEZO.Entities
     }
     protected override void CalculateAttribute(IObjectField of, StepString step)
     {
-      switch(((IAttribute)of.Description).Name)
+      switch(of.Description.Name)
       {
         case aLocalCreationDT:
           // Local time is derived from the server's time zone, so two servers in different zones

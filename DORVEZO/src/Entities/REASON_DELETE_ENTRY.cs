@@ -90,7 +90,7 @@ namespace DORVEZO.Entities
     }
     protected override void CalculateAttribute(IObjectField of, StepString step)
     {
-      switch(((IAttribute)of.Description).Name)
+      switch(of.Description.Name)
       {
         case aLocalCreationDT:
           // The server's local zone is applied to the UTC CreationDT; EntryDT is not converted

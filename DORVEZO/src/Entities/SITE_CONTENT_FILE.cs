@@ -217,7 +217,7 @@ namespace DORVEZO.Entities
 		{
 			// Every new content file starts with content type code 0, set before base.Initialize
 			// runs.
-			ContentType.Value = (int)_ContentType._0;
+			ContentType.Value = _ContentType._0;
 			base.Initialize();
 		}
 		#endregion Методы
