@@ -60,8 +60,7 @@ namespace DORVEZO.Common
 
         public virtual PathsCollection GetRequiredAttributes(RequiredAttributeContext context)
         {
-             PathsCollection s = new PathsCollection();
-            return s;
+            return new PathsCollection();
         }
 
         /// <summary>

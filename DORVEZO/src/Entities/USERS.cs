@@ -219,15 +219,12 @@ namespace DORVEZO.Entities
         {
             System.Array lpus, srvs, rgns;
             bool result = TryGetAccessOperandArray(out lpus, out srvs, out rgns);
-            ConstOperand rl, rs, sr;
-            rl = rs = sr = null;
             siteRegions = null;
-            remoteLpus = remoteServers = rl;
+            remoteLpus = remoteServers = null;
             if (!result)
             {
-                rl = rs = sr = null;
                 siteRegions = null;
-                remoteLpus = remoteServers = rl;
+                remoteLpus = remoteServers = null;
                 return false;
             }
             if (lpus != null)
@@ -270,9 +267,8 @@ namespace DORVEZO.Entities
                     rgns.Add(acl.SiteRegion.SiteRegionID.Value);
                 }
             }
-            Array array = null;
             siteRegions = null;
-            remoteLpus = remoteServers = array;
+            remoteLpus = remoteServers = null;
             // An array is set only when its list is not empty, so callers can tell "no restriction
             // of this kind" (null) from an empty match.
             if (lpus.Count > 0 || srvs.Count > 0 || rgns.Count > 0)
