@@ -25,7 +25,7 @@ namespace DORVEZO.Server
     public override List<ProcessKey> GetNotifyKeys()
     {
       List<ProcessKey> processKeys = base.GetProcessKeys();
-      processKeys.Add(new ProcessKey("Save", (string) null));
+      processKeys.Add(new ProcessKey("Save", null));
       return processKeys;
     }
 
@@ -70,21 +70,21 @@ namespace DORVEZO.Server
               // Folder and name are fetched before the hash is taken because the AfterCommit stage
               // builds the storage path from them.
               baseObject.FetchAttributes = new PathsCollection();
-              baseObject.FetchAttributes.Add((Step) FILE.sichFileNameForm);
-              baseObject.FetchAttributes.Add((Step) FILE.siaFolder);
-              baseObject.FetchAttributes.Add((Step) FILE.siaName);
+              baseObject.FetchAttributes.Add(FILE.sichFileNameForm);
+              baseObject.FetchAttributes.Add(FILE.siaFolder);
+              baseObject.FetchAttributes.Add(FILE.siaName);
               baseObject.Fetch(false);
               file.CreateDateTime.Value = DateTime.Now;
               file.FileHash.Value = FileContentHolder.GetMd5Hash((byte[]) file.Content.Value);
               // Marks this record for the AfterCommit stage, which writes the content to disk only
               // when this key is present.
-              process.GetHeadProcess().SetDataValue(baseObject.PrimaryKeyAsString, (object) baseObject.PrimaryKey);
+              process.GetHeadProcess().SetDataValue(baseObject.PrimaryKeyAsString, baseObject.PrimaryKey);
             }
           }
           else if (baseObject is COMPLAINT)
           {
             COMPLAINT objCmp = (COMPLAINT) baseObject;
-            objCmp.FetchAttributes = new PathsCollection((Step) COMPLAINT.sichStatus);
+            objCmp.FetchAttributes = new PathsCollection(COMPLAINT.sichStatus);
             objCmp.FetchAttributes.Add(new Path((Step) COMPLAINT.sichWhoCreated));
             objCmp.FetchAttributes.Add(new Path((Step) COMPLAINT.sipCloseUsers));
             objCmp.Fetch(false);
@@ -108,7 +108,7 @@ namespace DORVEZO.Server
                 {
                   if (objCmp.CloseUsers != null)
                   {
-                    objCmp.CloseUsers = (USERS) null;
+                    objCmp.CloseUsers = null;
                     objCmp.ClosedDT.IsNull = true;
                   }
                 }
@@ -134,12 +134,12 @@ namespace DORVEZO.Server
               bool needFetch = false;
               if (!remoteServers.EndpointName.WasReaded)
               {
-                remoteServers.FetchAttributes.Add((Step) REMOTE_SERVERS.siaEndpointName);
+                remoteServers.FetchAttributes.Add(REMOTE_SERVERS.siaEndpointName);
                 needFetch = true;
               }
               if (!remoteServers.IP.WasReaded)
               {
-                remoteServers.FetchAttributes.Add((Step) REMOTE_SERVERS.siaIP);
+                remoteServers.FetchAttributes.Add(REMOTE_SERVERS.siaIP);
                 needFetch = true;
               }
               if (needFetch)
@@ -229,27 +229,27 @@ namespace DORVEZO.Server
       bool isEmailActivated = false;
       mes.FetchAttributes.Add(new Path(new ILexem[2]
       {
-        (ILexem) USER_MESSAGE.sipUserDialog,
-        (ILexem) USER_DIALOG.sipToLogin
+        USER_MESSAGE.sipUserDialog,
+        USER_DIALOG.sipToLogin
       }));
       mes.FetchAttributes.Add(new Path((Step) USER_MESSAGE.sipAuthor));
       mes.FetchAttributes.Add(new Path(new ILexem[2]
       {
-        (ILexem) USER_MESSAGE.sipSite,
-        (ILexem) SITE.siaDomainName
+        USER_MESSAGE.sipSite,
+        SITE.siaDomainName
       }));
       // The site region is needed only when a scheme is set, because the domain then comes from
       // the region's site instead of the message's own site.
       if (!string.IsNullOrEmpty(mes.Scheme))
         mes.FetchAttributes.Add(new Path(new ILexem[2]
         {
-          (ILexem) USER_MESSAGE.sipUserDialog,
-          (ILexem) USER_DIALOG.sipSiteRegion
+          USER_MESSAGE.sipUserDialog,
+          USER_DIALOG.sipSiteRegion
         }));
       mes.Fetch(false);
       // True when the dialog is addressed to the support user. In that case support is the sender
       // and the dialog's FromLogin is the recipient.
-      bool equalsTo = mes.UserDialog.ToLogin.EqualsTo((BaseObject) LocalConfiguration.StpUser);
+      bool equalsTo = mes.UserDialog.ToLogin.EqualsTo(LocalConfiguration.StpUser);
       bool isForUnregisteredUser = mes.UserDialog is USER_DIALOG_WITHOUT_LOGIN;
       if (equalsTo)
         senderName = "Служба технической поддержки";
@@ -257,8 +257,8 @@ namespace DORVEZO.Server
       if (isForUnregisteredUser)
       {
         userDialog = (USER_DIALOG_WITHOUT_LOGIN) mes.UserDialog;
-        userDialog.FetchAttributes.Add((Step) USER_DIALOG_WITHOUT_LOGIN.siaSenderEmail);
-        userDialog.FetchAttributes.Add((Step) USER_DIALOG_WITHOUT_LOGIN.siaSenderName);
+        userDialog.FetchAttributes.Add(USER_DIALOG_WITHOUT_LOGIN.siaSenderEmail);
+        userDialog.FetchAttributes.Add(USER_DIALOG_WITHOUT_LOGIN.siaSenderName);
         userDialog.Fetch(false);
         email = (userDialog as USER_DIALOG_WITHOUT_LOGIN).SenderEmail.Value;
         recipientName = (userDialog as USER_DIALOG_WITHOUT_LOGIN).SenderName.Value;
@@ -268,45 +268,45 @@ namespace DORVEZO.Server
         userDialog = mes.UserDialog;
         userDialog.FetchAttributes.Add(new Path(new ILexem[2]
         {
-          (ILexem) USER_DIALOG.sipFromLogin,
-          (ILexem) LOGIN_INFO.siaEmail
+          USER_DIALOG.sipFromLogin,
+          LOGIN_INFO.siaEmail
         }));
         userDialog.FetchAttributes.Add(new Path(new ILexem[2]
         {
-          (ILexem) USER_DIALOG.sipFromLogin,
-          (ILexem) LOGIN_INFO.siaIsEmailActivated
+          USER_DIALOG.sipFromLogin,
+          LOGIN_INFO.siaIsEmailActivated
         }));
         userDialog.FetchAttributes.Add(new Path(new ILexem[2]
         {
-          (ILexem) USER_DIALOG.sipFromLogin,
-          (ILexem) LOGIN_INFO.siaFirstName
+          USER_DIALOG.sipFromLogin,
+          LOGIN_INFO.siaFirstName
         }));
         userDialog.FetchAttributes.Add(new Path(new ILexem[2]
         {
-          (ILexem) USER_DIALOG.sipFromLogin,
-          (ILexem) LOGIN_INFO.siaLastName
+          USER_DIALOG.sipFromLogin,
+          LOGIN_INFO.siaLastName
         }));
         if (!equalsTo)
         {
           userDialog.FetchAttributes.Add(new Path(new ILexem[2]
           {
-            (ILexem) USER_DIALOG.sipToLogin,
-            (ILexem) LOGIN_INFO.siaEmail
+            USER_DIALOG.sipToLogin,
+            LOGIN_INFO.siaEmail
           }));
           userDialog.FetchAttributes.Add(new Path(new ILexem[2]
           {
-            (ILexem) USER_DIALOG.sipToLogin,
-            (ILexem) LOGIN_INFO.siaIsEmailActivated
+            USER_DIALOG.sipToLogin,
+            LOGIN_INFO.siaIsEmailActivated
           }));
           userDialog.FetchAttributes.Add(new Path(new ILexem[2]
           {
-            (ILexem) USER_DIALOG.sipToLogin,
-            (ILexem) LOGIN_INFO.siaFirstName
+            USER_DIALOG.sipToLogin,
+            LOGIN_INFO.siaFirstName
           }));
           userDialog.FetchAttributes.Add(new Path(new ILexem[2]
           {
-            (ILexem) USER_DIALOG.sipToLogin,
-            (ILexem) LOGIN_INFO.siaLastName
+            USER_DIALOG.sipToLogin,
+            LOGIN_INFO.siaLastName
           }));
         }
         userDialog.Fetch(false);
@@ -314,31 +314,31 @@ namespace DORVEZO.Server
         {
           email = userDialog.FromLogin.Email.Value;
           isEmailActivated = userDialog.FromLogin.IsEmailActivated.Value;
-          recipientName = string.Format("{0} {1}", (object) userDialog.FromLogin.LastName.Value, (object) userDialog.FromLogin.FirstName.Value);
+          recipientName = string.Format("{0} {1}", userDialog.FromLogin.LastName.Value, userDialog.FromLogin.FirstName.Value);
         }
-        else if (mes.Author.EqualsTo((BaseObject) userDialog.FromLogin))
+        else if (mes.Author.EqualsTo(userDialog.FromLogin))
         {
           email = userDialog.ToLogin.Email.Value;
           isEmailActivated = userDialog.ToLogin.IsEmailActivated.Value;
-          senderName = string.Format("{0} {1}", (object) userDialog.FromLogin.LastName.Value, (object) userDialog.FromLogin.FirstName.Value);
-          recipientName = string.Format("{0} {1}", (object) userDialog.ToLogin.LastName.Value, (object) userDialog.ToLogin.FirstName.Value);
+          senderName = string.Format("{0} {1}", userDialog.FromLogin.LastName.Value, userDialog.FromLogin.FirstName.Value);
+          recipientName = string.Format("{0} {1}", userDialog.ToLogin.LastName.Value, userDialog.ToLogin.FirstName.Value);
         }
         else
         {
           email = userDialog.FromLogin.Email.Value;
           isEmailActivated = userDialog.FromLogin.IsEmailActivated.Value;
-          senderName = string.Format("{0} {1}", (object) userDialog.ToLogin.LastName.Value, (object) userDialog.ToLogin.FirstName.Value);
-          recipientName = string.Format("{0} {1}", (object) userDialog.FromLogin.LastName.Value, (object) userDialog.FromLogin.FirstName.Value);
+          senderName = string.Format("{0} {1}", userDialog.ToLogin.LastName.Value, userDialog.ToLogin.FirstName.Value);
+          recipientName = string.Format("{0} {1}", userDialog.FromLogin.LastName.Value, userDialog.FromLogin.FirstName.Value);
         }
       }
       Uri siteUri;
       if (string.IsNullOrEmpty(mes.Scheme))
       {
-        siteUri = new Uri(string.Format("https://{0}", (object) mes.Site.DomainName.Value));
+        siteUri = new Uri(string.Format("https://{0}", mes.Site.DomainName.Value));
       }
       else
       {
-        siteUri = new Uri(string.Format("https://{0}", (object) SiteHolder.CurrentHolder.GetSiteByRegion(mes.UserDialog.SiteRegion).DomainName.Value));
+        siteUri = new Uri(string.Format("https://{0}", SiteHolder.CurrentHolder.GetSiteByRegion(mes.UserDialog.SiteRegion).DomainName.Value));
       }
       string md5Hash = Helper.Encrypt(18, DateTime.UtcNow, mes.UserDialog.UserDialogID.Value, email);
       if (equalsTo)
@@ -395,7 +395,7 @@ namespace DORVEZO.Server
       {
         name = name.Trim(SaveNotifyHandler.separators);
         if (name.Length == 0)
-          return (string) null;
+          return null;
         if (name.Length == 1)
         {
           name = name.ToUpperInvariant();
