@@ -35,11 +35,11 @@ namespace DORVEZO.Server
     {
       SecurityManager.BypassSecurity = true;
       timeout = TimeSpan.FromMinutes(1);
-      bool sendToAllClients = true;
+      bool debug = true;
       var kv = KeyValueHolder.CurrentHolder.GetValue("DoctorVisitNotifyDebug", true);
       if (kv != null && kv.Value.Value == "0")
       {
-        sendToAllClients = false;
+        debug = false;
       }
       try
       {
@@ -143,7 +143,7 @@ namespace DORVEZO.Server
             pq.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.siaIsEmailActivated }));
             pq.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sicDoctorVisitReviews, DOCTOR_VISIT_REVIEW.siaVisitID }));
             // The ACL collection is loaded only when the per-client filter below will read it.
-            if (sendToAllClients)
+            if (debug)
               pq.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.sicAcls , Step.All}));
             foreach (CARD_FILE_REMOTE_SERVER crs in pq.Run())
             {
@@ -175,7 +175,7 @@ namespace DORVEZO.Server
                   // whose every ACL has privilege 100 with no RemoteLpu, SiteRegion or Personnel
                   // are invited. A login with no ACLs is skipped. Setting the key to "0" turns
                   // this filter off.
-                  if(sendToAllClients)
+                  if(debug)
                   {
                     if (crs.CardFile.LoginInfo.Acls.Count == 0)
                     {
@@ -316,7 +316,7 @@ namespace DORVEZO.Server
             q.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.siaEmail }));
             q.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.siaIsEmailActivated }));
             q.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sicDoctorVisitReviews, DOCTOR_VISIT_REVIEW.siaVisitID }));
-            if(sendToAllClients)
+            if(debug)
               q.ReturnAttributes.Add(new Path(new ILexem[] { CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.sicAcls, Step.All }));
             foreach (CARD_FILE_REMOTE_SERVER cs in q.Run())
             {
@@ -336,7 +336,7 @@ namespace DORVEZO.Server
                   {
                     visitrs_id = visit.GetGuid("visitrs_id");
                   }
-                  if(sendToAllClients)
+                  if(debug)
                   {
                     if (cs.CardFile.LoginInfo.Acls.Count == 0)
                     {
