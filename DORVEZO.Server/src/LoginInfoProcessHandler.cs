@@ -46,9 +46,9 @@ namespace DORVEZO.Server
                 // The number of sessions ended is returned to the caller as sessionsCount.
                 int removeCount = PortalUsersHolder.CurrentHolder.KickUser(loginInfo.LoginInfoID.Value);
                 processOutput[@"sessionsCount"] = removeCount;
-                // A fixed value of 5 seconds is returned to the caller together with the session
-                // count.
-                processOutput[@"cleanInactiveUsersPeriodSeconds"] = 5;
+                // The holder's cleaning period of 5 seconds is returned to the caller together
+                // with the session count.
+                processOutput[@"cleanInactiveUsersPeriodSeconds"] = PortalUsersHolder.cleanInactiveUsersPeriodSeconds;
             }
         }
     }
