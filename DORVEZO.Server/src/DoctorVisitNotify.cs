@@ -131,7 +131,7 @@ namespace DORVEZO.Server
             ConstOperand[] pvals = g.Select(p => new ConstOperand(p)).ToArray();
             LexemList pc = new LexemList(pvals);
             Criteria pcs = new Criteria();
-            pcs.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipRemoteServers), new BaseObjectOperand((BaseObject)this.RemoteServers)));
+            pcs.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipRemoteServers), new BaseObjectOperand(this.RemoteServers)));
             pcs.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaPatientId), pc, Criterion.COMPARE_OPERATOR_IN));
             pcs.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.sichStatus), new ConstOperand(1)));
             Query pq = new Query("DORVEZO.CARD_FILE_REMOTE_SERVER", pcs);
@@ -305,7 +305,7 @@ namespace DORVEZO.Server
             ConstOperand[] vals = group.Select(p=> new ConstOperand(p)).ToArray();
             LexemList coll = new LexemList(vals);
             Criteria criteria = new Criteria();
-            criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipRemoteServers), new BaseObjectOperand((BaseObject)this.RemoteServers)));
+            criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipRemoteServers), new BaseObjectOperand(this.RemoteServers)));
             criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.siaPatientId), coll, Criterion.COMPARE_OPERATOR_IN));
             criteria.Add(new Criterion(new Path(CARD_FILE_REMOTE_SERVER.sipCardFile, CARD_FILE.sipLoginInfo, LOGIN_INFO.sichStatus), new ConstOperand(1)));
             Query q = new Query("DORVEZO.CARD_FILE_REMOTE_SERVER", criteria);

@@ -55,7 +55,7 @@ namespace DORVEZO.Server
             base.OnStart(data);
 
             // Only active servers get a notifier; each one is started right after it is stored.
-            foreach (REMOTE_SERVERS rs in ((RemoteServerHolder)RemoteServerHolder.CurrentHolder).GetValues())
+            foreach (REMOTE_SERVERS rs in RemoteServerHolder.CurrentHolder.GetValues())
                 if (rs.IsActive.Value)
                 {
                     DoctorVisitNotify2 dvn = new DoctorVisitNotify2(rs);

@@ -103,7 +103,7 @@ namespace DORVEZO.Server
 
                   foreach (INFORMING_CITIZENS_ARCHIVE archive in kvpServer.Value)
                   {
-                    hashtableInformingCitizensArchive.Add((Guid)archive.InformingCitizensArchiveId.Value, archive);
+                    hashtableInformingCitizensArchive.Add(archive.InformingCitizensArchiveId.Value, archive);
                   }
 
                   Process pr = new Process("RequestPELVETECInformingCitizens", kvpServer);
@@ -532,7 +532,7 @@ namespace DORVEZO.Server
             icsList = new List<INFORMING_CITIZENS_ARCHIVE>();
             dict = new Dictionary<Guid, List<INFORMING_CITIZENS_ARCHIVE>>();
             icsList.Add(ica);
-            dict.Add((Guid)ica.InformingCitizensSettings.RemoteLpu.RemoteServers.RemoteServersID.Value, icsList);
+            dict.Add(ica.InformingCitizensSettings.RemoteLpu.RemoteServers.RemoteServersID.Value, icsList);
             sortList.Add(settings.TimeRequestToServer.Value.TimeOfDay, dict);
             ics.Add(ica.InformingCitizensSettings.InformingCitizenSettingId.Value);
           }
@@ -543,7 +543,7 @@ namespace DORVEZO.Server
               ica.InformingCitizensSettings = settings;
               icsList = new List<INFORMING_CITIZENS_ARCHIVE>();
               icsList.Add(ica);
-              dict.Add((Guid)ica.InformingCitizensSettings.RemoteLpu.RemoteServers.RemoteServersID.Value, icsList);
+              dict.Add(ica.InformingCitizensSettings.RemoteLpu.RemoteServers.RemoteServersID.Value, icsList);
               ics.Add(ica.InformingCitizensSettings.InformingCitizenSettingId.Value);
             }
             else
@@ -581,7 +581,7 @@ namespace DORVEZO.Server
               lst = new List<INFORMING_CITIZENS_ARCHIVE>();
               dict = new Dictionary<Guid, List<INFORMING_CITIZENS_ARCHIVE>>();
               lst.Add(currentInformingCitizensArchive);
-              dict.Add((Guid)remLpu.RemoteServers.RemoteServersID.Value, lst);
+              dict.Add(remLpu.RemoteServers.RemoteServersID.Value, lst);
               sortList.Add(ics.TimeRequestToServer.Value.TimeOfDay, dict);
               this.ics.Add(ics.InformingCitizenSettingId.Value);
               // Saved right away, so a restart later today finds it through the pending-archive
@@ -599,7 +599,7 @@ namespace DORVEZO.Server
                 currentInformingCitizensArchive.Save();
                 lst = new List<INFORMING_CITIZENS_ARCHIVE>();
                 lst.Add(currentInformingCitizensArchive);
-                dict.Add((Guid)remLpu.RemoteServers.RemoteServersID.Value, lst);
+                dict.Add(remLpu.RemoteServers.RemoteServersID.Value, lst);
               }
               else
               {

@@ -62,9 +62,9 @@ namespace DORVEZO.Server
                     mai.RegistrationEnd.Value = LocalConfiguration.GetDateTime(DateTimeKind.Local).AddSeconds(-1);
 
                     if (updateProcess == null)
-                        updateProcess = KernelUpdateProcess.Create((BaseObject)mai);
+                        updateProcess = KernelUpdateProcess.Create(mai);
                     else
-                        updateProcess.Add(KernelUpdateProcess.Create((BaseObject)mai));
+                        updateProcess.Add(KernelUpdateProcess.Create(mai));
                 }
 
                 updateProcess.Run();

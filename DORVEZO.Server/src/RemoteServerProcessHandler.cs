@@ -2511,7 +2511,7 @@ namespace DORVEZO.Server
             {
                 foreach (KeyValuePair<string, DataObject> kvpBranch in remoteBranchs) //кол-во филиалов
                 {
-                    REMOTE_BRANCH rb = (REMOTE_BRANCH)lpu.RemoteBranchs.OfType<REMOTE_BRANCH>().FirstOrDefault(x => x.Code.Value == kvpBranch.Value.GetString("Code"));
+                    REMOTE_BRANCH rb = lpu.RemoteBranchs.OfType<REMOTE_BRANCH>().FirstOrDefault(x => x.Code.Value == kvpBranch.Value.GetString("Code"));
                     if (rb == null)
                     {
                         newRemoteBranchsCount++;

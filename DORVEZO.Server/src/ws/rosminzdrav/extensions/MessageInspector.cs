@@ -355,7 +355,7 @@ namespace ws.rosminzdrav.extensions
                     if (ch is XmlElement xmlElement && xmlElement.LocalName != "emdrTransportHeader")
                     {
                         xmlElement.RemoveAttribute("mustUnderstand", manager.LookupNamespace("soapenv"));
-                        XmlAttribute attribute = ((XmlElement) ch).Attributes.Prepend(doc.CreateAttribute("Id", manager.LookupNamespace("wsu")));
+                        XmlAttribute attribute = xmlElement.Attributes.Prepend(doc.CreateAttribute("Id", manager.LookupNamespace("wsu")));
                         attribute.Value = "_" + curId++;
                     }
                 }
