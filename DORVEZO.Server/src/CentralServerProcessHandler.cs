@@ -481,16 +481,15 @@ namespace DORVEZO.Server
 
             // Newer builds are ordered by version: the first is the build the client moves to, and the second, if
             // present, is only reported as a newer available version.
-            query.AddLexemToOrderBy(BUILD_FILE.siaBuildVersion);
             QueryResult result = query.Run();
-            var builds = new List<BUILD_FILE>();
+            var builds = new List<(Version Version, BUILD_FILE Build)>();
             foreach (BUILD_FILE item in result)
             {
                 Version itemVersion = ParseBuildVersion(item.BuildVersion.Value);
                 if (itemVersion != null && itemVersion > requestBuildVersion)
-                    builds.Add(item);
+                    builds.Add((itemVersion, item));
             }
-            builds.Sort((a, b) => ParseBuildVersion(a.BuildVersion.Value).CompareTo(ParseBuildVersion(b.BuildVersion.Value)));
+            builds.Sort((a, b) => a.Version.CompareTo(b.Version));
 
             if (builds.Count == 0)
             { 
@@ -498,9 +497,9 @@ namespace DORVEZO.Server
                 return outputObject;
             }
             //есть новая версия выше текущей, но она не для обновления
-            if (builds.Count >= 2) outputObject.SetString("available_version", builds[1].BuildVersion.Value);
+            if (builds.Count >= 2) outputObject.SetString("available_version", builds[1].Build.BuildVersion.Value);
             outputObject.SetInt("action", (int)UpdateFileData.UpdateAction.Update);
-            BUILD_FILE buildVersion = builds[0];
+            BUILD_FILE buildVersion = builds[0].Build;
             outputObject.SetString("BuildVersion", buildVersion.BuildVersion.Value);
             outputObject.SetString("BuildDescription", buildVersion.BuildDescription.Value);
             outputObject.SetString("RequiredVersion", buildVersion.RequiredVersion.Value);
