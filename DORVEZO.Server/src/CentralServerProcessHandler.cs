@@ -635,10 +635,10 @@ namespace DORVEZO.Server
                 var query = new Query("DORVEZO.CARD_FILE", criteria);
                 query.ReturnAttributes.Add(new Path(DORVEZO.Entities.CARD_FILE.silClinicalExaminationBase, CLINICAL_EXAMINATION_BASE.siaDateCreation));
 
-                // When the flag is 1 the SURVEYS_V2 subtype is loaded and its QDISP_TO75
-                // attributes are read. When it is 0 the OVER75_V2 subtype is loaded and its
-                // QDISP_FROM75 attributes are read.
-                if (isOver75)
+                // When the flag is 1 the OVER75_V2 subtype is loaded and its QDISP_FROM75
+                // attributes are read. When it is 0 the SURVEYS_V2 subtype is loaded and its
+                // QDISP_TO75 attributes are read.
+                if (!isOver75)
                 {
                     query.ReturnAttributes.Add(new Path(DORVEZO.Entities.CARD_FILE.silClinicalExaminationBase,
                         new StepAs("DORVEZO.CLINICAL_EXAMINATION_SURVEYS_V2"), Step.All));
@@ -658,7 +658,7 @@ namespace DORVEZO.Server
                     DataObjectList questionsList = null;
                     // is_data is set only when the loaded base is of the expected subtype.
                     // Otherwise the reply holds neither a list nor the flag.
-                    if (isOver75 && examinationToLessThan75 != null)
+                    if (!isOver75 && examinationToLessThan75 != null)
                     {
                         questionsList = questions.SetList("questions");
                         foreach (var attributeDescription in examinationToLessThan75.Description.Attributes.Values)
@@ -696,7 +696,7 @@ namespace DORVEZO.Server
                         }
                         questions.SetInt("is_data", 1);
                     }
-                    else if (!isOver75 && examinationToGreaterThan75 != null)
+                    else if (isOver75 && examinationToGreaterThan75 != null)
                     {
                         questionsList = questions.SetList("questions");
                         foreach (var attributeDescription in examinationToGreaterThan75.Description.Attributes.Values)

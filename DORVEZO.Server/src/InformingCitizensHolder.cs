@@ -148,9 +148,9 @@ namespace DORVEZO.Server
                             Criteria criteria = new Criteria();
                             criteria.Add(new Criterion(REMOTE_SERVERS.siaRemoteServersID, kvpServer.Key));
                             
-                            // Limits the query to dictionaries whose recording period covers
-                            // today: the start is on or before today, and the end is either open
-                            // or after today.
+                            // The server is read only while a dictionary's recording period
+                            // covers today: the start is on or before today, and the end is
+                            // either open or after today.
                             CriterionExists dictExists = new CriterionExists();
                             dictExists.EntityName = SITE_REGION_DICT._Entity;
                             Criteria dict = new Criteria();
@@ -159,11 +159,12 @@ namespace DORVEZO.Server
                             recordingEnd.Add(new Criterion(SITE_REGION_DICT.siaRecordingEndTime, null));
                             recordingEnd.Add(new Criterion(SITE_REGION_DICT.siaRecordingEndTime, today, CriterionOperator.GT));
                             dict.Add(recordingEnd);
+                            dictExists.Condition = dict;
 
                             criteria.Add(dictExists);
                             qRemoteServer.Condition = criteria;
                             QueryResult resultRS = qRemoteServer.Run();
-                            REMOTE_SERVERS remoteServer = (REMOTE_SERVERS)resultRS[0];
+                            REMOTE_SERVERS remoteServer = resultRS.Count > 0 ? (REMOTE_SERVERS)resultRS[0] : null;
 
                             Dictionary<int, SITE_REGION_DICT> dictDict = null;
                             if (resultRS.Count > 0 && remoteServer.SiteArea != null && remoteServer.SiteArea.SiteRegion.SiteRegionDicts != null)
@@ -290,11 +291,11 @@ namespace DORVEZO.Server
                                       string telNumber = dobj.GetString("telnumber", true);
                                       if(string.IsNullOrEmpty(fillingTemplateSMS) && dictDict.TryGetValue(0, out var siteRegionDict))
                                       {
-                                        dobj.SetString("cancel_msg", $"https://{siteRegionDict.SiteGroup.DomainName.Value}/card?cfid={youngestCFUser.CardFile.CardFileID.Value.ToString()}#records");
+                                        dobj.SetString("cancel_msg", $"https://{siteRegionDict.SiteGroup.DomainName.Value}/card?cfid={youngestCFUser?.CardFile.CardFileID.Value.ToString()}#records");
                                         fillingTemplateSMS = FillingTemplate(dobj, siteRegionDict.Content.Value);
                                       }
                                       if(!string.IsNullOrEmpty(fillingTemplateSMS))
-                                        EmailSmsMessagesHelper.SendSms(fillingTemplateSMS, telNumber, youngestCFUser.CardFile?.LoginInfo != null ? youngestCFUser.CardFile.LoginInfo : null, 1);
+                                        EmailSmsMessagesHelper.SendSms(fillingTemplateSMS, telNumber, youngestCFUser?.CardFile?.LoginInfo, 1);
                                     }
                                   }
                                 }
@@ -325,18 +326,19 @@ namespace DORVEZO.Server
                           prSMS.Add(SaveProcess.Create(informingCitizensArchive));
                         }
 
-                        // Keys are collected and removed only after the loop, because a SortedList
-                        // cannot change while it is being enumerated.
-                        listOfRemoveTime.Add(kvp.Key);
                         prSMS.Run();
                       }
+                      // Keys are collected and removed only after the loop, because a SortedList
+                      // cannot change while it is being enumerated. An empty list takes the slot
+                      // off as well.
+                      listOfRemoveTime.Add(kvp.Key);
                     }
-                    else if (dto.Name == "error")
+                    else
                     {
                       TraceWrapper.WriteLine(string.Concat("SearchSentThread Exception: ", dto.Xml), "SearchSentThread",
                         VCLib.Common.Logging.LogLevel.ERR);
-                      // An error reply still takes the time slot off the schedule, so it is not
-                      // requested again today.
+                      // An error reply, or one with no list, still takes the time slot off the
+                      // schedule, so it is not requested again today.
                       listOfRemoveTime.Add(kvp.Key);
                     }
                   }

@@ -128,6 +128,7 @@ class MikronProcessHandler : GEst.Common.BaseHandler
                 ambulanceCards = new List<Guid>();
                 dict.Add(cfr.RemoteLpu, ambulanceCards);
             }
+            ambulanceCards.Add(cfr.CardFileRemoteLpuID.Value);
         }
 
         DataObject result = DataObject.GetNewInstance(processObject.Name);
@@ -164,6 +165,7 @@ class MikronProcessHandler : GEst.Common.BaseHandler
 
     static TimeSpan ts = TimeSpan.FromSeconds(30);
     static Dictionary<string, AutoResetEvent> autoResetEvents = new Dictionary<string, AutoResetEvent>();
+    static Dictionary<string, int> autoResetEventUsers = new Dictionary<string, int>();
 
     private static DataObject processHomevisit(DataObject processObject)
     {
@@ -236,8 +238,10 @@ class MikronProcessHandler : GEst.Common.BaseHandler
                     rlcs.Append(";");
                 }
 
+                acs.Append(cfr.CardFileRemoteLpuID.Value);
                 lcs.Append(cfr.RemoteLpu.LpuCode.Value);
                 rlcs.Append(cfr.RemoteLpu.Code.Value);
+                localAmbulanceCards.Add(cfr.CardFileRemoteLpuID.Value, cfr);
             }
 
             reqATone.SetString("acs", acs.ToString());
@@ -365,6 +369,7 @@ class MikronProcessHandler : GEst.Common.BaseHandler
                     remotelpucodes.Append(";");
                 }
 
+                ambulancecards.Append(cfr.CardFileRemoteLpuID.Value);
                 lpucodes.Append(cfr.RemoteLpu.LpuCode.Value);
                 remotelpucodes.Append(cfr.RemoteLpu.Code.Value);
             }
@@ -432,6 +437,9 @@ class MikronProcessHandler : GEst.Common.BaseHandler
         cardFile.FetchAttributes.Add(new Path(CARD_FILE.sipLoginInfo));
 
         cardFile.Fetch();
+
+        if (cardFile.LoginInfo == null || cardFile.LoginInfo.LoginInfoID.Value != logininfoid)
+            return MsgService.GetErrorDataObject("Карточка не найдена.");
 
         DataObject result = DataObject.GetNewInstance("card_file");
 
@@ -524,10 +532,14 @@ class MikronProcessHandler : GEst.Common.BaseHandler
     private static DataObject deleteCardFile(DataObject dataObject)
     {
         Guid id = dataObject.GetGuid("id");
+        Guid logininfoid = dataObject.GetGuid("logininfoid");
 
         try
         {
-            DeleteProcess.Run(BaseObject.GetInstance("DORVEZO.CARD_FILE", id));
+            CARD_FILE cardFile = (CARD_FILE)BaseObject.GetInstance("DORVEZO.CARD_FILE", id);
+            if (cardFile.LoginInfo == null || cardFile.LoginInfo.LoginInfoID.Value != logininfoid)
+                throw new Exception("Карточка " + id + " не принадлежит пользователю " + logininfoid + ".");
+            DeleteProcess.Run(cardFile);
         }
         catch (Exception ex)
         {
@@ -706,6 +718,7 @@ class MikronProcessHandler : GEst.Common.BaseHandler
             Guid remotelpumbulancecardid = dataObject.GetGuid("remote_lpu_ambulance_card_id");
 
             CARD_FILE_REMOTE_LPU cfrl1 = (CARD_FILE_REMOTE_LPU)cardFile.CardFileRemoteLpus.AddNewChild();
+            cfrl1.CardFileRemoteLpuID.Value = remotelpumbulancecardid;
             cfrl1.RemoteLpu = (REMOTE_LPU)rlpu.GetTheSameObject(null);
 
             cardFile.Save();
@@ -728,7 +741,7 @@ class MikronProcessHandler : GEst.Common.BaseHandler
         lock (autoResetEvents)
         {
             autoResetEvents[id].Set();
-            autoResetEvents.Remove(id);
+            Leave(id);
         }
 
     }
@@ -748,10 +761,27 @@ class MikronProcessHandler : GEst.Common.BaseHandler
             {
                 autoResetEvent = new AutoResetEvent(true);
                 autoResetEvents.Add(id, autoResetEvent);
+                autoResetEventUsers.Add(id, 0);
             }
+            autoResetEventUsers[id]++;
         }
-        return autoResetEvent.WaitOne(ts);
+        if (autoResetEvent.WaitOne(ts))
+            return true;
+        lock (autoResetEvents)
+            Leave(id);
+        return false;
+    }
 
+    /// <summary>
+    /// Снимает вызывающего с очереди id; очередь без ожидающих удаляется
+    /// </summary>
+    private static void Leave(string id)
+    {
+        if (--autoResetEventUsers[id] == 0)
+        {
+            autoResetEvents.Remove(id);
+            autoResetEventUsers.Remove(id);
+        }
     }
     #endregion
 
@@ -902,6 +932,11 @@ class MikronProcessHandler : GEst.Common.BaseHandler
         if (queryResult.Count != 1)
         {
             throw new Exception("Ошибка активации.");
+        }
+
+        if (((LOGIN_INFO)queryResult[0]).Status.Value == (int)LOGIN_INFO._Status._1)
+        {
+            throw new Exception("Ошибка активации. Учётная запись уже активирована.");
         }
 
         #endregion

@@ -774,7 +774,7 @@ namespace DORVEZO.Server
                                     cityEntity = street.City;
                                     // A matched street also supplies its district and city, so the
                                     // territory carries every level the street links to.
-                                    cityName = street.City.Name.Value;
+                                    cityName = street.City == null ? null : street.City.Name.Value;
                                 }
 
                                 if (!isKladrGet)
@@ -1421,6 +1421,10 @@ namespace DORVEZO.Server
                                                         DateTime begin = doHoliday.GetDateTime("begin");
                                                         DateTime end = doHoliday.GetDateTime("end");
 
+                                                        // Another new post of the person has added it already.
+                                                        if (personnelLpu.Personnel.PersonnelLpuHolidays.OfType<PERSONNEL_LPU_HOLIDAY>().Any(h => h.StartDate.Value == begin && rb.RemoteLpu.EqualsTo(h.RemoteLpu)))
+                                                            continue;
+
                                                         PERSONNEL_LPU_HOLIDAY personnelHoliday = (PERSONNEL_LPU_HOLIDAY)personnelLpu.Personnel.PersonnelLpuHolidays.AddNewChild();
                                                         personnelHoliday.StartDate.Value = begin;
                                                         personnelHoliday.EndDate.Value = end;
@@ -1433,12 +1437,12 @@ namespace DORVEZO.Server
                                                     // врач уже был в системе
                                                     SortedList<DateTime, PERSONNEL_LPU_HOLIDAY> locHolidays = new SortedList<DateTime, PERSONNEL_LPU_HOLIDAY>();
 
-                                                    // Holidays live on the person, not the post, and are
-                                                    // matched by start date. When stored holidays share
+                                                    // Holidays live on the person, not the post; those of
+                                                    // this LPU are matched by start date. When they share
                                                     // a start date, only the first is compared.
                                                     foreach (PERSONNEL_LPU_HOLIDAY holiday in personnelLpu.Personnel.PersonnelLpuHolidays)
                                                     {
-                                                        if (!locHolidays.ContainsKey(holiday.StartDate.Value))
+                                                        if (!locHolidays.ContainsKey(holiday.StartDate.Value) && rb.RemoteLpu.EqualsTo(holiday.RemoteLpu))
                                                         {
                                                             locHolidays.Add(holiday.StartDate.Value, holiday);
                                                         }
@@ -2542,10 +2546,11 @@ namespace DORVEZO.Server
                     }
 
 
-                    if (activeRemoteBranches != null)
+                    // An active reported branch is appended to the caller's list unless it is in it
+                    // already, matched by LPU and code as above.
+                    if (activeRemoteBranches != null && rb.IsActive.Value && !activeRemoteBranches.Any(b =>
+                        b.RemoteLpu.EqualsTo(lpu) && b.Code.Value == rb.Code.Value))
                     {
-                        // Every reported branch is appended to the caller's list, including ones
-                        // that may already be in it.
                         activeRemoteBranches.Add(rb);
                     }
                 }

@@ -516,12 +516,13 @@ namespace DORVEZO.Server
                             ratings[5] += personnelLpu.EstimatePersonneLpu.AdviseDoctor.Value * modifier;
 
                             ratingsCount[0] += modifier;
-                            // A negative per-clinic criterion adds no weight to the count.
-                            ratingsCount[1] += personnelLpu.EstimatePersonneLpu.CarefulExamination.Value < decimal.Zero ? decimal.Zero : modifier;
-                            ratingsCount[2] += personnelLpu.EstimatePersonneLpu.EffectivenessOfTreatment.Value < decimal.Zero ? decimal.Zero : modifier;
-                            ratingsCount[3] += personnelLpu.EstimatePersonneLpu.AttitudeToPatient.Value < decimal.Zero ? decimal.Zero : modifier;
-                            ratingsCount[4] += personnelLpu.EstimatePersonneLpu.InformingThePatient.Value < decimal.Zero ? decimal.Zero : modifier;
-                            ratingsCount[5] += personnelLpu.EstimatePersonneLpu.AdviseDoctor.Value < decimal.Zero ? decimal.Zero : modifier;
+                            // A per-clinic criterion below 0.0001, one that no review rated, adds no weight
+                            // to the count.
+                            ratingsCount[1] += personnelLpu.EstimatePersonneLpu.CarefulExamination.Value < new decimal(0.0001d) ? decimal.Zero : modifier;
+                            ratingsCount[2] += personnelLpu.EstimatePersonneLpu.EffectivenessOfTreatment.Value < new decimal(0.0001d) ? decimal.Zero : modifier;
+                            ratingsCount[3] += personnelLpu.EstimatePersonneLpu.AttitudeToPatient.Value < new decimal(0.0001d) ? decimal.Zero : modifier;
+                            ratingsCount[4] += personnelLpu.EstimatePersonneLpu.InformingThePatient.Value < new decimal(0.0001d) ? decimal.Zero : modifier;
+                            ratingsCount[5] += personnelLpu.EstimatePersonneLpu.AdviseDoctor.Value < new decimal(0.0001d) ? decimal.Zero : modifier;
                         }
                     }
 

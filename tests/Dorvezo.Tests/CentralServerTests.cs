@@ -247,6 +247,94 @@ public class CentralServerTests
 
 		Assert.Equal("authorization", authorized.Name);
 		Assert.Equal(activated.GetString("accountid"), authorized.GetString("accountid"));
+		// An active login is not activated again.
+		Assert.Equal("error", Call("registration_activation", "logininfoid", registered.GetString("logininfoid")).Name);
+	}
+
+	[Fact]
+	public void MikronCardFileIsToldAndDeletedOnlyForTheLoginItBelongsTo()
+	{
+		ServerStart.Host.ToString();
+		LOGIN_INFO owner = new LOGIN_INFO(), other = new LOGIN_INFO();
+		owner.Save();
+		other.Save();
+		var card = new CARD_FILE { LoginInfo = owner };
+		card.LastName.Value = "Пациент";
+		card.Birthday.Value = new DateTime(1980, 1, 2);
+		card.Save();
+		DataObject Ask(string command, LOGIN_INFO login) => Mikron(command, d => { d.SetGuid("logininfoid", login.LoginInfoID.Value); d.SetGuid("cardfileid", card.CardFileID.Value); d.SetGuid("id", card.CardFileID.Value); });
+
+		Assert.Equal("error", Ask("get_card_file", other).Name);
+		Assert.Equal("error", Ask("delete_card_file", other).Name);
+		Assert.Equal("Пациент", Ask("get_card_file", owner).GetString("lastname"));
+		Assert.Equal("delete_card_file", Ask("delete_card_file", owner).Name);
+		Assert.Empty(new Query(CARD_FILE._Entity, new Criterion(CARD_FILE.siaCardFileID, new ConstOperand(card.CardFileID.Value))).Run());
+	}
+
+	[Fact]
+	public void MikronAddCardFileRequestsForOnePersonAreTakenInTurn()
+	{
+		ServerStart.Host.ToString();
+		var lpu = NewLpu(null, null, null);
+		var login = new LOGIN_INFO();
+		login.Save();
+
+		// Eight requests for the same person at once: each waits its turn and finds the card the first one made.
+		var answers = Enumerable.Range(0, 8).Select(_ => Task.Run(() => AddCardFile(login, lpu, Guid.NewGuid()))).ToArray();
+
+		Assert.Single(answers.Select(a => a.Result.GetString("id")).Distinct());
+	}
+
+	[Fact]
+	public void MikronEntriesAndAttachmentsOfTheLoginsCardsComeFromTheirClinicServer()
+	{
+		ServerStart.Host.ToString();
+		var clinic = Clinic(out string lpuCode);
+		Guid[] cards = { Guid.NewGuid(), Guid.NewGuid() };
+		var patient = clinic.SetList("patients").Add("patient");
+		DataObjectList attachments = patient.SetList("attachments"), entries = patient.SetList("entries");
+		foreach (var ac in cards)
+		{
+			var attachment = attachments.Add("attachment");
+			foreach (var name in new[] { "lpu_name", "lpu_address", "post_fio", "post_id", "post_speciality_id", "post_speciality_code", "post_speciality_name", "state_number" })
+				attachment.SetString(name, name + " " + ac);
+			attachment.SetGuid("ac_id", ac);
+			attachment.SetString("lpu_code", lpuCode);
+			var entry = entries.Add("entry");
+			entry.SetGuid("ac_id", ac);
+			entry.SetString("doctor", "Терапевт " + ac);
+		}
+		using (var peer = new ClinicPeer(clinic))
+		{
+			var rs = NewServer(peer);
+			var lpus = new[] { NewLpu(rs, null, lpuCode), NewLpu(rs, null, null) };
+			var login = new LOGIN_INFO();
+			login.Save();
+			// The patient's two cards, one in each LPU of the clinic server, as find_ac gave them.
+			for (int i = 0; i < 2; i++)
+				Assert.Equal("add_card_file", AddCardFile(login, lpus[i], cards[i]).Name);
+			Action<DataObject> ofLogin = d => { d.SetGuid("logininfoid", login.LoginInfoID.Value); d.SetString("version", "3.1.0"); };
+
+			var person = Assert.Single(Mikron("get_entries", ofLogin).GetList("persons"));
+			var told = Mikron("get_clinic_attachments", ofLogin).GetList("attachments");
+
+			Assert.Equal(lpus.Select(l => l.Code.Value), cards.Select(ac => Assert.Single(person.GetList("ambulance_cards"), c => c.GetGuid("ac_id") == ac).GetString("remote_lpu_code")));
+			Assert.Equal(cards.OrderBy(ac => ac), told.Select(a => a.GetGuid("ac_id")).OrderBy(ac => ac));
+		}
+	}
+
+	static DataObject AddCardFile(LOGIN_INFO login, REMOTE_LPU lpu, Guid ambulanceCard)
+	{
+		return Mikron("add_card_file", d =>
+		{
+			d.SetGuid("logininfoid", login.LoginInfoID.Value);
+			d.SetString("remote_lpu_code", lpu.Code.Value);
+			d.SetString("lastname", "Пациент");
+			d.SetString("firstname", "Иван");
+			d.SetString("fathername", "Иванович");
+			d.SetDateTime("birthday", new DateTime(1980, 1, 2));
+			d.SetGuid("remote_lpu_ambulance_card_id", ambulanceCard);
+		});
 	}
 
 	[Fact]
@@ -318,25 +406,35 @@ public class CentralServerTests
 	}
 
 	[Fact]
-	public void DorvezoRequstTellsTheAnswersOfThePatientsExaminationQuestionnaire()
+	public void DorvezoRequstTellsTheAnswersOfThePatientsExaminationQuestionnaireOfItsAge()
 	{
 		ServerStart.Host.ToString();
-		var card = new CARD_FILE();
-		card.LastName.Value = "Пациент";
-		var patient = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
-		patient.PatientId.Value = Guid.NewGuid();
-		card.Save();
-		var survey = new CLINICAL_EXAMINATION_SURVEYS_V2 { CardFile = card };
+		CARD_FILE Card(out Guid patientId)
+		{
+			var card = new CARD_FILE();
+			card.LastName.Value = "Пациент";
+			var patient = (CARD_FILE_REMOTE_SERVER)card.CardFileRemoteServers.AddNewChild();
+			patientId = patient.PatientId.Value = Guid.NewGuid();
+			card.Save();
+			return card;
+		}
+		var survey = new CLINICAL_EXAMINATION_SURVEYS_V2 { CardFile = Card(out Guid under75) };
 		survey.QDISP_TO75_Q20.Value = "Курит 10 лет";
 		survey.QDISP_TO75_Q21.Value = 1;
 		survey.Save();
+		var surveyOver75 = new CLINICAL_EXAMINATION_OVER75_V2 { CardFile = Card(out Guid over75) };
+		surveyOver75.QDISP_FROM75_Q1_1.Value = true;
+		surveyOver75.Save();
 
-		var answer = Central(CentralServerProcess.Cmd.DorvezoRequst, d => { d.SetInt("isOver75", 1); d.SetGuid("patient_id", patient.PatientId.Value); });
+		var answer = Central(CentralServerProcess.Cmd.DorvezoRequst, d => { d.SetInt("isOver75", 0); d.SetGuid("patient_id", under75); });
 
 		Assert.Equal("1", answer.GetString("is_data"));
 		var questions = answer.GetList("questions");
 		Assert.Equal("Курит 10 лет", Assert.Single(questions, q => q.Name == "QDISP_TO75_Q20").GetString("answer"));
 		Assert.Equal("1", Assert.Single(questions, q => q.Name == "QDISP_TO75_Q21").GetString("answer"));
+		// Over 75 the questionnaire of that age is told.
+		answer = Central(CentralServerProcess.Cmd.DorvezoRequst, d => { d.SetInt("isOver75", 1); d.SetGuid("patient_id", over75); });
+		Assert.Equal("1", Assert.Single(answer.GetList("questions"), q => q.Name == "QDISP_FROM75_Q1_1").GetString("answer"));
 	}
 
 	[Fact]

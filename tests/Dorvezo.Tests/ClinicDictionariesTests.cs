@@ -37,6 +37,14 @@ public class ClinicDictionariesTests
 		address = state.GetList("state_addrs").Add("addr");
 		address.SetString("kladr_code", kladr.GetString("code"));
 		address.SetString("houses", "5");
+		// A street with no city of its own.
+		var street = new STREET();
+		street.Code.Value = Code(15) + "00";
+		street.Name.Value = "Улица " + street.Code.Value;
+		street.Save();
+		address = state.GetList("state_addrs").Add("addr");
+		address.SetString("kladr_code", street.Code.Value.Substring(0, 15));
+		address.SetString("houses", "9");
 
 		using var peer = new ClinicPeer(clinic);
 		var rb = NewBranch(peer, clinic);
@@ -45,8 +53,8 @@ public class ClinicDictionariesTests
 
 		var stored = (REMOTE_BRANCH_STATE)Assert.Single(new Query(REMOTE_BRANCH_STATE._Entity, new Criteria { new Criterion(REMOTE_BRANCH_STATE.sipRemoteBranch, new BaseObjectOperand(rb)) }).Run());
 		Assert.Equal(7, stored.State.Value);
-		Assert.Equal(new[] { city.Name.Value + ":1,2,3", kladr.GetString("name") + ":5" },
-			stored.BranchTerritorys.Cast<BRANCH_TERRITORY>().Select(t => t.City.Name.Value + ":" + t.Houses.Value).OrderBy(t => t, StringComparer.Ordinal));
+		Assert.Equal(new[] { city.Name.Value + ":1,2,3", kladr.GetString("name") + ":5", street.Name.Value + ":9" },
+			stored.BranchTerritorys.Cast<BRANCH_TERRITORY>().Select(t => (t.City?.Name.Value ?? t.StreetName.Value) + ":" + t.Houses.Value).OrderBy(t => t, StringComparer.Ordinal));
 	}
 
 	[Fact]
@@ -63,27 +71,51 @@ public class ClinicDictionariesTests
 		worker.SetString("firstname", "Иван");
 		worker.SetString("fathername", "Иванович");
 		worker.SetString("snils", Snils());
-		worker.SetList("holidays");
-		var post = worker.SetList("posts").Add("post");
+		var holiday = worker.SetList("holidays").Add("holiday");
+		holiday.SetDateTime("begin", new DateTime(2026, 8, 1));
+		holiday.SetDateTime("end", new DateTime(2026, 8, 14));
+		// The worker is already known as a doctor of another LPU, with a holiday there.
+		var doctor = new PERSONNEL();
+		doctor.Snils.Value = worker.GetString("snils");
+		var otherHoliday = (PERSONNEL_LPU_HOLIDAY)doctor.PersonnelLpuHolidays.AddNewChild();
+		otherHoliday.StartDate.Value = new DateTime(2026, 7, 1);
+		otherHoliday.EndDate.Value = new DateTime(2026, 7, 14);
+		otherHoliday.RemoteLpu = new REMOTE_LPU();
+		otherHoliday.RemoteLpu.RemoteBranchs.AddNewChild();
+		otherHoliday.RemoteLpu.Save();
+		doctor.Save();
 		var postId = Guid.NewGuid();
-		post.SetGuid("postid", postId);
-		post.SetString("profile", "1");
-		post.SetString("spec_name", "Терапевт " + postId);
-		post.SetString("spec_code", "27");
-		post.SetString("post_type_name", "Врач-терапевт " + postId);
-		post.SetString("post_type_code", "109");
-		post.SetInt("post_type_group_code", group.Code.Value);
+		var posts = worker.SetList("posts");
+		// Two posts, the second one a part-time post.
+		foreach (var id in new[] { postId, Guid.NewGuid() })
+		{
+			var post = posts.Add("post");
+			post.SetGuid("postid", id);
+			post.SetString("profile", "1");
+			post.SetString("spec_name", "Терапевт " + postId);
+			post.SetString("spec_code", "27");
+			post.SetString("post_type_name", "Врач-терапевт " + postId);
+			post.SetString("post_type_code", "109");
+			post.SetInt("post_type_group_code", group.Code.Value);
+		}
 
 		using var peer = new ClinicPeer(clinic);
 		var rb = NewBranch(peer, clinic);
-		var process = RemoteServerPersonnelProcess.Create(rb);
-		Assert.Null(process.Run()[process]);
+		// Loaded twice: the second load finds the posts it stored.
+		for (int run = 0; run < 2; run++)
+		{
+			var process = RemoteServerPersonnelProcess.Create(rb);
+			Assert.Null(process.Run()[process]);
+		}
 
 		var lpu = (PERSONNEL_LPU)Assert.Single(new Query(PERSONNEL_LPU._Entity, new Criteria { new Criterion(PERSONNEL_LPU.siaRemotePostID, new ConstOperand(postId)) }).Run());
 		Assert.Equal(rb.RemoteBranchID.Value, lpu.RemoteBranch.RemoteBranchID.Value);
 		Assert.Equal("Иванов Иван " + worker.GetString("snils"), lpu.Personnel.LastName.Value + " " + lpu.Personnel.FirstName.Value + " " + lpu.Personnel.Snils.Value);
 		Assert.Equal("Терапевт " + postId, lpu.Speciality.Name.Value);
 		Assert.Equal(group.Code.Value, lpu.PostType.PostTypeGroup.Code.Value);
+		// The holiday is stored once, and the other LPU's holiday stays.
+		Assert.Equal(new[] { new DateTime(2026, 7, 1), new DateTime(2026, 8, 1) }, ((PERSONNEL)BaseObject.GetInstance(PERSONNEL._Entity, doctor.PersonnelID.Value))
+			.PersonnelLpuHolidays.Cast<PERSONNEL_LPU_HOLIDAY>().Select(h => h.StartDate.Value).OrderBy(d => d));
 	}
 
 	[Fact]
@@ -119,12 +151,17 @@ public class ClinicDictionariesTests
 		string kladrCode = Code(13);
 		state.SetList("state_addrs").Add("addr").SetString("kladr_code", kladrCode);
 		Service(branch, out var medService);
+		branch.SetString("Address", "ул. Баумана, 1");
 
 		using var peer = new ClinicPeer(clinic);
 		var rb = NewBranch(peer, clinic);
-		var log = RemoteServerAllDictionariesProcess.GetRemoteServerDictionariesLog(RemoteServerAllDictionariesProcess.Create(rb.RemoteLpu.RemoteServers).Run());
+		var process = RemoteServerAllDictionariesProcess.Create(rb.RemoteLpu.RemoteServers);
+		// The LPU is synchronised first: the branch the clinic reports stays one branch to load.
+		process.SetParameterValue("IgnoreSyncFlag", true);
+		var log = RemoteServerAllDictionariesProcess.GetRemoteServerDictionariesLog(process.Run());
 
-		Assert.Contains("Не найден объект в КЛАДРе с кодом '" + kladrCode + "', участок 3", log);
+		// The branch's dictionaries are loaded once.
+		Assert.Single(log.Split('\n'), line => line.Contains("Не найден объект в КЛАДРе с кодом '" + kladrCode + "', участок 3"));
 		Assert.Single(new Query(REMOTE_BRANCH_STATE._Entity, new Criteria { new Criterion(REMOTE_BRANCH_STATE.sipRemoteBranch, new BaseObjectOperand(rb)) }).Run());
 		Assert.Equal(medService, StoredService(rb).MedicalServiceIDRemoteBranch.Value);
 	}

@@ -156,6 +156,15 @@ public class LoopTests
 		record.SetDateTime("date", DateTime.Today.AddDays(1).AddHours(9));
 		record.SetGuid("patient_id", patientId);
 		record.SetString("fio", "Петров Иван " + lpuCode);
+		// A patient with no card on the portal, whom the clinic lets be told at the phone it gives.
+		string otherPhone = "79" + Random.Shared.NextInt64(100000000, 999999999);
+		var other = clinic.GetList("records").Add("record");
+		other.SetString("lpu_code", lpuCode);
+		other.SetDateTime("date", DateTime.Today.AddDays(1).AddHours(10));
+		other.SetGuid("patient_id", Guid.NewGuid());
+		other.SetString("fio", "Сидоров Пётр " + lpuCode);
+		other.SetInt("access_flag", 1);
+		other.SetString("telnumber", otherPhone);
 
 		using (var peer = new ClinicPeer(clinic))
 		using (var gate = new SmsGate(ConfigurationManager.AppSettings["SmsGateUrl"]))
@@ -207,6 +216,8 @@ public class LoopTests
 			Assert.True(Until(() => archives.Run().Cast<INFORMING_CITIZENS_ARCHIVE>().Any(a => a.Status.Value == 1) && gate.Received.Any(m => m.Phone == phone),
 				() => { Wake("InformingCitizensHolder"); ((SendingSmsHolder)Component.Find(SendingSmsHolder.Key)).WakeUpSendingSmsThread(); }));
 			Assert.Equal("Петров Иван " + lpuCode + ", вы записаны на " + date, gate.Received.Single(m => m.Phone == phone).Text);
+			Assert.True(Until(() => gate.Received.Any(m => m.Phone == otherPhone), () => ((SendingSmsHolder)Component.Find(SendingSmsHolder.Key)).WakeUpSendingSmsThread()));
+			Assert.Equal("Сидоров Пётр " + lpuCode + ", вы записаны на " + other.GetString("date"), gate.Received.Single(m => m.Phone == otherPhone).Text);
 			string mail = Assert.Single(sink.Mails.Select(f => File.ReadAllText(f, Encoding.Latin1)), m => m.Contains(email));
 			Assert.Equal("Петров Иван " + lpuCode + ", ждём вас " + date + ". Отменить запись: https://" + group.DomainName.Value + "/card?cfid=" + card.CardFileID.Value + "#records", MailTests.Body(mail));
 		}

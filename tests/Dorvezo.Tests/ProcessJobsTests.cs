@@ -176,12 +176,16 @@ public class ProcessJobsTests
 	[Fact]
 	public void UpdateUserRatingAveragesTheVisibleReviewsOfADoctorIntoItsEstimate()
 	{
-		var place = new PERSONNEL_LPU();
-		Insert(place);
-		foreach (var (rating, complex, visible) in new[] { (4, "CarefulExamination:4;AdviseDoctor:5", true),
-			(5, "CarefulExamination:5;AdviseDoctor:0", true), (1, "CarefulExamination:1", false) })
+		var doctor = new PERSONNEL();
+		var lpu = new REMOTE_LPU();
+		var place = new PERSONNEL_LPU { Personnel = doctor, RemoteLpu = lpu };
+		// The doctor's other clinic, where only the attitude is rated.
+		var other = new PERSONNEL_LPU { Personnel = doctor, RemoteLpu = lpu };
+		Insert(doctor, lpu, place, other);
+		foreach (var (at, rating, complex, visible) in new[] { (place, 4, "CarefulExamination:4;AdviseDoctor:5", true),
+			(place, 5, "CarefulExamination:5;AdviseDoctor:0", true), (place, 1, "CarefulExamination:1", false), (other, 3, "AttitudeToPatient:3", true) })
 		{
-			var review = new REVIEW { PersonnelLpu = place };
+			var review = new REVIEW { PersonnelLpu = at };
 			review.Rating.Value = rating;
 			review.RatingComplex.Value = complex;
 			review.Visible.Value = visible;
@@ -200,5 +204,8 @@ public class ProcessJobsTests
 		var stored = (PERSONNEL_LPU)BaseObject.GetInstance(PERSONNEL_LPU._Entity, place.PersonnelLpuID.Value);
 		Assert.Equal(4.5m, stored.Rating.Value);
 		Assert.Equal(2, stored.RatingCountVotes.Value);
+		// The doctor's criteria average only the clinics that rated them: a criterion no review rated counts no vote.
+		var overall = ((PERSONNEL)BaseObject.GetInstance(PERSONNEL._Entity, doctor.PersonnelID.Value)).Estimate;
+		Assert.Equal(new[] { 4.5m, 3m, 5m }, new[] { overall.CarefulExamination.Value, overall.AttitudeToPatient.Value, overall.AdviseDoctor.Value });
 	}
 }

@@ -230,8 +230,7 @@ namespace DORVEZO.Common
         public BaseObjectStorage<TKey, TEntity> Objects { get { return _storage; } }
     }
     /// <summary>
-    /// Updates objects whose key exists; rows with unknown keys reach SaveObject with a null
-    /// object.
+    /// Updates objects whose key exists; rows with unknown keys are skipped.
     /// </summary>
     public sealed class CustomInsertImport<TKey, TEntity> : UpdateImport<TKey, TEntity>
         where TEntity : BaseObject
@@ -270,9 +269,9 @@ namespace DORVEZO.Common
             if (bo != null)
             {
                 UpdateObject(row, bo);
-            }
 
-            SaveObject(bo);
+                SaveObject(bo);
+            }
         }
 
         public BaseObjectStorage<TKey, TEntity> Objects { get { return _storage; } }
