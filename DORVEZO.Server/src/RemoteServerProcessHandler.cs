@@ -1453,8 +1453,8 @@ namespace DORVEZO.Server
                                                         DateTime begin = doHoliday.GetDateTime("begin");
                                                         DateTime end = doHoliday.GetDateTime("end");
 
-                                                        // A start date not stored yet, or stored for another
-                                                        // LPU, becomes a new holiday for this LPU.
+                                                        // A start date not stored yet for this LPU becomes a
+                                                        // new holiday for this LPU.
                                                         if (!locHolidays.ContainsKey(begin) || !locHolidays[begin].RemoteLpu.EqualsTo(rb.RemoteLpu.GetTheSame<REMOTE_LPU>()))
                                                         {
                                                             // Отпуск новый
